@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CPlanetTerrainAttr {
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

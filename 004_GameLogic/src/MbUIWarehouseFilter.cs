@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MbUIWarehouseFilter : MonoBehaviour
+{
+	public EWarehouseFilter FilterType;
+
+	public enum EWarehouseFilter
+	{
+		RAWMATERIAL,
+		SECPRODUCT
+	}
+}

@@ -1,0 +1,6 @@
+internal class cs
+{
+	public cs()
+	{
+	}
+}
