@@ -1,0 +1,46 @@
+#pragma warning disable 1591, 0612
+#region Designer generated code
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace PTBuf {
+    /// <summary>
+    /// Carries a coin change for the entity named by EntityID.
+    /// </summary>
+    [global::ProtoBuf.ProtoContract(Name=@"CEntityInfo_Coin")]
+    [global::System.Serializable]
+    public class CEntityInfo_Coin : global::ProtoBuf.IExtensible {
+        private ulong _EntityID;
+        private uint _Coin;
+
+        [ProtoBuf.ProtoMember(1, IsRequired = true, Name = "EntityID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public ulong EntityID {
+            get {
+                return _EntityID;
+            }
+            set {
+                _EntityID = value;
+            }
+        }
+
+        [ProtoBuf.ProtoMember(2, IsRequired = false, Name = "Coin", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(uint))]
+        public uint Coin {
+            get {
+                return _Coin;
+            }
+            set {
+                _Coin = value;
+            }
+        }
+
+        private ProtoBuf.IExtension extensionObject;
+        ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+    }
+}
+
+#pragma warning restore 1591, 0612
+#endregion

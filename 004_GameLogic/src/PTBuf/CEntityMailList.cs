@@ -1,0 +1,42 @@
+#pragma warning disable 1591, 0612
+#region Designer generated code
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace PTBuf {
+    /// <summary>
+    /// Pairs a required id with the mails of that entity.
+    /// </summary>
+    [global::ProtoBuf.ProtoContract(Name=@"CEntityMailList")]
+    [global::System.Serializable]
+    public class CEntityMailList : global::ProtoBuf.IExtensible {
+        private ulong _EntityID;
+        private readonly List<CEntityMail> _Objects = new List<CEntityMail>();
+
+        [ProtoBuf.ProtoMember(1, IsRequired = true, Name = "EntityID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public ulong EntityID {
+            get {
+                return _EntityID;
+            }
+            set {
+                _EntityID = value;
+            }
+        }
+
+        [ProtoBuf.ProtoMember(2, Name = "Objects", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<CEntityMail> Objects {
+            get {
+                return _Objects;
+            }
+        }
+
+        private ProtoBuf.IExtension extensionObject;
+        ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => ProtoBuf.Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+    }
+}
+
+#pragma warning restore 1591, 0612
+#endregion

@@ -1,0 +1,97 @@
+// Stand-in for NGUI's EventDelegate: a callback kept in a list (UIButton.onClick, UITweener.onFinished ...),
+// given either as a C# delegate or as a script and the name of its parameterless method.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+[System.Serializable]
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	public MonoBehaviour target;
+	public string methodName;
+	public bool oneShot = false;
+
+	Callback m_callback;
+
+	public EventDelegate() { }
+	public EventDelegate(Callback call) { m_callback = call; }
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		this.target = target;
+		this.methodName = methodName;
+	}
+
+	public bool isValid
+	{
+		get { return m_callback != null || (target != null && !string.IsNullOrEmpty(methodName)); }
+	}
+
+	// Runs the callback; false when there is nothing to run.
+	public bool Execute()
+	{
+		if (m_callback != null)
+		{
+			m_callback();
+			return true;
+		}
+		if (target == null || string.IsNullOrEmpty(methodName)) return false;
+		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+			if (m == null) continue;
+			m.Invoke(target, null);
+			return true;
+		}
+		return false;
+	}
+
+	// Runs every callback of the list (a copy, so callbacks may change the list); one-shot ones are removed.
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		foreach (EventDelegate del in list.ToArray())
+		{
+			if (del == null) continue;
+			del.Execute();
+			if (del.oneShot) list.Remove(del);
+		}
+	}
+
+	public static bool IsValid(List<EventDelegate> list)
+	{
+		if (list == null) return false;
+		foreach (EventDelegate del in list)
+			if (del != null && del.isValid) return true;
+		return false;
+	}
+
+	// Replaces the list's callbacks with this one.
+	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	{
+		EventDelegate del = new EventDelegate(callback);
+		Set(list, del);
+		return del;
+	}
+
+	public static void Set(List<EventDelegate> list, EventDelegate del)
+	{
+		if (list == null) return;
+		list.Clear();
+		list.Add(del);
+	}
+
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	{
+		if (list == null) return null;
+		foreach (EventDelegate d in list)
+			if (d != null && d.m_callback == callback) return d;
+		EventDelegate del = new EventDelegate(callback);
+		del.oneShot = oneShot;
+		list.Add(del);
+		return del;
+	}
+
+}

@@ -1,0 +1,156 @@
+// Stand-in for NGUI's UICamera: the event system. Notify sends an event message to an object (which also
+// reaches its UIEventListener). Each frame the first enabled UICamera turns mouse input into NGUI events:
+// the object under the mouse (a raycast through the cameras that carry a UICamera) gets OnHover, OnPress,
+// OnClick, OnDragStart/OnDrag(Vector2)/OnDragEnd and OnDrop, as NGUI sends them.
+// Host and tests: click an object with UICamera.Notify(go, "OnClick", null); hoveredObject may be set directly.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public static List<UICamera> list = new List<UICamera>();
+
+	public static GameObject hoveredObject;
+	public static GameObject genericEventHandler;
+	public static Camera currentCamera;
+	public static Vector2 lastTouchPosition = Vector2.zero;
+
+	public LayerMask eventReceiverMask = -1;
+	public float mouseDragThreshold = 4f;
+
+	static GameObject s_selected;
+	static GameObject s_pressed;
+	static Vector2 s_pressPos;
+	static bool s_dragStarted;
+
+	Vector2 m_lastPos;
+
+	// The camera of the first enabled UICamera (the one that draws the UI).
+	public static Camera mainCamera
+	{
+		get { UICamera uc = eventHandler; return uc != null ? uc.GetComponent<Camera>() : null; }
+	}
+
+	public static UICamera eventHandler
+	{
+		get
+		{
+			foreach (UICamera uc in list)
+				if (uc != null && uc.enabled && uc.gameObject.activeInHierarchy) return uc;
+			return null;
+		}
+	}
+
+	// Selecting an object sends OnSelect(false) to the old one and OnSelect(true) to the new one.
+	public static GameObject selectedObject
+	{
+		get { return s_selected; }
+		set
+		{
+			if (s_selected == value) return;
+			GameObject old = s_selected;
+			s_selected = value;
+			if (old != null) Notify(old, "OnSelect", false);
+			if (value != null) Notify(value, "OnSelect", true);
+		}
+	}
+
+	public static bool isDragging { get { return s_pressed != null && s_dragStarted; } }
+
+	// Sends the event to every script on the active object (not requiring a receiver), then to the generic handler.
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+		if (genericEventHandler != null && genericEventHandler != go)
+			genericEventHandler.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+
+	void OnEnable() { if (!list.Contains(this)) list.Add(this); }
+	void OnDisable() { list.Remove(this); }
+
+	void Update()
+	{
+		if (eventHandler != this) return;
+		Vector2 pos = Input.mousePosition;
+		bool down = Input.GetMouseButtonDown(0), up = Input.GetMouseButtonUp(0);
+		if (pos != m_lastPos || down || up)
+		{
+			GameObject hit = Raycast(pos);
+			if (hit != hoveredObject && !Input.GetMouseButton(0))
+			{
+				if (hoveredObject != null) Notify(hoveredObject, "OnHover", false);
+				if (hit != null) Notify(hit, "OnHover", true);
+			}
+			hoveredObject = hit;
+			lastTouchPosition = pos;
+		}
+		if (down)
+		{
+			s_pressed = hoveredObject;
+			s_pressPos = pos;
+			s_dragStarted = false;
+			if (s_pressed != null) Notify(s_pressed, "OnPress", true);
+			selectedObject = s_pressed;
+		}
+		else if (s_pressed != null && Input.GetMouseButton(0))
+		{
+			if (!s_dragStarted && (pos - s_pressPos).magnitude > mouseDragThreshold)
+			{
+				s_dragStarted = true;
+				Notify(s_pressed, "OnDragStart", null);
+			}
+			if (s_dragStarted && pos != m_lastPos) Notify(s_pressed, "OnDrag", pos - m_lastPos);
+		}
+		if (up && s_pressed != null)
+		{
+			GameObject pressed = s_pressed;
+			s_pressed = null;
+			Notify(pressed, "OnPress", false);
+			if (s_dragStarted)
+			{
+				if (hoveredObject != null) Notify(hoveredObject, "OnDrop", pressed);
+				Notify(pressed, "OnDragEnd", null);
+			}
+			else if (hoveredObject == pressed) Notify(pressed, "OnClick", null);
+			s_dragStarted = false;
+		}
+		m_lastPos = pos;
+	}
+
+	// The object under a screen point: the cameras with a UICamera are tried from the highest depth down;
+	// among the hits of one camera a widget with the highest depth wins, otherwise the nearest hit.
+	public static GameObject Raycast(Vector3 screenPos)
+	{
+		List<UICamera> cams = new List<UICamera>();
+		foreach (UICamera uc in list)
+			if (uc != null && uc.enabled && uc.gameObject.activeInHierarchy && uc.GetComponent<Camera>() != null) cams.Add(uc);
+		cams.Sort((a, b) => b.GetComponent<Camera>().depth.CompareTo(a.GetComponent<Camera>().depth));
+		foreach (UICamera uc in cams)
+		{
+			Camera cam = uc.GetComponent<Camera>();
+			Ray ray = cam.ScreenPointToRay(screenPos);
+			RaycastHit[] hits = Physics.RaycastAll(ray, cam.farClipPlane, cam.cullingMask & uc.eventReceiverMask.value);
+			GameObject best = null;
+			int bestDepth = int.MinValue;
+			float bestDist = float.MaxValue;
+			foreach (RaycastHit h in hits)
+			{
+				GameObject go = h.collider.gameObject;
+				int depth = go.GetComponent<UIWidget>() != null ? NGUITools.CalculateRaycastDepth(go) : int.MinValue;
+				if (depth > bestDepth || (depth == bestDepth && h.distance < bestDist))
+				{
+					best = go;
+					bestDepth = depth;
+					bestDist = h.distance;
+				}
+			}
+			if (best != null)
+			{
+				currentCamera = cam;
+				return best;
+			}
+		}
+		return null;
+	}
+}

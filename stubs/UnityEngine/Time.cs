@@ -1,0 +1,38 @@
+// Stand-in for the Unity engine's Time: follows the frames that EngineHost runs (no wall clock).
+namespace UnityEngine
+{
+	public static class Time
+	{
+		static float s_timeScale = 1f;
+		public static float time { get; private set; }
+		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float realtimeSinceStartup { get; private set; }
+		public static float timeSinceLevelLoad { get { return time - s_levelLoadTime; } }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedTime { get { return time; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static int frameCount { get; private set; }
+		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
+		static float s_levelLoadTime;
+
+		internal static void _Advance(float dt)
+		{
+			frameCount++;
+			unscaledDeltaTime = dt;
+			unscaledTime += dt;
+			realtimeSinceStartup += dt;
+			deltaTime = dt * s_timeScale;
+			time += deltaTime;
+		}
+		internal static void _LevelLoaded() { s_levelLoadTime = time; }
+		internal static void _Reset()
+		{
+			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = s_levelLoadTime = 0f;
+			frameCount = 0;
+			s_timeScale = 1f;
+			fixedDeltaTime = 0.02f;
+		}
+	}
+}
