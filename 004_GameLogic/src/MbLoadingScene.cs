@@ -44,13 +44,13 @@ public class MbLoadingScene : CLoadingScene {
             int newStartup = PlayerPrefs.GetInt("Movie_Startup", 0);
             if (newStartup == 0)
             {
-                MonoSingleton<MbMoviePlayer>.instance.PlayMovie("Video/opening.mp4", Color.black, MbMoviePlayer.EMovieControlMode.Hidden);
+                CMonoSingleton<MbMoviePlayer>.MInstance.PlayMovie("Video/opening.mp4", Color.black, MbMoviePlayer.EMovieControlMode.Hidden);
                 PlayerPrefs.SetInt("Movie_Startup", 1);
             }
         }
         else
         {
-            MonoSingleton<MbMoviePlayer>.instance.PlayMovie("Video/opening.mp4", Color.black, MbMoviePlayer.EMovieControlMode.CancelOnInput);
+            CMonoSingleton<MbMoviePlayer>.MInstance.PlayMovie("Video/opening.mp4", Color.black, MbMoviePlayer.EMovieControlMode.CancelOnInput);
         }
 
         if (CSingleton<CGlobalConfig>.Instance.IsNetworking)

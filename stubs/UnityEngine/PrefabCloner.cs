@@ -63,7 +63,7 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in t.GetFields(Fields))
 			{
-				if (f.IsInitOnly || f.IsNotSerialized) continue;
+				if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 				object v = _value(f.GetValue(src), f.FieldType, map, depth);
 				if (v != Skip) f.SetValue(dst, v);
 			}
@@ -100,7 +100,7 @@ namespace UnityEngine
 				}
 				return l;
 			}
-			if (t.IsSerializable && !(t.Namespace ?? "").StartsWith("System"))
+			if (t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System"))
 			{
 				object c = s_memberwise.Invoke(v, null);
 				for (Type b = t; b != null && b != typeof(object); b = b.BaseType)

@@ -14,7 +14,7 @@ namespace UserEvent
 
         public override int GetEventType()
         {
-            return (int)EGameEventType.ITEM_NUM_CHANGE;
+            return (int)ELogicEvent.E_ITEMNUM_CHANGE;
         }
     }
 
@@ -29,7 +29,7 @@ namespace UserEvent
         public bool isWorldPos;
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_ITEM_NUM_ADD;
+            return (int)ELogicEvent.E_ITEMNUM_ADD;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace UserEvent
     {
         public override int GetEventType()
         {
-            return (int)EGameEventType.TASK_CLAIM_REWARD_REQ;
+            return (int)ELogicEvent.E_TASK_CLAIMREWARD;
         }
     }
 
@@ -18,7 +18,7 @@ namespace UserEvent
         public byte TaskCompleteCount;
         public override int GetEventType()
         {
-            return (int)EGameEventType.TASK_COMPLETED;
+            return (int)ELogicEvent.E_TASK_COMPLETED;
         }
     }
 
@@ -28,7 +28,7 @@ namespace UserEvent
 
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_ENTER_GAME;
+            return (int)ELogicEvent.E_ENTITY_ENTERGAME;
         }
     }
 
@@ -38,7 +38,7 @@ namespace UserEvent
 
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_ENTER_SPACESHIP;
+            return (int)ELogicEvent.E_ENTITY_ENTERSPACESHIP;
         }
     }
 
@@ -51,7 +51,7 @@ namespace UserEvent
 
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_LEVEL_UP;
+            return (int)ELogicEvent.E_ENTITY_LEVELUP;
         }
     }
 
@@ -74,7 +74,7 @@ namespace UserEvent
 
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_INFO_CHANGE;
+            return (int)ELogicEvent.E_ENTITY_INFOCHANGE;
         }
     }
 
@@ -85,7 +85,7 @@ namespace UserEvent
         public sbyte m_currentAreaID = -1;
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_AREA_CHANGE;
+            return (int)ELogicEvent.E_ENTITY_AREACHANGE;
         }
     }
 
@@ -96,7 +96,7 @@ namespace UserEvent
         public sbyte m_nearestVertexID = -1;
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_AREA_CHANGE2;
+            return (int)ELogicEvent.E_ENTITY_AREACHANGE2;
         }
     }
     /// <summary>
@@ -107,7 +107,7 @@ namespace UserEvent
         public sbyte m_currentAreaID = -1;
         public override int GetEventType()
         {
-            return (int)EGameEventType.CAMERA_AREA_CHANGE;
+            return (int)ELogicEvent.E_CAMERA_AREACHANGE;
         }
     }
 
@@ -119,7 +119,7 @@ namespace UserEvent
         public ushort itemID = CGlobalData.INVALID_TMPL_ID;
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_SCENE_ADD_PROB;
+            return (int)ELogicEvent.E_SCENE_ADD_OBJ;
         }
     }
 
@@ -131,7 +131,7 @@ namespace UserEvent
         public ushort itemID = CGlobalData.INVALID_TMPL_ID;
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_SCENE_DEL_PROB;
+            return (int)ELogicEvent.E_SCENE_DEL_OBJ;
         }
     }
 
@@ -143,7 +143,7 @@ namespace UserEvent
         public ushort creatureID = CGlobalData.INVALID_TMPL_ID;
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_SCENE_HAR_PROB;
+            return (int)ELogicEvent.E_SCENE_HAR_OBJ;
         }
     }
 
@@ -151,7 +151,7 @@ namespace UserEvent
     {
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_DEVICE_DATA_READY;
+            return (int)ELogicEvent.E_DEVICE_DATA_READY;
         }
     }
 
@@ -160,7 +160,7 @@ namespace UserEvent
         public ushort deviceID;
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_UNLOCK_DEVICE;
+            return (int)ELogicEvent.E_DEVICE_UNLOCK;
         }
     }
 
@@ -170,7 +170,7 @@ namespace UserEvent
         public ushort deviceTmplID;
         public override int GetEventType()
         {
-            return (int)EGameEventType.ENTITY_UNLOCKED_DEVICE;
+            return (int)ELogicEvent.E_DEVICE_UNLOCKED;
         }
     }
 
@@ -182,7 +182,7 @@ namespace UserEvent
         public ushort dialogID;
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_NPC_TALK_FINISHED;
+            return (int)ELogicEvent.E_NPCTALK_FINISHED;
         }
     }
 }
@@ -194,7 +194,7 @@ namespace UserUIEvent
         public CGuideEnum.EWindowOpenType openType;
         public override int GetEventType()
         {
-            return (int)EGameEventType.NEW_ID_UI_WINDOW_OPEN;
+            return (int)ELogicEvent.E_UI_WINDOW_OPEN;
         }
     }
 
@@ -203,7 +203,7 @@ namespace UserUIEvent
         public int m_intValue;
         public override int GetEventType()
         {
-            return (int)EGameEventType.E_TASK_COMPLETE;
+            return (int)ELogicEvent.E_UI_TASKCOMPLETE;
         }
     }
 

@@ -1,0 +1,49 @@
+// Stand-in for the L# (CLRSharp) script runtime: an IMethod over a MethodInfo or ConstructorInfo.
+// Script objects come back as the real objects; CLRSharp_Instance wrappers given as this or as arguments
+// are unwrapped. An exception thrown by the method is thrown again as it was.
+using System;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace CLRSharp
+{
+	public class CLRMethod_System : IMethod
+	{
+		readonly ICLRSharp_Environment m_env;
+		readonly MethodBase m_method;
+
+		public CLRMethod_System(ICLRSharp_Environment env, MethodBase method)
+		{
+			m_env = env;
+			m_method = method;
+		}
+
+		public string Name { get { return m_method.Name; } }
+		public bool isStatic { get { return m_method.IsStatic; } }
+
+		public object Invoke(ThreadContext context, object _this, object[] _params)
+		{
+			ParameterInfo[] ps = m_method.GetParameters();
+			object[] args = _params == null ? new object[0] : (object[])_params.Clone();
+			for (int i = 0; i < args.Length && i < ps.Length; ++i)
+			{
+				CLRSharp_Instance wrapped = args[i] as CLRSharp_Instance;
+				if (wrapped != null && !ps[i].ParameterType.IsInstanceOfType(wrapped)) args[i] = wrapped.obj;
+			}
+			if (_this is CLRSharp_Instance) _this = ((CLRSharp_Instance)_this).obj;
+			try
+			{
+				ConstructorInfo ctor = m_method as ConstructorInfo;
+				if (ctor != null) return ctor.Invoke(args);
+				return m_method.Invoke(m_method.IsStatic ? null : _this, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw();
+				throw;
+			}
+		}
+
+		public override string ToString() { return m_method.DeclaringType.FullName + "::" + m_method.Name; }
+	}
+}

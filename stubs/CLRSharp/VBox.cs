@@ -1,0 +1,12 @@
+// Stand-in for the L# (CLRSharp) script runtime: a boxed script value; BoxDefine gives the plain value.
+namespace CLRSharp
+{
+	public class VBox
+	{
+		readonly object m_value;
+
+		public VBox(object value) { m_value = value; }
+
+		public object BoxDefine() { return m_value; }
+	}
+}

@@ -1,0 +1,41 @@
+// Stand-in for PathologicalGames' SpawnPoolsDict: the pools by name. A SpawnPool adds itself when it
+// wakes and leaves when destroyed; Create makes a new pool object.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PathologicalGames
+{
+	public class SpawnPoolsDict
+	{
+		readonly Dictionary<string, SpawnPool> m_pools = new Dictionary<string, SpawnPool>();
+
+		public int Count { get { return m_pools.Count; } }
+		public SpawnPool this[string key] { get { return m_pools[key]; } }
+		public bool ContainsKey(string poolName) { return m_pools.ContainsKey(poolName); }
+		public bool TryGetValue(string poolName, out SpawnPool spawnPool) { return m_pools.TryGetValue(poolName, out spawnPool); }
+
+		// A new GameObject "<poolName>Pool" carrying a SpawnPool of that name.
+		public SpawnPool Create(string poolName)
+		{
+			GameObject go = new GameObject(poolName + "Pool");
+			return go.AddComponent<SpawnPool>();
+		}
+
+		internal void _Add(SpawnPool pool)
+		{
+			if (m_pools.ContainsKey(pool.poolName))
+			{
+				Debug.LogError(string.Format("A pool with the name '{0}' already exists.", pool.poolName));
+				return;
+			}
+			m_pools.Add(pool.poolName, pool);
+		}
+
+		internal void _Remove(SpawnPool pool)
+		{
+			SpawnPool cur;
+			if (pool.poolName != null && m_pools.TryGetValue(pool.poolName, out cur) && ReferenceEquals(cur, pool))
+				m_pools.Remove(pool.poolName);
+		}
+	}
+}
