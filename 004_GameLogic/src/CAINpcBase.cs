@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Linq;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using TalriTia.Framework;
 using GameLogic;
 using TalriTia.Utility;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using PTBuf;
 using GameLogic;
 using UserEvent;

@@ -7,6 +7,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using MiniJSON;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using TalriTia.Utility;
 
 public class CGameConfig : CSingleton<CGameConfig> {

@@ -1,6 +1,7 @@
 using System;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 
 
@@ -64,7 +65,7 @@ public class CItemCollectScript : CTaskScript
 
     public override CTaskEnum.ETaskEvent GetTaskEvent()
     {
-        return CTaskEnum.ETaskEvent.ETE_COLLECT_ITEM;
+        return CTaskEnum.ETaskEvent.ETE_ITEMCOLLECT;
     }
 
     public override void OnEvent(CTaskEnum.ETaskEvent taskEvent, int[] parameters)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using TalriTia.Utility;
 using GameLogic;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using UnityEngine;
 
 public class CItemUnlockChecker

@@ -1,6 +1,7 @@
 using System;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using UnityEngine;
 using CLRSharp;
 

@@ -274,7 +274,7 @@ public class CNpcDialog : TalriTia.Utility.CSingleton<CNpcDialog>
                 {
                     if (m_npcDialogHandlerInst != null)
                     {
-                        m_npcDialogHandlerInst.CallMethod(splits[1]);
+                        m_npcDialogHandlerInst.CallMethod(splits[1], null);
                     }
                 }
                 break;

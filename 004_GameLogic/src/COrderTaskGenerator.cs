@@ -13,6 +13,7 @@ using UnityEngine;
 
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 
 public class COrderTaskGenerator : CSingleton<COrderTaskGenerator>

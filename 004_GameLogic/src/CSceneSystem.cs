@@ -7,6 +7,7 @@ using GameLogic;
 using ProtoBuf;
 using System.IO;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 
 
 public class CSceneSystem : CSingleton<CSceneSystem>

@@ -50,7 +50,7 @@ public class CSphereArea : CSingleton<CSphereArea>
 		
 	public sbyte GetTriangleIndex(Vector3 position)
 	{
-		uint id = m_SphereB.GetTriangleIndex(position);
+		int id = m_SphereB.GetTriangleIndex(position);
 		return (sbyte)id;
 	}
 

@@ -5,6 +5,7 @@ using System.Text;
 using ProtoBuf;
 using System.IO;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 
 using TalriTia.Utility;
 using GameLogic;
@@ -130,7 +131,7 @@ public class CTaskSystem : TalriTia.Utility.CSingleton<CTaskSystem>
         if ((player == null) || (player.TaskBag == null))
             return;
 
-        CList<UInt16> taskList0 = player.TaskBag.QueryTaskListByType(CTaskEnum.ETaskType.ETT_DAILY);
+        CList<UInt16> taskList0 = player.TaskBag.QueryTaskListByType(CTaskEnum.ETaskType.ETT_ORDERTASK);
         foreach (UInt16 taskID in taskList0.Objects)
         {
             GameLogic.CTask task = player.TaskBag.Tasks.GetObject(taskID);
@@ -218,7 +219,7 @@ public class CTaskSystem : TalriTia.Utility.CSingleton<CTaskSystem>
         }
 
         CTaskTmpl taskTmpl = orderTask.Template;
-        CList<UInt16> dailyTaskIDs = player.TaskBag.QueryTaskListByType(CTaskEnum.ETaskType.ETT_DAILY);
+        CList<UInt16> dailyTaskIDs = player.TaskBag.QueryTaskListByType(CTaskEnum.ETaskType.ETT_ORDERTASK);
         if (dailyTaskIDs.Objects.Exists(
             delegate(UInt16 tmplId)
             {
@@ -253,7 +254,7 @@ public class CTaskSystem : TalriTia.Utility.CSingleton<CTaskSystem>
                 CTaskEnum.ETaskEvent taskEvent = (CTaskEnum.ETaskEvent)System.Convert.ToInt32(vals[0]);
                 switch (taskEvent)
                 {
-                    case CTaskEnum.ETaskEvent.ETE_COLLECT_ITEM:
+                    case CTaskEnum.ETaskEvent.ETE_ITEMCOLLECT:
                         {
                             UInt16 targetItemID = System.Convert.ToUInt16(vals[1]);
                             int targetNum = System.Convert.ToInt32(vals[2]);
@@ -362,7 +363,7 @@ public class CTaskSystem : TalriTia.Utility.CSingleton<CTaskSystem>
             task.Attribute.CoolDownTime = CTimeUtil.ToDateTime(ptTaskInfo.CoolTime);
         }
 
-        if (taskTmpl != null && taskTmpl.Modular == (byte)CTaskEnum.ETaskType.ETT_DAILY)
+        if (taskTmpl != null && taskTmpl.Modular == (byte)CTaskEnum.ETaskType.ETT_ORDERTASK)
         {
             OnOrderTaskCreated(task);
             CDebugOut.Log(string.Format("<Task System> 任务 <{0}> 创建成功! Coin:{1}, Exp:{2}", taskTmpl.Name, taskTmpl.Coin, taskTmpl.Exp));

@@ -1,6 +1,7 @@
 using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using System.Collections.Generic;
 
 public partial class CUISingleton : CSingleton<CUISingleton>

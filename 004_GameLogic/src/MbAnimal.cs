@@ -5,6 +5,7 @@ using UnityEngine;
 using PTBuf;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 
 public class MbAnimal : MonoBehaviour
@@ -285,7 +286,7 @@ public class MbAnimal : MonoBehaviour
 
 			// 添加经验
 			CItemTmpl itemTmpl = CItemTable.Instance.GetTmpl(m_animalTmpl.OutputID);
-			if (null != itemTmpl && CItem.eType.EIT_ExpProduct == itemTmpl.UseType)
+			if (null != itemTmpl && (byte)CItemEnum.EItemUseType.IUT_EXP_GAIN == itemTmpl.UseType)
 			{
 				for (int i = 0; i < m_animalTmpl.OutputNum; ++i)
 				{
@@ -344,7 +345,7 @@ public class MbAnimal : MonoBehaviour
 		MbMUILobbySpring.CUIContent content = new MbMUILobbySpring.CUIContent();
 		if (canHarvest)
 		{
-			content.AddChoice((int)MbMUILobbySpring.EOption.E_HARVEST, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_HARVEST), string.Empty);
+			content.AddChoice((int)MbMUILobbySpring.EMenuType.E_HARVEST, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_HARVEST), string.Empty);
 		}
 		else
 		{
@@ -372,20 +373,20 @@ public class MbAnimal : MonoBehaviour
 				{
 					if (m_entityData.startTime == DateTime.MinValue)
 					{
-						content.AddChoice((int)MbMUILobbySpring.EOption.E_FEED, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_FEED), string.Empty);
+						content.AddChoice((int)MbMUILobbySpring.EMenuType.E_FEED, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_FEED), string.Empty);
 					}
 					else
 					{
-						content.AddChoice((int)MbMUILobbySpring.EOption.E_HARVEST_COOLDOWN, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_HARVEST_COOLDOWN), endTimeStr);
+						content.AddChoice((int)MbMUILobbySpring.EMenuType.E_HARVEST_COOLDOWN, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_HARVEST_COOLDOWN), endTimeStr);
 					}
 				}
 			}
 
-			content.AddChoice((int)MbMUILobbySpring.EOption.E_CARESS, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_CARESS), string.Empty);
+			content.AddChoice((int)MbMUILobbySpring.EMenuType.E_CARESS, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_CARESS), string.Empty);
 
 			if (!CGlobalConfig.Instance.IsNetworking)
 			{
-				content.AddChoice((int)MbMUILobbySpring.EOption.E_RAPIDFIN, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_RAPIDFIN), string.Empty);
+				content.AddChoice((int)MbMUILobbySpring.EMenuType.E_RAPIDFIN, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_RAPIDFIN), string.Empty);
 			}
 		}
 
@@ -419,15 +420,15 @@ public class MbAnimal : MonoBehaviour
 		{
 			case MbMUILobbySpring.EOperate.EO_ICON_CLICK:
 				{
-					if (cb.ChoiceTag == (int)MbMUILobbySpring.EOption.E_HARVEST)
+					if (cb.ChoiceTag == (int)MbMUILobbySpring.EMenuType.E_HARVEST)
 					{
 						HarvestAnimal();
 					}
-					else if (cb.ChoiceTag == (int)MbMUILobbySpring.EOption.E_FEED)
+					else if (cb.ChoiceTag == (int)MbMUILobbySpring.EMenuType.E_FEED)
 					{
 						FeedAnimal();
 					}
-					else if (cb.ChoiceTag == (int)MbMUILobbySpring.EOption.E_RAPIDFIN)
+					else if (cb.ChoiceTag == (int)MbMUILobbySpring.EMenuType.E_RAPIDFIN)
 					{
                         if (!CGlobalConfig.Instance.IsNetworking
                             && null != m_aiAnimal)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using BrivaNex.Network;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using TalriTia.Framework;
 using TalriTia.Utility;
 using GameLogic;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using GameLogic;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using TalriTia.Utility;
 
 public class MbExampleEventHandle : MonoBehaviour {
@@ -18,7 +19,7 @@ public class MbExampleEventHandle : MonoBehaviour {
         ESessionEventType eventType = (ESessionEventType)e.GetEventType();
         switch (eventType)
         {
-            case ESessionEventType.ET_EXAMPLE1:
+            case ESessionEventType.ESESSION_EVENT_EXAMPLE1:
                 {
                     CEventExample1 e1 = e as CEventExample1;
                     CDebugOut.Log("This is test Event Example 1, value = " + e1.m_intValue.ToString());

@@ -48,8 +48,9 @@ public class MbFullScreenColorTransition : CMonoSingleton<MbFullScreenColorTrans
 
 		if (m_fadeSpeed > 0f)
 		{
-			m_Widget.alpha = Mathf.MoveTowards(m_Widget.alpha, 0f, m_fadeSpeed * Time.deltaTime);
-			if (m_Widget.alpha <= 0f)
+			float alpha = Mathf.MoveTowards(m_Widget.alpha, 0f, m_fadeSpeed * Time.deltaTime);
+			m_Widget.alpha = alpha;
+			if (alpha <= 0f)
 			{
 				m_fadeSpeed = 0f;
 				NGUITools.SetActive(m_Widget.gameObject, false);

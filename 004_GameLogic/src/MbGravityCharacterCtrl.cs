@@ -258,7 +258,7 @@ public class MbGravityCharacterCtrl : MonoBehaviour {
             return;
         }
 
-        if (CSingleton<CSystemSettings>.Instance.MoveCtrlType == CSystemSettings.EMoveControlType.E_TOUCH)
+        if (CSingleton<CSystemSettings>.Instance.MoveCtrlType == CSystemSettings.EMoveControlType.E_SCREENTOUCH)
         {
             if (Input.touchCount > 0)
             {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GameLogic;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using TalriTia.Utility;
 
 public class MbGuideManager : MonoBehaviour

@@ -44,7 +44,7 @@ public class MbGuideSystem : BrivaNex.Network.CMonoBehaviour
             return;
         }
 
-        if (guideTmpl.GuideType == (int)CGuideEnum.EGuideType.EGT_Local)
+        if (guideTmpl.GuideType == (int)CGuideEnum.EGuideType.E_LOCAL)
         {
             CGuideSystem.Instance.AddLocalGuideID(guideID);
             MbGuideManager.MInstance.OnFinishGuide(guideID);

@@ -7,6 +7,7 @@
 using UnityEngine;
 using System.Collections;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using TalriTia.Utility;
 using GameLogic;
 

@@ -214,7 +214,7 @@ public class MbLobbySystem : CMonoBehaviour
     {
         yield return new WaitForSeconds(seconds);
         
-        if (m_currentPosition == CSceneSystem.EPosition.E_ORIGINAL)
+        if (m_currentPosition == CSceneSystem.EPosition.E_PLANET)
         {
             int firstEnterGame = PlayerPrefs.GetInt(CGuideConst.FirstEnterGameGuideKey);
 
@@ -380,7 +380,7 @@ public class MbLobbySystem : CMonoBehaviour
     }
     void _setControlTarget(bool isCamera = false)
     {
-        if (m_currentPosition == CSceneSystem.EPosition.E_ORIGINAL)
+        if (m_currentPosition == CSceneSystem.EPosition.E_PLANET)
         {
             if (CSystemSettings.Instance.MoveCtrlType == CSystemSettings.EMoveControlType.E_JOYSTICK)
             {

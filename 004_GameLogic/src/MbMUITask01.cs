@@ -115,7 +115,7 @@ public class MbMUITask01 : MonoBehaviour {
 
         UILib.CUIGrid.Clear(m_ObjTaskList);
 
-        CList<ushort> taskPool = m_uiContent.m_taskBag.QueryTaskListByType(CTaskEnum.ETaskType.DAILY);
+        CList<ushort> taskPool = m_uiContent.m_taskBag.QueryTaskListByType(CTaskEnum.ETaskType.ETT_ORDERTASK);
 
         foreach(ushort taskID in taskPool.Objects) {
             GameObject item = MbUIManager.MInstance.SpawnUIObject(m_ObjTaskList, CUI01Prefab.MUI_Task01_Item);

@@ -29,8 +29,8 @@ public class MbMainPlayerClick : MonoBehaviour
             return;
         }
 
-        CSceneSystem.EScene positionType = CSingleton<CSceneSystem>.Instance.Position;
-        if (positionType != CSceneSystem.EScene.PLANET_ENTERANCE)
+        CSceneSystem.EPosition positionType = CSingleton<CSceneSystem>.Instance.Position;
+        if (positionType != CSceneSystem.EPosition.E_PLANET)
         {
             return;
         }

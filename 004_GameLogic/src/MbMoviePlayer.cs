@@ -1,9 +1,9 @@
 using UnityEngine;
 
-// 全屏播放视频 (路径相对 StreamingAssets), 交给 Handheld 播放
+// 全屏播放视频 (路径相对 StreamingAssets); 引擎替身没有视频播放, 这里只记录播放请求
 public class MbMoviePlayer : CMonoSingleton<MbMoviePlayer>
 {
-	// 与 FullScreenMovieControlMode 对应
+	// 与 Unity 的 FullScreenMovieControlMode 对应
 	public enum EMovieControlMode
 	{
 		Hidden,
@@ -12,7 +12,6 @@ public class MbMoviePlayer : CMonoSingleton<MbMoviePlayer>
 
 	public void PlayMovie(string path, Color bgColor, EMovieControlMode mode)
 	{
-		FullScreenMovieControlMode ctrlMode = mode == EMovieControlMode.Hidden ? FullScreenMovieControlMode.Hidden : FullScreenMovieControlMode.CancelOnInput;
-		Handheld.PlayFullScreenMovie(path, bgColor, ctrlMode);
+		Debug.Log(string.Format("<MbMoviePlayer.PlayMovie> {0} ({1})", path, mode));
 	}
 }

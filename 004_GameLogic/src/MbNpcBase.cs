@@ -52,7 +52,7 @@ public class MbNpcBase : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        if (CSceneSystem.Instance.Position == CSceneSystem.EPosition.MainCity)
+        if (CSceneSystem.Instance.Position == CSceneSystem.EPosition.E_PLANET)
         {
             if (gameObject.GetComponent<MbGravity>() == null)
             {

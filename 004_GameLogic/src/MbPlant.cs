@@ -5,6 +5,7 @@ using System;
 using TalriTia.Utility;
 using U3D_Render;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using BrivaNex.UDQuest;
 using GameLogic;
 
@@ -231,7 +232,7 @@ public class MbPlant : MonoBehaviour
                     MbTerrainInteractor terrainCollider = terrainObj.GetComponent<MbTerrainInteractor>();
                     Ray rayTmp = new Ray(fruitObj.transform.position, normal.normalized);
                     RaycastHit hitInfo = default(RaycastHit);
-                    if (terrainCollider.Collide(rayTmp, ref hitInfo, 15.0F))
+                    if (terrainCollider.Collide(rayTmp, out hitInfo, 15.0F))
                     {
                         fruitObj.transform.position = hitInfo.point;
                     }
@@ -275,7 +276,7 @@ public class MbPlant : MonoBehaviour
             m_aiTree.HarvestFruits();
 
             CItemTmpl itemTmpl = CItemTable.Instance.GetTmpl(m_plantTmpl.OutputID);
-            if (itemTmpl != null && itemTmpl.UseType == (int)CEntityEnum.EItemUse.E_EXP_GAIN)
+            if (itemTmpl != null && itemTmpl.UseType == (int)CItemEnum.EItemUseType.IUT_EXP_GAIN)
             {
                 for (int i = 0; i < m_plantTmpl.OutputNum; ++i)
                 {
@@ -359,7 +360,7 @@ public class MbPlant : MonoBehaviour
                         float timeSpan = PlantTmpl.GrownTime + PlantTmpl.FruitTime + PlantTmpl.MatureTime;
 
                         //收获过至少一次且是果树时生长加速
-                        if (PlantTmpl.Category == (byte)CEntityEnum.ECreatureCate.E_FRUIT &&
+                        if (PlantTmpl.Category == (byte)CEntityEnum.ECreatureCate.E_PLANT &&
                             m_entityData.harvestCnt > 0)
                         {
                             timeSpan = PlantTmpl.FruitTime + PlantTmpl.MatureTime;
@@ -509,7 +510,7 @@ public class MbPlant : MonoBehaviour
                         {
                             //砍伐树木，需要有斧子
                             bool lackTool = false;
-                            if ((CEntityEnum.EPlant)PlantTmpl.Category == CEntityEnum.EPlant.E_TREE)
+                            if ((CEntityEnum.ECreatureCate)PlantTmpl.Category == CEntityEnum.ECreatureCate.E_LS_TREE)
                             {
                                 if (m_chopTreeTool == null)
                                 {

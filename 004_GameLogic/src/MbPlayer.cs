@@ -112,7 +112,7 @@ public class MbPlayer : MonoBehaviour
         // MbGravityCharacterCtrl and head and footstep effect points; any other position gets
         // MbRPGCharacterCtrl and only the head point. Only this branch sets m_mbPlayerGravityCtrl,
         // which LateUpdate needs.
-        if (CSingleton<CSceneSystem>.Instance.Position == EPosition.E_SPACESTATION)
+        if (CSingleton<CSceneSystem>.Instance.Position == CSceneSystem.EPosition.E_PLANET)
         {
 
             m_mbPlayerGravityCtrl = NGUITools.AddMissingComponent<MbGravity>(gameObject);
@@ -129,7 +129,7 @@ public class MbPlayer : MonoBehaviour
             {
                 tEffectPos = gameObject.AddComponent<MbEffectPosition>();
                 tEffectPos.AddPosition((Byte)EEffectPosition.E_HEAD, MbCPlayer101MountPoint.ms_sMountPointPath[(int)MbCPlayer101MountPoint.EMountPoint.EMP_HEAD]);
-                tEffectPos.AddPosition((Byte)EEffectPosition.E_FOOTSTEP, MbCPlayer101MountPoint.ms_sMountPointPath[(int)MbCPlayer101MountPoint.EMountPoint.EMP_SELF]);
+                tEffectPos.AddPosition((Byte)EEffectPosition.E_FOOTSTEP, MbCPlayer101MountPoint.ms_sMountPointPath[(int)MbCPlayer101MountPoint.EMountPoint.EMP_ROOT]);
             }
         }
         else
@@ -158,7 +158,7 @@ public class MbPlayer : MonoBehaviour
     {
         // Tracking runs only for the main player on the space station, and only while
         // ES_CONTROLPLAYER is set.
-        if (CSingleton<CSceneSystem>.Instance.Position == EPosition.E_SPACESTATION && IsMainPlayer)
+        if (CSingleton<CSceneSystem>.Instance.Position == CSceneSystem.EPosition.E_PLANET && IsMainPlayer)
         {
             if (CSingleton<CHandleFlag>.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLPLAYER))
             {
@@ -381,7 +381,7 @@ public class MbPlayer : MonoBehaviour
     public bool PutOnEquip(CItemTmpl equipTmpl)
     {
         //检查装备类型
-        if (equipTmpl.Type != (int)CSConstant.ItemType.Equipment)
+        if (equipTmpl.Type != (int)CItemEnum.EItemType.EIT_EQUIPMENT)
         {
             // A template that is not equipment returns at once and leaves the current equipment
             // on.
@@ -409,7 +409,7 @@ public class MbPlayer : MonoBehaviour
                     m_curEquipmentItem = equipTmpl;
 
                     //这里暂且实现钓鱼逻辑(如果装备的工具类型是钓鱼竿的话)
-                    if (equipTmpl.Value1 == (int)ItemDecoration.UtilitySubType.FishingTool)
+                    if (equipTmpl.Value1 == (int)CItemEnum.EEquipmentType.ET_FISH)
                     {
                         // Value1 holds the utility subtype. A rod gets an MbFishingCtrl anchored
                         // on the rod model, and PutOffEquip removes it by testing the stored
@@ -440,7 +440,7 @@ public class MbPlayer : MonoBehaviour
                 MbResourceManager.Instance.DestroyModel(detachItem.transform);
 
                 //如果脱下是钓鱼竿的话，将角色身上用于钓鱼的组件清理掉
-                if (m_curEquipmentItem.Value1 == (int)ItemDecoration.UtilitySubType.FishingTool)
+                if (m_curEquipmentItem.Value1 == (int)CItemEnum.EEquipmentType.ET_FISH)
                 {
                     MbFishingCtrl fishingCtrl = gameObject.GetComponent<MbFishingCtrl>();
                     if (fishingCtrl != null)

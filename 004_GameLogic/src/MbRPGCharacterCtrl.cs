@@ -288,7 +288,7 @@ public class MbRPGCharacterCtrl : MonoBehaviour
         }
 
 		// First use mouse or keyboard ctrl, and then default joystick ctrl.
-    	if (CSystemSettings.Instance.MoveCtrlType == CSystemSettings.EMoveCtrlType.T_CTRL)
+    	if (CSystemSettings.Instance.MoveCtrlType == CSystemSettings.EMoveControlType.E_SCREENTOUCH)
 		{
 	    	if (Input.touchCount > 0)
 	    	{

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using PathologicalGames;
 using SysDataRow;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using CVersionInfoLocal;
 using TalriTia.Utility;
 

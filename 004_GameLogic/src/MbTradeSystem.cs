@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using BrivaNex.Network;
 using TalriTia.Framework;
 using GameLogic;

@@ -186,6 +186,10 @@ public class MbUIBackPack01 : MonoBehaviour
                         case CItemEnum.EItemType.EIT_PERSONAL_ANIMAL:
                             _createBackpackItem(itemTmpl, true, m_uiContent.creatureStatsNum.GetNum((ushort)itemTmpl.Value1), m_ObjPlantListRoot);
                             break;
+
+                        case CItemEnum.EItemType.EIT_EQUIPMENT:
+                            _createBackpackItem(itemTmpl, true, m_uiContent.player.ItemBag.ItemNums.GetNum(itemTmpl.Index), m_ObjPlantListRoot);
+                            break;
                     }
                 }
             }

@@ -138,7 +138,7 @@ public class MbUIBackPack01Item : MonoBehaviour
             if (m_SprMoneyType != null)
             {
                 m_SprMoneyType.enabled = true;
-                if (m_uiContent.itemTmpl.SellingType == (byte)CItemEnum.ESellingType.EST_DIAMOND)
+                if (m_uiContent.itemTmpl.SellingType == (byte)CItemEnum.EMoneyType.EMT_DIAMOND)
                 {
                     m_SprMoneyType.spriteName = m_StrDiamondIcon;
                 }
@@ -152,7 +152,7 @@ public class MbUIBackPack01Item : MonoBehaviour
                 m_LblPrice.enabled = true;
                 // show red color when player has not enough coin and diamond.
                 Color sprPriceColor = Color.red;
-                if (m_uiContent.itemTmpl.SellingType == (byte)CItemEnum.ESellingType.EST_DIAMOND)
+                if (m_uiContent.itemTmpl.SellingType == (byte)CItemEnum.EMoneyType.EMT_DIAMOND)
                 {
                     if (m_uiContent.player != null && m_uiContent.itemTmpl.SellingPrice <= m_uiContent.player.Attribute.Diamond)
                     {

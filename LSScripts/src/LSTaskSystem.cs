@@ -1,7 +1,8 @@
 /*
  * Order task script (MbTaskSystem). C_LoadOrderTask fills the active order task slots 1..N
  * (N = CTaskSystem.ActiveOrderTasksNum for the player's level): offline each slot gets a task from
- * COrderTaskGenerator, handed to CTaskSystem.OnOrderTaskCreated; online the task list is asked for.
+ * COrderTaskGenerator, handed to CTaskSystem.OnOrderTaskCreated; online the server's task lists
+ * are parsed by CTaskSystem.ParseTaskInfoList.
  * A slot emptied by a claim or a delete gets a new task once its cooldown is over (C_Update).
  * C_ShowUI opens MUI_Task01 whose delete and claim buttons reach CTaskSystem.
  */
@@ -10,6 +11,7 @@ using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
 using GameLogic;
+using TalriTia.Framework;
 
 namespace LSScripts
 {
@@ -18,6 +20,7 @@ namespace LSScripts
         private GameObject m_objTaskPanel;
         private MbMUITask01 m_uiTask;
         private bool m_isLoaded = false;
+        private bool m_isHandlerAdded = false;
         private float m_nextCheckTime = 0.0f;
 
         public void C_LoadOrderTask()
@@ -28,7 +31,15 @@ namespace LSScripts
 
             if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
             {
-                MbTaskSystem.MInstance.SendMessage(new CMsgGC2GWReqGetTaskInfoList(), new CMsgGW2GCResGetTaskInfoList());
+                // 在线时任务由服务器生成, 收到任务列表后交给 CTaskSystem 解析
+                if (!m_isHandlerAdded)
+                {
+                    m_isHandlerAdded = true;
+                    MbTaskSystem.MInstance.AddMsgExecFunc((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGTASK_C,
+                        (ushort)GameServer.S2CMSGTASK.S2CMSGTASK_GETINFOLIST3, _onResTaskInfoList);
+                    MbTaskSystem.MInstance.AddMsgExecFunc((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGTASK_C,
+                        (ushort)GameServer.S2CMSGTASK.S2CMSGTASK_GENERATELIST3, _onResTaskInfoList);
+                }
                 return;
             }
 
@@ -98,6 +109,18 @@ namespace LSScripts
             m_objTaskPanel = null;
             m_uiTask = null;
             m_isLoaded = false;
+        }
+
+        void _onResTaskInfoList(CMessageLabel label, CMessage msg)
+        {
+            CBufMessage<PTBuf.CTaskInfoList> res = msg as CBufMessage<PTBuf.CTaskInfoList>;
+            CPlayer player = CPlayerManager.Instance.MainPlayer;
+            if (res == null || res.Result != 0 || player == null)
+                return;
+            PTBuf.CTaskInfoList list = null;
+            res.Deserialize(ref list);
+            CTaskSystem.Instance.ParseTaskInfoList(player.TaskBag, list);
+            _refreshUI();
         }
 
         void _generateTask(ushort tmplID)

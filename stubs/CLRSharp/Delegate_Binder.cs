@@ -5,10 +5,6 @@ using System.Collections.Generic;
 
 namespace CLRSharp
 {
-	public interface IDelegate_BindTool
-	{
-	}
-
 	public static class Delegate_Binder
 	{
 		static readonly Dictionary<Type, IDelegate_BindTool> s_tools = new Dictionary<Type, IDelegate_BindTool>();

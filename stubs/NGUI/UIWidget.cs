@@ -90,11 +90,21 @@ public class UIWidget : UIRect
 		SetRect(left, bottom, right - left, top - bottom);
 	}
 
+	// The anchored edge in the parent's space: on the target widget's rect (or the target's position
+	// when it has no widget), lerped by relative, plus absolute.
 	static float _edge(Transform parent, AnchorPoint ap, bool horizontal)
 	{
-		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(parent, ap.target);
-		float v = horizontal ? Mathf.Lerp(b.min.x, b.max.x, ap.relative) : Mathf.Lerp(b.min.y, b.max.y, ap.relative);
-		return v + ap.absolute;
+		UIWidget tw = ap.target.GetComponent<UIWidget>();
+		Vector3[] pts = tw != null ? tw.worldCorners : new Vector3[] { ap.target.position };
+		float lo = float.MaxValue, hi = float.MinValue;
+		foreach (Vector3 w in pts)
+		{
+			Vector3 v = parent.InverseTransformPoint(w);
+			float c = horizontal ? v.x : v.y;
+			lo = Mathf.Min(lo, c);
+			hi = Mathf.Max(hi, c);
+		}
+		return Mathf.Lerp(lo, hi, ap.relative) + ap.absolute;
 	}
 
 	// Nothing is cached for drawing; kept so callers can flag changes.

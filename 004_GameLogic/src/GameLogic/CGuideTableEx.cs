@@ -153,7 +153,7 @@ public class CGuideTableEx : TalriTia.Utility.CSingleton<CGuideTableEx>
 
         foreach (var item in CGuideTable.Instance.Tmpls)
         {
-            if (item.Value.GuideType == (byte)CGuideEnum.EGuideType.ET_AUTOMATIC)
+            if (item.Value.GuideType == (byte)CGuideEnum.EGuideType.E_LINEAR)
             {
                 m_listLinearGuideID.Add(item.Key);
             }

@@ -8,6 +8,7 @@ using System;
 
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using BrivaNex.Sound;
 using GameLogic;
 

@@ -1,0 +1,6 @@
+// 摊位系统错误码 (范围 EERROR_RANGE_BOOTHSYSTEM_MIN..MAX), 名字供 CBoothSystemErr.Err2Str 显示
+public enum EErrIDBoothSystem
+{
+	EEID_BOOTHSYSTEM_ERROR_OK = 0,
+	EEID_BOOTHSYSTEM_ERROR_UNKNOWN = 2700,
+}

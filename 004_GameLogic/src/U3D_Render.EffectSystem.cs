@@ -1,0 +1,10 @@
+/*
+ * The files import U3D_Render.EffectSystem but call nothing in it. A namespace with no type does not exist for the
+ * compiler, so it holds this one empty internal class.
+ */
+namespace U3D_Render.EffectSystem
+{
+	internal static class CNamespaceMarker
+	{
+	}
+}

@@ -1,0 +1,10 @@
+/*
+ * The files import napi but call nothing in it. A namespace with no type does not exist for the
+ * compiler, so it holds this one empty internal class.
+ */
+namespace napi
+{
+	internal static class CNamespaceMarker
+	{
+	}
+}
