@@ -1,6 +1,6 @@
 /*
- * Start-screen handler: Start routes the HUD's operate events to _onCallbackGameStart, and
- * _LoadGame starts a coroutine that waits one second and then loads the planet scene
+ * Start-screen handler: Start routes the HUD's operate events to _onCallbackGameStart; the start
+ * click calls _LoadGame, which starts a coroutine that waits one second and then loads the planet scene
  * asynchronously.
  */
 using System.Collections;
@@ -35,6 +35,7 @@ public class MbStartGame : MonoBehaviour
         switch(eOperate)
         {
             case MbUIHud2D01.EOperate.EO_StartGame_Click:
+                _LoadGame();
                 break;
         }
     }

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 using PTBuf;
 

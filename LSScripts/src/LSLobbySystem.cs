@@ -8,6 +8,7 @@ using System;
 using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 
 namespace LSScripts

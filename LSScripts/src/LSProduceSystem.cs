@@ -13,6 +13,7 @@ using System.Globalization;
 using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 using PTBuf;
 

@@ -10,6 +10,7 @@ using System;
 using UnityEngine;
 using TalriTia.Utility;
 using BrivaNex.Utility;
+using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
 using TalriTia.Framework;
 

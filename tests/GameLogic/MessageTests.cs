@@ -1,0 +1,90 @@
+using System;
+using BrivaNex.Network;
+using PTBuf;
+using TalriTia.Framework;
+using TalriTia.Utility;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.GameLogic
+{
+    // The game's CMsg* messages over the framework: written and read back, received through the
+    // gateway client into MbEntitySystem's handler, and refused when there is no connection.
+    [Collection("Engine")]
+    public class MessageTests
+    {
+        static CStream Reader(CStream written)
+        {
+            return new CStream(written.ToArray(), 0, written.Length);
+        }
+
+        static MbEntitySystem StartEntitySystem()
+        {
+            EngineHost.Reset();
+            MbEntitySystem es = new GameObject("MbEntitySystem").AddComponent<MbEntitySystem>();
+            EngineHost.Step(1f / 30f);
+            return es;
+        }
+
+        [Fact]
+        public void DeviceMessagesWriteAndReadBack()
+        {
+            CStream s = new CStream();
+            Assert.True(new CMsgGC2GWReqMakProductInfo { DeviceID = 7, ProductID = 301 }.Serialize(s));
+            CMsgGC2GWReqMakProductInfo mak = new CMsgGC2GWReqMakProductInfo();
+            Assert.True(mak.Deserialize(Reader(s)));
+            Assert.Equal(7, mak.DeviceID);
+            Assert.Equal(301, mak.ProductID);
+            Assert.False(new CMsgGC2GWReqHarProductInfo().Deserialize(Reader(s)));   // other label
+
+            CDeviceInfoList list = new CDeviceInfoList();
+            list.Objects.Add(new CDeviceInfo { DeviceID = 3, StartTime = "2014-02-16 12:38:59" });
+            list.Objects[0].ProductList.Add(301);
+            CMsgGW2GCResGetDeviceInfoList res = new CMsgGW2GCResGetDeviceInfoList { Result = -2 };
+            res.Serialize(ref list);
+            s = new CStream();
+            Assert.True(res.Serialize(s));
+
+            CMsgGW2GCResGetDeviceInfoList back = new CMsgGW2GCResGetDeviceInfoList();
+            Assert.True(back.Deserialize(Reader(s)));
+            CDeviceInfoList got = null;
+            back.Deserialize(ref got);
+            Assert.Equal(-2, back.Result);
+            Assert.Equal(3u, got.Objects[0].DeviceID);
+            Assert.Equal("2014-02-16 12:38:59", got.Objects[0].StartTime);
+            Assert.Equal(new uint[] { 301 }, got.Objects[0].ProductList);
+
+            Assert.False(new CMsgGW2GCResGetDeviceInfoList().Deserialize(new CStream(s.ToArray(), 0, s.Length - 1)));
+        }
+
+        [Fact]
+        public void ReceivedSystemTimeReachesEntitySystemHandler()
+        {
+            StartEntitySystem();
+            CStream s = new CStream();
+            s.Write((ushort)env_process_entity_id.TMID_CS_ENTITY);
+            new CMessageLabel((byte)env_circle_id.TCID_UDNG, (byte)env_process_entity_id.TMID_CS_ENTITY,
+                (ushort)E_FT_Gateway_ENTITY_SERVER.LC2LF_RES_GET_SYSTEM_TIME).Serialize(s);
+            s.Write("2030-05-06 07:08:09");
+            byte[] frame = s.ToArray();
+            try
+            {
+                Assert.True(CSingleton<CGatewayServerClt>.Instance.TcpClient.CbParsMsg(frame, frame.Length));
+                Assert.NotEqual(2030, CServerTime.Now().Year);     // handled on the main thread
+                EngineHost.Step(1f / 30f);
+                DateTime now = CServerTime.Now();
+                Assert.Equal(new DateTime(2030, 5, 6, 7, 8, 9), now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond)), TimeSpan.FromSeconds(2));
+            }
+            finally { CServerTime.SetSystemTime(DateTime.Now); }
+        }
+
+        [Fact]
+        public void SendMessageFailsWithoutConnection()
+        {
+            MbEntitySystem es = StartEntitySystem();
+            int waiting = CSingleton<CDelayedMsgManager>.Instance.GetDelayedMsgCnt();
+            Assert.False(es.SendMessage(new CMsgGC2GWReqGetDeviceInfoList(), new CMsgGW2GCResGetDeviceInfoList()));
+            Assert.Equal(waiting, CSingleton<CDelayedMsgManager>.Instance.GetDelayedMsgCnt());
+        }
+    }
+}

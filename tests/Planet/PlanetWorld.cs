@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using BrivaNex.Utility;
+using GameLogic;
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Planet
+{
+	// The planet's parts the jobs use, joined as the scene joins them: tables, the planet sphere (land, with
+	// water south of z = -6) under SceneObjects, the UI root, the model pool, the systems and the main player.
+	static class PlanetWorld
+	{
+		public static GameObject Player;
+
+		public static void Build()
+		{
+			EngineHost.Reset();
+			CTableLoader loader = new GameObject("Tables").AddComponent<CTableLoader>();
+			foreach (CTableBase t in new CTableBase[] { CCreatureTable.Instance, CItemTable.Instance, CPlayerlevelTable.Instance, CEffectTable.Instance })
+				loader.AddLoadTable(t);
+			bool loaded = false;
+			loader.StartLoad(() => loaded = true);
+			for (int i = 0; i < 20 && !loaded; i++) EngineHost.Step(0.05f);
+			Assert.True(loaded);
+
+			GameObject scene = new GameObject("SceneObjects");
+			GameObject sphere = new GameObject("SphereOut");
+			sphere.transform.parent = scene.transform;
+			sphere.AddComponent<MeshFilter>().sharedMesh = _sphereMesh(10f);
+			sphere.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material { name = "land" }, new Material { name = "water" } };
+			sphere.AddComponent<MeshCollider>();
+			sphere.AddComponent<MbPlanetTerrainAttr>();
+			sphere.AddComponent<MbMagnetic>();
+			new GameObject("SphereRef").transform.parent = scene.transform;
+			new GameObject("Config").AddComponent<MbLobbyConfig>();
+
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			cam.transform.position = new Vector3(0f, 18f, 0f);
+			cam.transform.LookAt(Vector3.zero, Vector3.forward);
+
+			GameObject ui = new GameObject("UIRoot");
+			ui.layer = 5;
+			ui.AddComponent<UIPanel>();
+			ui.AddComponent<MbUIManager>().m_Obj2DUIRoot = ui;
+
+			new GameObject("ModelsPool").AddComponent<SpawnPool>();
+			new GameObject("Systems").AddComponent<MbResourceManager>();
+			MbSceneSystem scenes = new GameObject("SceneSystem").AddComponent<MbSceneSystem>();
+			scenes.plantCircle = new GameObject("ProjectorCircle");
+
+			CPlayerDebug.Instance.DebugInit();
+			Player = new GameObject("Player");
+			Player.tag = "Player";
+			Player.transform.position = new Vector3(0f, 10f, 0f);
+			CPlayerManager.Instance.MainPlayer.gameObject = Player;
+			CSceneSystem.Instance.Position = CSceneSystem.EPosition.E_PLANET;
+			CSceneSystem.Instance.CurrentSceneID = 1;
+			EngineHost.Step(0.05f);
+		}
+
+		// Puts a creature of the template on the planet, as the scene data loads one.
+		public static GameObject Add(ushort tmplID, Vector3 pos, DateTime start)
+		{
+			ulong id = CSceneSystem.GeneratorSceneInstID();
+			CPlanetEntity e = CSceneSystem.Instance.AddPlanetObject(id, tmplID, CSceneSystem.Instance.CurrentPlanet.GetAreaID(pos),
+				pos, Vector3.zero, Vector3.one, 0, PTBuf.ESceneObjType.E_SCENEOBJ_TYPE_CREATURE, start);
+			MbSceneSystem.MInstance.LoadPlanetObject(e);
+			EngineHost.Step(0.05f);
+			return e.gameObject;
+		}
+
+		public static int Items(ushort itemID) { return CPlayerManager.Instance.MainPlayer.ItemBag.ItemNums.GetNum(itemID); }
+
+		public static void SetItems(ushort itemID, int num)
+		{
+			CStatsNum<ushort> nums = CPlayerManager.Instance.MainPlayer.ItemBag.ItemNums;
+			int n = nums.GetNum(itemID);
+			if (num > n) nums.AddNum(itemID, num - n); else if (num < n) nums.SubNum(itemID, n - num);
+		}
+
+		// Clicks an object as NGUI does, then lets the delayed menu open.
+		public static void Click(GameObject go, float wait = 0.2f)
+		{
+			UICamera.Notify(go, "OnClick", null);
+			EngineHost.RunSeconds(wait, 0.05f);
+		}
+
+		// The open spring menu's icon sprites, and a click on the icon showing the sprite.
+		public static MbMUILobbySpring Menu() { return UnityEngine.Object.FindObjectOfType<MbMUILobbySpring>(); }
+
+		public static List<string> MenuIcons()
+		{
+			List<string> res = new List<string>();
+			MbMUILobbySpring m = Menu();
+			if (m == null || !m.gameObject.activeInHierarchy) return res;
+			for (int i = 0; i < m.m_listObjIcon.Length; i++)
+				if (m.m_listObjIcon[i].activeSelf) res.Add(m.m_listSpriteIcon[i].spriteName);
+			return res;
+		}
+
+		public static void ChooseIcon(MbMUILobbySpring.EMenuType type)
+		{
+			MbMUILobbySpring m = Menu();
+			string sprite = MbMUILobbySpring.GetMenuSpriteName(type);
+			for (int i = 0; i < m.m_listObjIcon.Length; i++)
+				if (m.m_listObjIcon[i].activeSelf && m.m_listSpriteIcon[i].spriteName == sprite)
+				{
+					UICamera.Notify(m.m_listObjIcon[i], "OnClick", null);
+					EngineHost.Step(0.05f);
+					return;
+				}
+			Assert.Fail("no icon " + type);
+		}
+
+		// A UV sphere facing outward; triangles with a centre south of z = -6 form the "water" sub-mesh.
+		static Mesh _sphereMesh(float r)
+		{
+			const int lat = 24, lon = 48;
+			List<Vector3> v = new List<Vector3>();
+			for (int i = 0; i <= lat; i++)
+				for (int j = 0; j <= lon; j++)
+				{
+					float th = Mathf.PI * i / lat, ph = 2f * Mathf.PI * j / lon;
+					v.Add(new Vector3(Mathf.Sin(th) * Mathf.Cos(ph), Mathf.Cos(th), Mathf.Sin(th) * Mathf.Sin(ph)) * r);
+				}
+			List<int> land = new List<int>(), water = new List<int>();
+			for (int i = 0; i < lat; i++)
+				for (int j = 0; j < lon; j++)
+				{
+					int a = i * (lon + 1) + j, b = a + lon + 1;
+					foreach (int[] t in new[] { new[] { a, a + 1, b }, new[] { a + 1, b + 1, b } })
+						((v[t[0]].z + v[t[1]].z + v[t[2]].z) / 3f < -6f ? water : land).AddRange(t);
+				}
+			Mesh mesh = new Mesh();
+			mesh.vertices = v.ToArray();
+			mesh.subMeshCount = 2;
+			mesh.SetTriangles(land.ToArray(), 0);
+			mesh.SetTriangles(water.ToArray(), 1);
+			mesh.RecalculateBounds();
+			return mesh;
+		}
+	}
+}
