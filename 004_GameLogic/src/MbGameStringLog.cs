@@ -23,9 +23,9 @@ public class MbGameStringLog : MonoBehaviour
 
     /// <summary>
     /// Indexed by the enum value, so its length must equal ETC_COUNT. ETC_BLACK, and therefore
-    /// ETC_NORMAL, gets [AAAAAA], and ETC_WHITE gets [000000].
+    /// ETC_NORMAL, gets [AAAAAA], and ETC_WHITE gets [FFFFFF].
     /// </summary>
-    static string[] ColorString = { "[AAAAAA]", "[000000]", "[FF0000]", "[00FF00]", "[0000FF]" };
+    static string[] ColorString = { "[AAAAAA]", "[FFFFFF]", "[FF0000]", "[00FF00]", "[0000FF]" };
 
     public UITextList textList;
     public bool fillWithDummyData;

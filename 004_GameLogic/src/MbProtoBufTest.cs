@@ -43,6 +43,7 @@ public class MbProtoBufTest : MonoBehaviour
 		WWW www = new WWW(filePath);
 		
 		yield return www;
+		if (www.error != null) { erro = www.error; yield break; }
 		
 		MemoryStream ms = new MemoryStream(www.bytes);
 		inPerson = Serializer.Deserialize<CPerson>(ms);
@@ -77,7 +78,7 @@ public class MbProtoBufTest : MonoBehaviour
 		if (GUI.Button(new Rect(200, 100, 100, 50), "反序列化1"))
 		{
 			// StartCoroutine runs the body only up to its first yield, so this block covers only
-			// that part. An exception thrown during deserialization happens later, outside it.
+			// that part; LoadFile itself sets erro when the read fails.
 			try
 			{
 				string filePath = outputPath;

@@ -196,6 +196,8 @@ public partial class MbSceneSystem
 			{
 				planetEntity.harvestCnt++;
 			}
+			if (tmpl.Category == (byte)CEntityEnum.ECreatureCate.E_ANIMAL)
+				time = DateTime.MinValue;	// 动物收获后回到饥饿阶段, 等待喂食
 
 			PTBuf.CItemInfo dropItem = new PTBuf.CItemInfo();
 

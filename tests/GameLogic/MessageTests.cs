@@ -72,8 +72,7 @@ namespace Tests.GameLogic
                 Assert.True(CSingleton<CGatewayServerClt>.Instance.TcpClient.CbParsMsg(frame, frame.Length));
                 Assert.NotEqual(2030, CServerTime.Now().Year);     // handled on the main thread
                 EngineHost.Step(1f / 30f);
-                DateTime now = CServerTime.Now();
-                Assert.Equal(new DateTime(2030, 5, 6, 7, 8, 9), now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond)), TimeSpan.FromSeconds(2));
+                Assert.InRange(CServerTime.Now(), new DateTime(2030, 5, 6, 7, 8, 9), new DateTime(2030, 5, 6, 7, 8, 12));
             }
             finally { CServerTime.SetSystemTime(DateTime.Now); }
         }

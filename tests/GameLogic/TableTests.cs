@@ -1,3 +1,4 @@
+using System.Reflection;
 using GameLogic;
 using TalriTia.Utility;
 using UnityEngine;
@@ -50,10 +51,18 @@ namespace Tests.GameLogic
             Assert.Equal(1, listener.m_calls);
         }
 
+        // a fresh singleton, as at the start of the program (other tests may have seeded one)
+        static void Fresh<T>() where T : class
+        {
+            typeof(CSingleton<T>).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         [Fact]
         public void DebugInitFillsTheMainPlayersBag()
         {
             LoadLoginTables(out _);
+            Fresh<CPlayerDebug>();
+            Fresh<CPlayerManager>();
             GameObject player = new GameObject("Player") { tag = "Player" };
             CPlayerDebug.Instance.DebugInit();
 

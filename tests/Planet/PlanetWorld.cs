@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TalriTia.Utility;
 using BrivaNex.Utility;
 using GameLogic;
 using PathologicalGames;
@@ -16,6 +17,7 @@ namespace Tests.Planet
 
 		public static void Build()
 		{
+			EngineHost.Quit();      // OnDestroy: the pools and the sphere areas let go of the last world
 			EngineHost.Reset();
 			CTableLoader loader = new GameObject("Tables").AddComponent<CTableLoader>();
 			foreach (CTableBase t in new CTableBase[] { CCreatureTable.Instance, CItemTable.Instance, CPlayerlevelTable.Instance, CEffectTable.Instance })
@@ -33,7 +35,18 @@ namespace Tests.Planet
 			sphere.AddComponent<MeshCollider>();
 			sphere.AddComponent<MbPlanetTerrainAttr>();
 			sphere.AddComponent<MbMagnetic>();
-			new GameObject("SphereRef").transform.parent = scene.transform;
+			GameObject sphereRef = new GameObject("SphereRef");
+			sphereRef.transform.parent = scene.transform;
+			sphereRef.AddComponent<MbSphereRefHandle>();
+			// the icosahedron's vertices that split the planet into its 20 areas
+			string[] names = { "N01", "Na01", "Na02", "Na03", "Na04", "Na05", "Sa01", "Sa02", "Sa03", "Sa04", "Sa05", "S01" };
+			for (int i = 0; i < 12; i++)
+			{
+				float lat = i == 0 ? 90f : i == 11 ? -90f : i <= 5 ? 26.565f : -26.565f, lon = (i <= 5 ? i - 1 : i - 6) * 72f + (i > 5 ? 36f : 0f);
+				GameObject p = new GameObject(names[i]);
+				p.transform.parent = sphereRef.transform;
+				p.transform.position = Quaternion.Euler(0f, -lon, 0f) * Quaternion.Euler(-lat, 0f, 0f) * Vector3.forward * 10f;
+			}
 			new GameObject("Config").AddComponent<MbLobbyConfig>();
 
 			GameObject cam = new GameObject("Main Camera");
@@ -48,6 +61,7 @@ namespace Tests.Planet
 			ui.AddComponent<MbUIManager>().m_Obj2DUIRoot = ui;
 
 			new GameObject("ModelsPool").AddComponent<SpawnPool>();
+			new GameObject("ParticlesPool").AddComponent<SpawnPool>();
 			new GameObject("Systems").AddComponent<MbResourceManager>();
 			MbSceneSystem scenes = new GameObject("SceneSystem").AddComponent<MbSceneSystem>();
 			scenes.plantCircle = new GameObject("ProjectorCircle");

@@ -1,0 +1,185 @@
+using PathologicalGames;
+using UnityEngine;
+
+namespace Host.Scenes
+{
+	// The planet scene: a sphere of radius 10 at the origin (terrain collider, the 12 icosahedron vertex
+	// objects the area math reads), cameras, lights, joysticks, spawn points, a device and the trade
+	// objects, the UI root with the guide panel, the pools, the systems and the lobby tables. The lobby
+	// script loads MUI_LobbyMain from its prefab; MbSceneSystem places the objects of SphereField04.scene.
+	public static class SphereField04
+	{
+		public const string Name = "SphereField04";
+		public const float Radius = 10f;
+
+		// Icosahedron vertices in CSphereB's order: north pole, upper ring, lower ring (turned by 36
+		// degrees), south pole.
+		static readonly string[] s_vertexNames = { "N01", "Na01", "Na02", "Na03", "Na04", "Na05", "Sa01", "Sa02", "Sa03", "Sa04", "Sa05", "S01" };
+
+		public static Vector3 VertexPosition(int index)
+		{
+			if (index == 0) return new Vector3(0f, Radius, 0f);
+			if (index == 11) return new Vector3(0f, -Radius, 0f);
+			float lat = Mathf.Atan(0.5f);
+			float angle = ((index - 1) % 5 * 72f + (index > 5 ? 36f : 0f)) * Mathf.Deg2Rad;
+			float ring = Radius * Mathf.Cos(lat);
+			return new Vector3(ring * Mathf.Sin(angle), (index > 5 ? -Radius : Radius) * Mathf.Sin(lat), ring * Mathf.Cos(angle));
+		}
+
+		// A point on the surface in a direction, turned to stand on it.
+		static GameObject _onSurface(GameObject go, Vector3 direction)
+		{
+			go.transform.position = direction.normalized * Radius;
+			go.transform.rotation = Quaternion.FromToRotation(Vector3.up, direction.normalized);
+			return go;
+		}
+
+		public static void Build()
+		{
+			// the planet
+			GameObject sceneObjects = SceneKit.Root("SceneObjects");
+			GameObject sphereObj = SceneKit.Child(sceneObjects, "SphereObj");
+			sphereObj.AddComponent<MbMagnetic>();
+			SceneKit.Child(sphereObj, "grass");
+			GameObject sphereOut = SceneKit.Child(sceneObjects, "SphereOut");
+			sphereOut.tag = CTagDefine.TAG_Terrain;
+			sphereOut.AddComponent<SphereCollider>().radius = Radius;
+			GameObject sphereRef = SceneKit.Child(sceneObjects, "SphereRef");
+			sphereRef.tag = CTagDefine.TAG_TerrainRef;
+			sphereRef.AddComponent<MbSphereRefHandle>();
+			for (int i = 0; i < s_vertexNames.Length; i++)
+				SceneKit.Child(sphereRef, s_vertexNames[i], VertexPosition(i));
+			_onSurface(SceneKit.Child(sceneObjects, "Spaceship_repaired"), new Vector3(-0.3f, 1f, -0.2f)).SetActive(false);
+			_onSurface(SceneKit.Child(sceneObjects, "Spaceship_bad"), new Vector3(-0.3f, 1f, -0.2f));
+
+			SceneKit.Root("Weather").AddComponent<ParticleSystem>();
+			SceneKit.Root("Nonplayers");
+			GameObject circle = SceneKit.Root("ProjectorCircle");
+			circle.layer = LayerMask.NameToLayer(CLayerDefine.LYR_PROJECTOR);
+			MbProjectCircle projectCircle = circle.AddComponent<MbProjectCircle>();
+			projectCircle.OutCircle = circle.AddComponent<Projector>();
+			projectCircle.InnerCircle = SceneKit.Child(circle, "InnerCircle").AddComponent<Projector>();
+
+			// spawn points: the main player's, then one for each NPC template (1, 2)
+			GameObject spawnList = SceneKit.Root("SpawnList");
+			Transform playerSpawn = _onSurface(SceneKit.Child(spawnList, "SpawnPoint"), new Vector3(0.1f, 1f, 0.15f)).transform;
+			Transform[] npcSpawns =
+			{
+				_onSurface(SceneKit.Child(spawnList, "NpcSpawn01"), new Vector3(0.3f, 1f, 0.3f)).transform,
+				_onSurface(SceneKit.Child(spawnList, "NpcSpawn02"), new Vector3(-0.3f, 1f, 0.3f)).transform,
+			};
+
+			// lights
+			Light sun = _light("Sun Light", LightType.Directional, 0.45f);
+			Light sun2 = _light("Sun Light2", LightType.Directional, 0.3f);
+			Light playerLight = _light("Player Light", LightType.Point, 1.8f);
+			Light envLight = _light("Env Light", LightType.Point, 1f);
+			envLight.enabled = false;
+
+			// cameras: the god view orbits the planet, the follow view hangs on a pivot that follows the player
+			GameObject globalCam = SceneKit.Root("Global Camera", new Vector3(0f, 0f, -40f));
+			Camera globalCamera = _camera(globalCam);
+			globalCam.AddComponent<MbLobbyCameraCtrl>().m_ObjSphereTrans = sceneObjects.transform;
+			MbPlanetFogCtrl globalFog = globalCam.AddComponent<MbPlanetFogCtrl>();
+			globalFog.IsUnderGodMode = true;
+			globalFog.SunLight = sun2;
+
+			GameObject pivot = SceneKit.Root("FollowCameraPivot", playerSpawn.position);
+			MbFollowCameraPivot cameraPivot = pivot.AddComponent<MbFollowCameraPivot>();
+			GameObject followCam = SceneKit.Child(pivot, "Follow Camera", new Vector3(0f, 3f, -5f));
+			Camera followCamera = _camera(followCam);
+			followCam.AddComponent<MbFollowCameraCtrl>().m_targetPivot = pivot.transform;
+			followCam.AddComponent<MbPlanetFogCtrl>().SunLight = sun;
+
+			MbCameraManager cameras = SceneKit.Root("CameraManager").AddComponent<MbCameraManager>();
+			cameras.mCameraList.Add(globalCamera);
+			cameras.mCameraList.Add(followCamera);
+
+			// joysticks: left moves the player, right turns the camera
+			GameObject joysticks = SceneKit.Root("JoystickMove");
+			joysticks.layer = SceneKit.LayerUI;
+			SceneKit.Child(joysticks, CGlobalConfig.leftJoystickNameString).AddComponent<EasyJoystick>().joystickName = CGlobalConfig.leftJoystickNameString;
+			SceneKit.Child(joysticks, CGlobalConfig.rightJoystickNameString).AddComponent<EasyJoystick>().joystickName = CGlobalConfig.rightJoystickNameString;
+
+			// the UI root with the guide panel
+			GameObject ui = SceneKit.UIRoot();
+			GameObject guidePanel = SceneKit.Child(ui, "MUI_GuidePanel");
+			guidePanel.AddComponent<UIPanel>();
+			guidePanel.AddComponent<MbGuideManager>();
+
+			MbLobbyConfig config = SceneKit.Root("LobbyConfig").AddComponent<MbLobbyConfig>();
+			config.m_Obj3DCamera = globalCamera;
+			config.m_ObjUICamera = ui.GetComponentInChildren<Camera>(true);
+			config.m_ObjSceneObject = sceneObjects;
+			config.m_ObjSphereField = sphereObj;
+
+			// a device (template 1 of the device table) and the trade booth / deal monitor
+			GameObject device = _onSurface(SceneKit.Root("Device01"), new Vector3(-0.3f, 1f, -0.3f));
+			device.AddComponent<MbDevice>().DeviceTemplateID = 1;
+			SceneKit.Child(device, "Model").AddComponent<BoxCollider>();
+			SceneKit.Child(device, "DeviceIcon", new Vector3(0f, 1.5f, 0f));
+			SceneKit.Child(device, "shengchantai_light").AddComponent<Light>().type = LightType.Point;
+			GameObject timeLabel = SceneKit.Child(device, "3DTimeLabel", new Vector3(0f, 2f, 0f));
+			SceneKit.Label(SceneKit.Child(SceneKit.Child(timeLabel, "3DUI"), "Scale"), "Label", "");
+			SceneKit.Child(device, "Dummy01");
+
+			GameObject craft = SceneKit.Root("CraftCtrl");
+			MbCraftCtrl craftCtrl = craft.AddComponent<MbCraftCtrl>();
+			craftCtrl.objTradeCtrl = _onSurface(SceneKit.Child(craft, "TradeBooth"), new Vector3(0.3f, 1f, -0.3f));
+			craftCtrl.objTradeCtrl.AddComponent<BoxCollider>();
+			craftCtrl.objTradeIconCtrl = SceneKit.Child(craftCtrl.objTradeCtrl, "Icon", new Vector3(0f, 1.5f, 0f));
+			craftCtrl.objTradeIconCtrl.AddComponent<BoxCollider>();
+			craftCtrl.objDealMonitorCtrl = _onSurface(SceneKit.Child(craft, "DealMonitor"), new Vector3(0.4f, 1f, -0.1f));
+			craftCtrl.objDealMonitorCtrl.AddComponent<BoxCollider>();
+			craftCtrl.objDealMonitorIconCtrl = SceneKit.Child(craftCtrl.objDealMonitorCtrl, "Icon", new Vector3(0f, 1.5f, 0f));
+			craftCtrl.objDealMonitorIconCtrl.AddComponent<BoxCollider>();
+			craftCtrl.objDeviceList = new[] { device };
+
+			// pools of MbResourceManager
+			SceneKit.Root("Models").AddComponent<SpawnPool>().poolName = "Models";
+			SceneKit.Root("Particles").AddComponent<SpawnPool>().poolName = "Particles";
+
+			// the systems; the lobby tables come last, so every system has started when they are loaded
+			SceneKit.Root("ResourceManager").AddComponent<MbResourceManager>();
+			SceneKit.Root("EffectSystem").AddComponent<MbEffectSystem>();
+			SceneKit.Root("ItemSystem").AddComponent<MbItemSystem>();
+			SceneKit.Root("EntitySystem").AddComponent<MbEntitySystem>();
+			MbSceneSystem sceneSystem = SceneKit.Root("SceneSystem").AddComponent<MbSceneSystem>();
+			sceneSystem.ObjSceneObjRoot = sceneObjects;
+			sceneSystem.ObjSpawnList = spawnList.transform;
+			sceneSystem.SpawnPoint = playerSpawn;
+			sceneSystem.SpawnPoints = npcSpawns;
+			sceneSystem.FollowCameraCtrl = cameraPivot;
+			sceneSystem.plantCircle = circle;
+			SceneKit.Root("TaskSystem").AddComponent<MbTaskSystem>();
+			SceneKit.Root("ProduceSystem").AddComponent<MbProduceSystem>();
+			SceneKit.Root("TradeSystem").AddComponent<MbTradeSystem>();
+			SceneKit.Root("GuideSystem").AddComponent<MbGuideSystem>();
+			MbLobbySystem lobby = SceneKit.Root("LobbySystem").AddComponent<MbLobbySystem>();
+			lobby.m_SunLight = sun;
+			lobby.m_SunLight2 = sun2;
+			lobby.m_PlayerLight = playerLight;
+			lobby.m_envLights = new[] { envLight };
+			lobby.m_currentPosition = CSceneSystem.EPosition.E_PLANET;
+			SceneKit.Tables(MbTableManager.ETableLoadSceneType.ETLST_LOBBY);
+			SceneKit.Finish();
+		}
+
+		static Light _light(string name, LightType type, float intensity)
+		{
+			Light light = SceneKit.Root(name).AddComponent<Light>();
+			light.type = type;
+			light.intensity = intensity;
+			return light;
+		}
+
+		static Camera _camera(GameObject go)
+		{
+			go.tag = "MainCamera";
+			Camera camera = go.AddComponent<Camera>();
+			camera.fieldOfView = 60f;
+			SceneKit.Child(go, "Audio Source").AddComponent<AudioSource>().loop = true;
+			return camera;
+		}
+	}
+}
