@@ -82,9 +82,17 @@ namespace LSScripts
 
         public void C_Update()
         {
-            if (!m_isLoaded || Time.time < m_nextCheckTime)
+            if (Time.time < m_nextCheckTime)
                 return;
             m_nextCheckTime = Time.time + 1.0f;
+
+            // 大厅先于本系统准备好时 TryLoadOrderTask 没有到达脚本: 任务表就绪后补上
+            if (!m_isLoaded)
+            {
+                if (CTaskSystem.Instance.ActiveOrderTasksNum > 0 && !CSingleton<CGlobalConfig>.Instance.IsNetworking)
+                    C_LoadOrderTask();
+                return;
+            }
 
             CPlayer player = CPlayerManager.Instance.MainPlayer;
             if (player == null)

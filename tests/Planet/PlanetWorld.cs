@@ -59,18 +59,36 @@ namespace Tests.Planet
 			ui.layer = 5;
 			ui.AddComponent<UIPanel>();
 			ui.AddComponent<MbUIManager>().m_Obj2DUIRoot = ui;
+			GameObject uiCam = new GameObject("UICamera");
+			uiCam.transform.parent = ui.transform;
+			uiCam.AddComponent<Camera>().orthographic = true;
+			uiCam.GetComponent<Camera>().cullingMask = 1 << 5;
+			uiCam.AddComponent<UICamera>();
+			new GameObject("TableManager").AddComponent<MbTableManager>().m_IsStartLoad = false;
+			new GameObject("Lobby").AddComponent<MbLobbySystem>().m_currentPosition = CSceneSystem.EPosition.E_PLANET;
 
 			new GameObject("ModelsPool").AddComponent<SpawnPool>();
 			new GameObject("ParticlesPool").AddComponent<SpawnPool>();
 			new GameObject("Systems").AddComponent<MbResourceManager>();
 			MbSceneSystem scenes = new GameObject("SceneSystem").AddComponent<MbSceneSystem>();
-			scenes.plantCircle = new GameObject("ProjectorCircle");
+			GameObject circle = new GameObject("ProjectorCircle");
+			circle.AddComponent<Projector>();
+			MbProjectCircle circleCtrl = circle.AddComponent<MbProjectCircle>();
+			circleCtrl.redCircleMat = new Material { name = "red" };
+			circleCtrl.blueCircleMat = new Material { name = "blue" };
+			scenes.plantCircle = circle;
 
 			CPlayerDebug.Instance.DebugInit();
 			Player = new GameObject("Player");
 			Player.tag = "Player";
 			Player.transform.position = new Vector3(0f, 10f, 0f);
 			CPlayerManager.Instance.MainPlayer.gameObject = Player;
+			Player.AddComponent<Rigidbody>();
+			Player.AddComponent<MbPlayer>().IsMainPlayer = true;
+			Player.AddComponent<MbMainPlayerClick>();
+			CHandleFlag.Instance.AddFlag(CHandleFlag.EFlag.ES_CONTROLPLAYER);
+			CHandleFlag.Instance.DelFlag(CHandleFlag.EFlag.ES_CONSTRUCTING);
+			CGuideSystem.Instance.DebugAddGuideID(CGuideConst.HarvestCropGuideID);
 			CSceneSystem.Instance.Position = CSceneSystem.EPosition.E_PLANET;
 			CSceneSystem.Instance.CurrentSceneID = 1;
 			EngineHost.Step(0.05f);
