@@ -97,8 +97,9 @@ namespace Host
 				case "click":
 				{
 					GameObject go = _find(w, 1);
+					string path = PathOf(go);
 					HostInput.Run(() => UICamera.Notify(go, "OnClick", null), FrameTime);
-					return "clicked " + PathOf(go);
+					return "clicked " + path;
 				}
 				case "input":
 				{

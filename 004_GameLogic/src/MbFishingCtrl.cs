@@ -130,14 +130,13 @@ public class MbFishingCtrl : MonoBehaviour
 
     IEnumerator _fishGame()
     {
-        // Counts down by 10 per 0.01 s wait, so 10000 gives 1000 waits and at least ten seconds.
-        // It runs longer whenever a frame takes over 10 ms, because each wait lasts at least one
-        // frame.
+        // Counts the fishing time (ms) down by the time each wait really took, a frame at least.
         int fishingCount = m_fishingTimer;
         while (!m_bInterrupted && fishingCount > 0)
         {
-            fishingCount -= 10;
+            float waitStart = Time.time;
             yield return new WaitForSeconds(0.01f);
+            fishingCount -= (int)((Time.time - waitStart) * 1000f);
         }
 
         // After the 0.5 s finish, control comes back before the hook component and model are

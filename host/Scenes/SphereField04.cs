@@ -135,10 +135,6 @@ namespace Host.Scenes
 			craftCtrl.objDealMonitorIconCtrl.AddComponent<BoxCollider>();
 			craftCtrl.objDeviceList = new[] { device };
 
-			// pools of MbResourceManager
-			SceneKit.Root("Models").AddComponent<SpawnPool>().poolName = "Models";
-			SceneKit.Root("Particles").AddComponent<SpawnPool>().poolName = "Particles";
-
 			// the systems; the lobby tables come last, so every system has started when they are loaded
 			SceneKit.Root("ResourceManager").AddComponent<MbResourceManager>();
 			SceneKit.Root("EffectSystem").AddComponent<MbEffectSystem>();
@@ -161,6 +157,9 @@ namespace Host.Scenes
 			lobby.m_PlayerLight = playerLight;
 			lobby.m_envLights = new[] { envLight };
 			lobby.m_currentPosition = CSceneSystem.EPosition.E_PLANET;
+			// the pools of MbResourceManager (made after the systems, so they are destroyed after them)
+			SceneKit.Root("Models").AddComponent<SpawnPool>().poolName = "Models";
+			SceneKit.Root("Particles").AddComponent<SpawnPool>().poolName = "Particles";
 			SceneKit.Tables(MbTableManager.ETableLoadSceneType.ETLST_LOBBY);
 			SceneKit.Finish();
 		}

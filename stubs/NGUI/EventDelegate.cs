@@ -1,5 +1,5 @@
 // Stand-in for NGUI's EventDelegate: a callback kept in a list (UIButton.onClick, UITweener.onFinished ...),
-// given either as a C# delegate or as a script and the name of its parameterless method.
+// given either as a C# delegate or as a script and the name of its method (parameters get default values).
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -39,10 +39,16 @@ public class EventDelegate
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
 		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
 		{
-			MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-			if (m == null) continue;
-			m.Invoke(target, null);
-			return true;
+			// a method with parameters gets their default values, as NGUI passes unset parameters
+			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (m.Name != methodName) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				object[] args = new object[ps.Length];
+				for (int i = 0; i < ps.Length; i++) if (ps[i].ParameterType.IsValueType) args[i] = System.Activator.CreateInstance(ps[i].ParameterType);
+				m.Invoke(target, args);
+				return true;
+			}
 		}
 		return false;
 	}

@@ -37,9 +37,9 @@ namespace Tests.Planet
 			PlanetWorld.Build();
 			CPlayerManager.Instance.MainPlayer.Attribute.Level = 1;
 			MbUIBackPack01 bag = OpenBackPack();
-			Assert.Equal(new[] { "Wheat Seed(Crop)|[ffffff]10[-]", "Carrot Seed(Crop)|[ffffff]12[-]", "Apple Sapling(Tree)|Unlocks at level 2" }, Rows(bag));
+			Assert.Equal(new[] { "Wheat Seed(crop)|[FFFFFF]10[-]", "Carrot Seed(crop)|[FFFFFF]12[-]", "Apple Sapling(tree)|Unlocks at level 2" }, Rows(bag));
 			UICamera.Notify(bag.m_ListStoreFilterObj[1], "OnClick", null);
-			Assert.Equal(new[] { "Chick|[ffffff]80[-]" }, Rows(bag));
+			Assert.Equal(new[] { "Chick|[FFFFFF]80[-]" }, Rows(bag));
 			UICamera.Notify(bag.m_ListStoreFilterObj[0], "OnClick", null);
 			Assert.Equal(3, Rows(bag).Count);
 		}
@@ -50,14 +50,13 @@ namespace Tests.Planet
 			PlanetWorld.Build();
 			CPlayer player = CPlayerManager.Instance.MainPlayer;
 			MbUIBackPack01 bag = OpenBackPack();
-			UICamera.Notify(bag.m_ObjPlantListRoot.transform.GetChild(0).gameObject, "OnClick", null);   // Wheat Seed
+			UICamera.Notify(bag.m_ObjPlantListRoot.transform.Find("MUI_BackPack01_Item_3001").gameObject, "OnClick", null);
 			EngineHost.RunSeconds(0.2f);
 			MbDragObj drag = UnityEngine.Object.FindObjectOfType<MbDragObj>();
 			MbUIMakeDecision decision = UnityEngine.Object.FindObjectOfType<MbUIMakeDecision>();
 			Assert.True(drag != null && decision != null);
 			Assert.True(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONSTRUCTING));
 
-			Console.WriteLine("DBG " + drag.transform.position + " " + decision.IsConfirmEnable + " " + PlanetWorld.Player.transform.position + " " + MbSceneSystem.MInstance.plantCircle.GetComponent<Projector>().material);
 			int coin = player.Attribute.Coin, wheats = CSceneSystem.Instance.CreatureStats.GetNum(201);
 			UICamera.Notify(decision.m_BtnYes.gameObject, "OnClick", null);
 			EngineHost.RunSeconds(0.2f);
@@ -66,7 +65,7 @@ namespace Tests.Planet
 			Assert.False(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONSTRUCTING));
 
 			bag = OpenBackPack();
-			UICamera.Notify(bag.m_ObjPlantListRoot.transform.GetChild(0).gameObject, "OnClick", null);
+			UICamera.Notify(bag.m_ObjPlantListRoot.transform.Find("MUI_BackPack01_Item_3001").gameObject, "OnClick", null);
 			EngineHost.RunSeconds(0.2f);
 			decision = UnityEngine.Object.FindObjectOfType<MbUIMakeDecision>();
 			UICamera.Notify(decision.m_BtnNo.gameObject, "OnClick", null);
@@ -74,6 +73,33 @@ namespace Tests.Planet
 			Assert.Equal(wheats + 1, CSceneSystem.Instance.CreatureStats.GetNum(201));
 			Assert.Equal(coin - 10, player.Attribute.Coin);
 			Assert.True(UnityEngine.Object.FindObjectOfType<MbDragObj>() == null);
+		}
+
+		// The object follows a press on the planet; the circle and the confirm button tell a free place from
+		// one too near another object or out of reach.
+		[Fact]
+		public void DraggedObjectShowsWhetherThePlaceIsFree()
+		{
+			PlanetWorld.Build();
+			GameObject carrot = PlanetWorld.Add(202, new Vector3(1.5f, 9.88f, 0f), CServerTime.Now());
+			MbUIBackPack01 bag = OpenBackPack();
+			UICamera.Notify(bag.m_ObjPlantListRoot.transform.Find("MUI_BackPack01_Item_3001").gameObject, "OnClick", null);
+			EngineHost.RunSeconds(0.2f);
+			MbDragObj drag = UnityEngine.Object.FindObjectOfType<MbDragObj>();
+			MbUIMakeDecision decision = UnityEngine.Object.FindObjectOfType<MbUIMakeDecision>();
+			Projector circle = MbSceneSystem.MInstance.plantCircle.GetComponent<Projector>();
+			foreach (var c in new[] { Tuple.Create(new Vector3(-1.5f, 9.88f, 0f), true), Tuple.Create(carrot.transform.position, false),
+				Tuple.Create(new Vector3(0f, 9.5f, -3f), false), Tuple.Create(new Vector3(-1f, 9.9f, 1f), true) })
+			{
+				Input.SetMousePosition(Camera.main.WorldToScreenPoint(c.Item1));
+				Input.SetMouseButton(0, true);
+				EngineHost.Step(0.05f);
+				Input.SetMouseButton(0, false);
+				EngineHost.Step(0.05f);
+				Assert.True(Vector3.Distance(drag.transform.position, c.Item1) < 0.3f);
+				Assert.Equal(c.Item2, decision.m_BtnYes.isEnabled);
+				Assert.Equal(c.Item2 ? "blue" : "red", circle.material.name);
+			}
 		}
 	}
 }

@@ -79,18 +79,17 @@ namespace Tests.Planet
 			scenes.plantCircle = circle;
 
 			CPlayerDebug.Instance.DebugInit();
-			Player = new GameObject("Player");
-			Player.tag = "Player";
-			Player.transform.position = new Vector3(0f, 10f, 0f);
-			CPlayerManager.Instance.MainPlayer.gameObject = Player;
-			Player.AddComponent<Rigidbody>();
-			Player.AddComponent<MbPlayer>().IsMainPlayer = true;
-			Player.AddComponent<MbMainPlayerClick>();
+			CSceneSystem.Instance.Position = CSceneSystem.EPosition.E_PLANET;
+			CSceneSystem.Instance.CurrentSceneID = 1;
 			CHandleFlag.Instance.AddFlag(CHandleFlag.EFlag.ES_CONTROLPLAYER);
 			CHandleFlag.Instance.DelFlag(CHandleFlag.EFlag.ES_CONSTRUCTING);
 			CGuideSystem.Instance.DebugAddGuideID(CGuideConst.HarvestCropGuideID);
-			CSceneSystem.Instance.Position = CSceneSystem.EPosition.E_PLANET;
-			CSceneSystem.Instance.CurrentSceneID = 1;
+			EngineHost.Step(0.05f);
+			scenes.SpawnPoint = new GameObject("SpawnPoint").transform;
+			scenes.SpawnPoint.position = new Vector3(0f, 10f, 0f);
+			scenes.SpawnMainPlayer();
+			Player = GameObject.FindGameObjectWithTag("Player");
+			CPlayerManager.Instance.MainPlayer.gameObject = Player;
 			EngineHost.Step(0.05f);
 		}
 
