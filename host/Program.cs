@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using Host.Scenes;
 
@@ -89,10 +90,10 @@ namespace Host
 			switch (cmd)
 			{
 				case "wait":
-					EngineHost.RunSeconds(_float(w, 1), FrameTime);
+					_run((int)Math.Ceiling(_float(w, 1) / FrameTime - 1e-3));
 					return "waited " + w[1] + " s";
 				case "frames":
-					EngineHost.RunFrames(int.Parse(w[1]), FrameTime);
+					_run(int.Parse(w[1]));
 					return "ran " + w[1] + " frames";
 				case "click":
 				{
@@ -168,6 +169,16 @@ namespace Host
 					return Help;
 				default:
 					return "unknown command '" + cmd + "'; " + Help;
+			}
+		}
+
+		// Runs frames with a short real pause each, so that background reads (WWW) can finish meanwhile.
+		static void _run(int frames)
+		{
+			for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
+			{
+				EngineHost.Step(FrameTime);
+				Thread.Sleep(2);
 			}
 		}
 

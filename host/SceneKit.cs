@@ -84,6 +84,12 @@ namespace Host
 			return go;
 		}
 
+		// The UC SDK's callback object of the first scene (it stays for the later scenes).
+		public static void SdkCallback()
+		{
+			Root(UCGameSdk.CallbackObjectName).AddComponent<MbUCGameSdkCallback>();
+		}
+
 		// A tables manager with its loader, loading the given set on Start.
 		public static MbTableManager Tables(MbTableManager.ETableLoadSceneType set)
 		{

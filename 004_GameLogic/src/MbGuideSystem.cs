@@ -21,6 +21,11 @@ public class MbGuideSystem : BrivaNex.Network.CMonoBehaviour
     }
     #endregion
 
+    void Awake()
+    {
+        m_instance = this;
+    }
+
     // Use this for initialization
     void Start()
     {

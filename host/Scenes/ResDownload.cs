@@ -3,13 +3,14 @@ using UnityEngine;
 namespace Host.Scenes
 {
 	// The resource-update scene (a choice at start): MbResDownload checks the download address, fetches
-	// what changed and goes on to Login01. It shows its state with OnGUI labels.
+	// what changed and goes on to Login01. It shows its state with OnGUI labels. The UC SDK's callback object.
 	public static class ResDownload
 	{
 		public const string Name = "ResDownload";
 
 		public static void Build(string downloadAddress)
 		{
+			SceneKit.SdkCallback();
 			MbResDownload download = SceneKit.Root("ResDownload").AddComponent<MbResDownload>();
 			if (downloadAddress != null) download.DownloadAddress = downloadAddress;
 			SceneKit.Finish();

@@ -2,7 +2,8 @@ using UnityEngine;
 
 namespace Host.Scenes
 {
-	// The first scene: the splash screens (MbLoginScreen fades each in and out), then Login01.
+	// The first scene: the splash screens (MbLoginScreen fades each in and out), then Login01; the UC SDK's
+	// callback object.
 	public static class Start
 	{
 		public const string Name = "Start";
@@ -24,6 +25,7 @@ namespace Host.Scenes
 				splash.SetActive(false);
 			}
 
+			SceneKit.SdkCallback();
 			MbLoginScreen screen = SceneKit.Root("LoginScreen").AddComponent<MbLoginScreen>();
 			screen.splashScreenList = new[] { logo, advice };
 			SceneKit.Finish();

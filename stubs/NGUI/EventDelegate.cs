@@ -39,16 +39,16 @@ public class EventDelegate
 		if (target == null || string.IsNullOrEmpty(methodName)) return false;
 		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
 		{
-			// a method with parameters gets their default values, as NGUI passes unset parameters
-			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (m.Name != methodName) continue;
-				ParameterInfo[] ps = m.GetParameters();
-				object[] args = new object[ps.Length];
-				for (int i = 0; i < ps.Length; i++) if (ps[i].ParameterType.IsValueType) args[i] = System.Activator.CreateInstance(ps[i].ParameterType);
-				m.Invoke(target, args);
-				return true;
-			}
+			// the parameterless method, else one with parameters, which get their default values as NGUI passes unset ones
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			MethodInfo m = t.GetMethod(methodName, flags, null, System.Type.EmptyTypes, null)
+				?? System.Array.Find(t.GetMethods(flags), x => x.Name == methodName);
+			if (m == null) continue;
+			ParameterInfo[] ps = m.GetParameters();
+			object[] args = new object[ps.Length];
+			for (int i = 0; i < ps.Length; i++) if (ps[i].ParameterType.IsValueType) args[i] = System.Activator.CreateInstance(ps[i].ParameterType);
+			m.Invoke(target, args);
+			return true;
 		}
 		return false;
 	}

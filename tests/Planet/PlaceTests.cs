@@ -61,6 +61,8 @@ namespace Tests.Planet
 			UICamera.Notify(decision.m_BtnYes.gameObject, "OnClick", null);
 			EngineHost.RunSeconds(0.2f);
 			Assert.Equal(wheats + 1, CSceneSystem.Instance.CreatureStats.GetNum(201));
+			MbPlant placed = UnityEngine.Object.FindObjectOfType<MbPlant>();
+			Assert.True(placed.PlantID == 201 && placed.InstID > 1000 && CSceneSystem.Instance.FindPlanetObjectInScene(placed.InstID) != null);
 			Assert.Equal(coin - 10, player.Attribute.Coin);
 			Assert.False(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONSTRUCTING));
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using TalriTia.Utility;
 using BrivaNex.Utility;
 using GameLogic;
@@ -15,10 +16,25 @@ namespace Tests.Planet
 	{
 		public static GameObject Player;
 
-		public static void Build()
+		// As a new game process: the engine's world and the game's singletons (CSingleton<T>) start again.
+		public static void FreshGame()
 		{
 			EngineHost.Quit();      // OnDestroy: the pools and the sphere areas let go of the last world
 			EngineHost.Reset();
+			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try { types = asm.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
+				foreach (Type t in types)
+					for (Type b = t == null ? null : t.BaseType; b != null; b = b.BaseType)
+						if (b.IsGenericType && !b.ContainsGenericParameters && b.GetGenericTypeDefinition() == typeof(CSingleton<>))
+							b.GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			}
+		}
+
+		public static void Build()
+		{
+			FreshGame();
 			CTableLoader loader = new GameObject("Tables").AddComponent<CTableLoader>();
 			foreach (CTableBase t in new CTableBase[] { CCreatureTable.Instance, CItemTable.Instance, CPlayerlevelTable.Instance, CEffectTable.Instance })
 				loader.AddLoadTable(t);
@@ -52,8 +68,8 @@ namespace Tests.Planet
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
-			cam.transform.position = new Vector3(0f, 18f, 0f);
-			cam.transform.LookAt(Vector3.zero, Vector3.forward);
+			cam.transform.position = new Vector3(0f, 15f, -5f);      // behind the player, as the follow camera
+			cam.transform.LookAt(new Vector3(0f, 10f, 0f));
 
 			GameObject ui = new GameObject("UIRoot");
 			ui.layer = 5;
@@ -120,8 +136,8 @@ namespace Tests.Planet
 			EngineHost.RunSeconds(wait, 0.05f);
 		}
 
-		// The open spring menu's icon sprites, and a click on the icon showing the sprite.
-		public static MbMUILobbySpring Menu() { return UnityEngine.Object.FindObjectOfType<MbMUILobbySpring>(); }
+		// The sprites of the open spring menu's icons, and a click on the icon that shows a sprite.
+		static MbMUILobbySpring Menu() { return UnityEngine.Object.FindObjectOfType<MbMUILobbySpring>(); }
 
 		public static List<string> MenuIcons()
 		{
