@@ -18,7 +18,7 @@ namespace Host
 		const string Usage = "usage: host [--online] [--resupdate <url>] [--scene <name>] [--script <file>]";
 		const string Help = "commands: wait <seconds> | frames <n> | click <path> | input <path> <text> | key <KeyCode> | "
 			+ "mouse <x> <y> | mouseclick <x> <y> | touch <x> <y> | joystick <name> <x> <y> | joystickend <name> | "
-			+ "button <name> | screen | tree [path] | quit";
+			+ "button <name> | sdklogin | screen | tree [path] | quit";
 
 		public static int Main(string[] args)
 		{
@@ -153,6 +153,10 @@ namespace Host
 					HostInput.Run(() => ok = EasyButton.SimulatePress(w[1]), FrameTime);
 					return ok ? "button " + w[1] + " pressed" : "no usable button " + w[1];
 				}
+				case "sdklogin":
+					// The user logs in through the sign-in SDK's own screen (the stand-in answers a frame later).
+					HostInput.Run(() => TalriTia.Utility.CSingleton<CSDKManager>.Instance.Login(), FrameTime);
+					return "sdk login";
 				case "screen":
 					foreach (string s in ScreenText()) Console.WriteLine(s);
 					return "screen";

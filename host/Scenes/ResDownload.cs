@@ -12,7 +12,8 @@ namespace Host.Scenes
 		{
 			SceneKit.SdkCallback();
 			MbResDownload download = SceneKit.Root("ResDownload").AddComponent<MbResDownload>();
-			if (downloadAddress != null) download.DownloadAddress = downloadAddress;
+			// Never the address written in the code: the option's, else this machine.
+			download.DownloadAddress = downloadAddress ?? "http://127.0.0.1/publisher/";
 			SceneKit.Finish();
 		}
 	}
