@@ -28,6 +28,9 @@ namespace Tests.Lobby
 				Assert.Equal(coin + 100, Player.Attribute.Coin);
 				Assert.Equal((coin + 100).ToString(), Screen("MUI_LobbyMain/LabelCoin"));
 				Assert.True(MbGuideManager.MInstance.IsFollowingGuideNow(CGuideConst.HarvestCropGuideID));   // triggered by guide 1's end
+				MbHintGuideTarget hint = Object.FindObjectOfType<MbHintGuideTarget>();   // its first step marks the wheat
+				Assert.Equal(201, hint.GetComponent<MbPlant>().PlantTmpl.Index);
+				Assert.Equal(CPrefabFile.MTX_GuideHint, hint.GetComponentInChildren<MbBillboardObject>().TexturePath);
 			}
 			finally { End(); }
 		}

@@ -11,6 +11,8 @@ namespace Tests.Lobby
 	// plays unless it is among them).
 	static class LobbySession
 	{
+		static int[] s_kept;     // the player's coin, exp and level before the test, put back after it
+
 		public static void Start(params ushort[] guidesDone)
 		{
 			EngineHost.Quit();
@@ -20,13 +22,20 @@ namespace Tests.Lobby
 			CGuideSystem.Instance.OnClear();
 			if (CPlayerManager.Instance.MainPlayer != null) CPlayerManager.Instance.MainPlayer.Attribute.GuideProgress = "";
 			CPlayerDebug.Instance.DebugInit();
+			if (s_kept == null) s_kept = new[] { Player.Attribute.Coin, Player.Attribute.Exp, Player.Attribute.Level };
 			foreach (ushort id in guidesDone) CGuideSystem.Instance.DebugAddGuideID(id);
 			Application.LoadLevel(global::Host.Scenes.SphereField04.Name);
 			EngineHost.RunSeconds(guidesDone.Contains((ushort)1) ? 2f : 6f, HostProgram.FrameTime);
 			Assert.Equal("SphereField04", Application.loadedLevelName);
 		}
 
-		public static void End() { EngineHost.Quit(); SceneBuilders.Clear(); }
+		public static void End()
+		{
+			EngineHost.Quit();
+			SceneBuilders.Clear();
+			if (s_kept != null) { Player.Attribute.Coin = s_kept[0]; Player.Attribute.Exp = s_kept[1]; Player.Attribute.Level = (byte)s_kept[2]; }
+			s_kept = null;
+		}
 
 		public static void Run(params string[] lines)
 		{

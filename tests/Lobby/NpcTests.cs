@@ -44,6 +44,13 @@ namespace Tests.Lobby
 				Assert.Equal("SphereField04", Application.loadedLevelName);
 				Assert.Equal(2, Npcs().Length);
 				Assert.True(Vector3.Distance(Npcs()[1].transform.position, GameObject.Find("SpawnList/NpcSpawn02").transform.position) < 1f);
+				Run("click Nonplayers/MDL_CFarmer001001", "wait 0.5", "click SpriteBubble", "wait 0.5");   // the talk works in the new scene
+				Assert.Equal("[u]Goodbye", Screen("GridChoice/LabelChoice3"));
+				Run("click GridChoice/LabelChoice3", "wait 0.5");
+				Assert.Null(Screen("GridChoice/LabelChoice3"));
+				Vector3 spawned = Npcs()[0].transform.position;
+				Run("wait 20");
+				Assert.True(Vector3.Distance(Npcs()[0].transform.position, spawned) > 0.3f);   // she walks about
 			}
 			finally { End(); }
 		}

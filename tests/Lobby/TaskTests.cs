@@ -61,6 +61,10 @@ namespace Tests.Lobby
 				Assert.True(other.IsCoolDown());
 				Assert.Empty(other.SubTaskes.Objects);
 				Assert.Equal(COrdertaskTable.Instance.GetTmpl(Player.Attribute.Level).Time + "s", Row(other.TmplID).m_LblCooldownTime.text);
+				other.Attribute.CoolDownTime = DateTime.Now;      // the cooldown over, the slot gets a new task
+				Run("wait 1.5");
+				Assert.NotEmpty(other.SubTaskes.Objects);
+				Assert.Equal(other.Template.Coin.ToString(), Row(other.TmplID).m_LblCoinReward.text);
 			}
 			finally { End(); }
 		}
