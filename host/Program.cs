@@ -17,7 +17,8 @@ namespace Host
 
 		const string Usage = "usage: host [--online] [--resupdate <url>] [--scene <name>] [--script <file>]";
 		const string Help = "commands: wait <seconds> | frames <n> | click <path> | input <path> <text> | key <KeyCode> | "
-			+ "mouse <x> <y> | mouseclick <x> <y> | touch <x> <y> | joystick <name> <x> <y> | joystickend <name> | "
+			+ "mouse <x> <y> | mouseclick <x> <y> | touch <x> <y> | drag <x1> <y1> <x2> <y2> [seconds] | scroll <delta> | "
+			+ "joystick <name> <x> <y> | joystickend <name> | "
 			+ "button <name> | sdklogin | screen | tree [path] | quit";
 
 		public static int Main(string[] args)
@@ -134,6 +135,13 @@ namespace Host
 					EngineHost.Step(FrameTime);
 					Input.SetTouches();
 					return "touched " + w[1] + " " + w[2];
+				case "drag":
+					_drag(new Vector2(_float(w, 1), _float(w, 2)), new Vector2(_float(w, 3), _float(w, 4)), w.Length > 5 ? _float(w, 5) : 0.5f);
+					return "dragged " + w[1] + " " + w[2] + " to " + w[3] + " " + w[4];
+				case "scroll":
+					Input.SetScrollDelta(new Vector2(0f, _float(w, 1)));
+					EngineHost.Step(FrameTime);
+					return "scrolled " + w[1];
 				case "joystick":
 				{
 					bool ok = false;
@@ -184,6 +192,25 @@ namespace Host
 				EngineHost.Step(FrameTime);
 				Thread.Sleep(2);
 			}
+		}
+
+		// A finger (and the mouse's left button with it) pressed at from, moved evenly to to over the seconds,
+		// then lifted: Began, Moved (Stationary where it stays), Ended.
+		static void _drag(Vector2 from, Vector2 to, float seconds)
+		{
+			int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 1e-3));
+			Vector2 last = from;
+			for (int i = 0; i <= frames + 1 && !EngineHost.QuitRequested; i++)
+			{
+				Vector2 pos = i == 0 ? from : Vector2.Lerp(from, to, Math.Min(i, frames) / (float)frames);
+				TouchPhase phase = i == 0 ? TouchPhase.Began : i > frames ? TouchPhase.Ended : pos != last ? TouchPhase.Moved : TouchPhase.Stationary;
+				Input.SetTouches(new Touch { fingerId = 0, position = pos, deltaPosition = pos - last, phase = phase, tapCount = 1 });
+				Input.SetMousePosition(pos.x, pos.y);
+				Input.SetMouseButton(0, i <= frames);
+				last = pos;
+				EngineHost.Step(FrameTime);
+			}
+			Input.SetTouches();
 		}
 
 		// The texts of the active labels (path: text), then the GUI labels of the last frame.

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using PathologicalGames;
 using UnityEngine;
 
 namespace Host.Scenes
 {
-	// The planet scene: a sphere of radius 10 at the origin (terrain collider, the 12 icosahedron vertex
+	// The planet scene: a sphere of radius 10 at the origin (land and water terrain mesh, the 12 icosahedron vertex
 	// objects the area math reads), cameras, lights, joysticks, spawn points, a device and the trade
 	// objects, the UI root with the guide panel, the pools, the systems and the lobby tables. The lobby
 	// script loads MUI_LobbyMain from its prefab; MbSceneSystem places the objects of SphereField04.scene.
@@ -26,6 +27,35 @@ namespace Host.Scenes
 			return new Vector3(ring * Mathf.Sin(angle), (index > 5 ? -Radius : Radius) * Mathf.Sin(lat), ring * Mathf.Cos(angle));
 		}
 
+		// A UV sphere facing outward; triangles with a centre south of z = -0.6 r form the "water" sub-mesh,
+		// the rest the "land" one.
+		public static Mesh SphereMesh(float r)
+		{
+			const int lat = 24, lon = 48;
+			List<Vector3> v = new List<Vector3>();
+			for (int i = 0; i <= lat; i++)
+				for (int j = 0; j <= lon; j++)
+				{
+					float th = Mathf.PI * i / lat, ph = 2f * Mathf.PI * j / lon;
+					v.Add(new Vector3(Mathf.Sin(th) * Mathf.Cos(ph), Mathf.Cos(th), Mathf.Sin(th) * Mathf.Sin(ph)) * r);
+				}
+			List<int> land = new List<int>(), water = new List<int>();
+			for (int i = 0; i < lat; i++)
+				for (int j = 0; j < lon; j++)
+				{
+					int a = i * (lon + 1) + j, b = a + lon + 1;
+					foreach (int[] t in new[] { new[] { a, a + 1, b }, new[] { a + 1, b + 1, b } })
+						((v[t[0]].z + v[t[1]].z + v[t[2]].z) / 3f < -0.6f * r ? water : land).AddRange(t);
+				}
+			Mesh mesh = new Mesh();
+			mesh.vertices = v.ToArray();
+			mesh.subMeshCount = 2;
+			mesh.SetTriangles(land.ToArray(), 0);
+			mesh.SetTriangles(water.ToArray(), 1);
+			mesh.RecalculateBounds();
+			return mesh;
+		}
+
 		// A point on the surface in a direction, turned to stand on it.
 		static GameObject _onSurface(GameObject go, Vector3 direction)
 		{
@@ -43,7 +73,10 @@ namespace Host.Scenes
 			SceneKit.Child(sphereObj, "grass");
 			GameObject sphereOut = SceneKit.Child(sceneObjects, "SphereOut");
 			sphereOut.tag = CTagDefine.TAG_Terrain;
-			sphereOut.AddComponent<SphereCollider>().radius = Radius;
+			sphereOut.AddComponent<MeshFilter>().sharedMesh = SphereMesh(Radius);
+			sphereOut.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material { name = "land" }, new Material { name = "water" } };
+			sphereOut.AddComponent<MeshCollider>();
+			sphereOut.AddComponent<MbPlanetTerrainAttr>();
 			GameObject sphereRef = SceneKit.Child(sceneObjects, "SphereRef");
 			sphereRef.tag = CTagDefine.TAG_TerrainRef;
 			sphereRef.AddComponent<MbSphereRefHandle>();
@@ -87,6 +120,7 @@ namespace Host.Scenes
 			GameObject pivot = SceneKit.Root("FollowCameraPivot", playerSpawn.position);
 			MbFollowCameraPivot cameraPivot = pivot.AddComponent<MbFollowCameraPivot>();
 			GameObject followCam = SceneKit.Child(pivot, "Follow Camera", new Vector3(0f, 3f, -5f));
+			followCam.transform.localRotation = Quaternion.Euler(31f, 0f, 0f);      // looks down at the player
 			Camera followCamera = _camera(followCam);
 			followCam.AddComponent<MbFollowCameraCtrl>().m_targetPivot = pivot.transform;
 			followCam.AddComponent<MbPlanetFogCtrl>().SunLight = sun;

@@ -75,8 +75,10 @@ namespace UnityEngine
 				for (int i = 0; i < 5 && s_fixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f; i++)
 				{
 					s_fixedAccum -= Time.fixedDeltaTime;
+					Time.s_inFixedStep = true;
 					_Phase("FixedUpdate", true);
 					Coroutine._Tick(false, true);
+					Time.s_inFixedStep = false;
 				}
 				for (int i = 0; i < 10 && _Phase("Start", false) > 0; i++) { }
 				_Phase("Update", true);

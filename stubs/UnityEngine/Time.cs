@@ -5,7 +5,8 @@ namespace UnityEngine
 	{
 		static float s_timeScale = 1f;
 		public static float time { get; private set; }
-		public static float deltaTime { get; private set; }
+		// inside FixedUpdate the fixed step, as the engine gives it there
+		public static float deltaTime { get { return s_inFixedStep ? fixedDeltaTime : s_deltaTime; } private set { s_deltaTime = value; } }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
@@ -15,7 +16,8 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
-		static float s_levelLoadTime;
+		static float s_levelLoadTime, s_deltaTime;
+		internal static bool s_inFixedStep;
 
 		internal static void _Advance(float dt)
 		{
@@ -31,6 +33,7 @@ namespace UnityEngine
 		{
 			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = s_levelLoadTime = 0f;
 			frameCount = 0;
+			s_inFixedStep = false;
 			s_timeScale = 1f;
 			fixedDeltaTime = 0.02f;
 		}

@@ -46,7 +46,7 @@ namespace Tests.Planet
 			GameObject scene = new GameObject("SceneObjects");
 			GameObject sphere = new GameObject("SphereOut");
 			sphere.transform.parent = scene.transform;
-			sphere.AddComponent<MeshFilter>().sharedMesh = _sphereMesh(10f);
+			sphere.AddComponent<MeshFilter>().sharedMesh = global::Host.Scenes.SphereField04.SphereMesh(10f);
 			sphere.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material { name = "land" }, new Material { name = "water" } };
 			sphere.AddComponent<MeshCollider>();
 			sphere.AddComponent<MbPlanetTerrainAttr>();
@@ -161,34 +161,6 @@ namespace Tests.Planet
 					return;
 				}
 			Assert.Fail("no icon " + type);
-		}
-
-		// A UV sphere facing outward; triangles with a centre south of z = -6 form the "water" sub-mesh.
-		static Mesh _sphereMesh(float r)
-		{
-			const int lat = 24, lon = 48;
-			List<Vector3> v = new List<Vector3>();
-			for (int i = 0; i <= lat; i++)
-				for (int j = 0; j <= lon; j++)
-				{
-					float th = Mathf.PI * i / lat, ph = 2f * Mathf.PI * j / lon;
-					v.Add(new Vector3(Mathf.Sin(th) * Mathf.Cos(ph), Mathf.Cos(th), Mathf.Sin(th) * Mathf.Sin(ph)) * r);
-				}
-			List<int> land = new List<int>(), water = new List<int>();
-			for (int i = 0; i < lat; i++)
-				for (int j = 0; j < lon; j++)
-				{
-					int a = i * (lon + 1) + j, b = a + lon + 1;
-					foreach (int[] t in new[] { new[] { a, a + 1, b }, new[] { a + 1, b + 1, b } })
-						((v[t[0]].z + v[t[1]].z + v[t[2]].z) / 3f < -6f ? water : land).AddRange(t);
-				}
-			Mesh mesh = new Mesh();
-			mesh.vertices = v.ToArray();
-			mesh.subMeshCount = 2;
-			mesh.SetTriangles(land.ToArray(), 0);
-			mesh.SetTriangles(water.ToArray(), 1);
-			mesh.RecalculateBounds();
-			return mesh;
 		}
 	}
 }
