@@ -54,12 +54,12 @@ public class CMsgGC2GWReqSelSceneObject : CBufMessage<CSceneObject>
     }
 }
 
+// 场景物件回复, 带第二个载荷 (出售和采集回复共用)
 [Serializable]
-public class CMsgGW2GCResSelSceneObject : CBufMessage<CSceneObject>
+public class CSceneObjectItemMessage : CBufMessage<CSceneObject>
 {
-    public CMsgGW2GCResSelSceneObject()
-        : base((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGSCENE_C,
-        (ushort)GameServer.S2CMSGSCENE.S2CMSGSCENE_SELLINFO3)
+    public CSceneObjectItemMessage(byte gate, byte msgId, ushort subId)
+        : base(gate, msgId, subId)
     {
     }
 
@@ -92,6 +92,16 @@ public class CMsgGW2GCResSelSceneObject : CBufMessage<CSceneObject>
         stream.Write((ushort)m_ItemInfoBuf.Length);
         stream.Write(m_ItemInfoBuf, 0, m_ItemInfoBuf.Length);
         return true;
+    }
+}
+
+[Serializable]
+public class CMsgGW2GCResSelSceneObject : CSceneObjectItemMessage
+{
+    public CMsgGW2GCResSelSceneObject()
+        : base((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGSCENE_C,
+        (ushort)GameServer.S2CMSGSCENE.S2CMSGSCENE_SELLINFO3)
+    {
     }
 }
 
@@ -106,43 +116,12 @@ public class CMsgGC2GWReqHarSceneObject : CBufMessage<CSceneObject>
 }
 
 [Serializable]
-public class CMsgGW2GCResHarSceneObject : CBufMessage<CSceneObject>
+public class CMsgGW2GCResHarSceneObject : CSceneObjectItemMessage
 {
     public CMsgGW2GCResHarSceneObject()
         : base((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGSCENE_C,
         (ushort)GameServer.S2CMSGSCENE.S2CMSGSCENE_HARINFO3)
     {
-    }
-
-    // 第二个载荷: 掉落物品 (CItemInfo), 跟在场景物件之后
-    private byte[] m_ItemInfoBuf = new byte[0];
-
-    public void DeserializeItemInfo(ref CItemInfo info)
-    {
-        using (MemoryStream ms = new MemoryStream(m_ItemInfoBuf))
-        {
-            info = ProtoBuf.Serializer.Deserialize<CItemInfo>(ms);
-        }
-    }
-
-    protected override bool _Deserialize(CStream stream)
-    {
-        if (!base._Deserialize(stream))
-            return false;
-        ushort len = 0;
-        stream.Read(ref len);
-        m_ItemInfoBuf = new byte[len];
-        if (len > 0)
-            stream.Read(m_ItemInfoBuf, 0, len);
-        return true;
-    }
-    protected override bool _Serialize(CStream stream)
-    {
-        if (!base._Serialize(stream))
-            return false;
-        stream.Write((ushort)m_ItemInfoBuf.Length);
-        stream.Write(m_ItemInfoBuf, 0, m_ItemInfoBuf.Length);
-        return true;
     }
 }
 
