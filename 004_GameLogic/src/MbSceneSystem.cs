@@ -552,7 +552,6 @@ public partial class MbSceneSystem : CMonoBehaviour
 
 			Transform objRoot = _getObjectRootByAreaID(entity.areaID);
 			entity.OnLoad(newTransform.gameObject, objRoot);
-			CDebugOut.Log(string.Format("<MbSceneSystem> 场景物件 {0} [{1}] 模板 {2} 区域 {3}", newTransform.name, entity.InstID, entity.TmplID, entity.areaID));
 			break;
 		default:
 			break;

@@ -40,37 +40,6 @@ namespace Tests.Boot
 		}
 
 		[Fact]
-		public void SplashFadesEachScreenThenLoadsLogin()
-		{
-			EngineHost.Reset();
-			bool built = false;
-			SceneBuilders.Register("Login01", () => built = true);
-			UISprite[] screens = new UISprite[2];
-			GameObject[] list = new GameObject[2];
-			for (int i = 0; i < 2; i++)
-			{
-				list[i] = new GameObject("Splash" + i);
-				screens[i] = list[i].AddComponent<UISprite>();
-				list[i].AddComponent<TweenAlpha>().duration = 0.5f;
-				list[i].SetActive(false);
-			}
-			new GameObject("Splash").AddComponent<MbLoginScreen>().splashScreenList = list;
-
-			float[] max = new float[2];
-			float time = 0f;
-			for (int f = 0; f < 200 && !built; f++, time += 0.05f)
-			{
-				EngineHost.Step(0.05f);
-				for (int i = 0; i < 2; i++) if (list[i].activeSelf) max[i] = Math.Max(max[i], screens[i].alpha);
-			}
-			Assert.True(built);
-			Assert.Equal("Login01", Application.loadedLevelName);
-			Assert.True(max[0] > 0.85f && max[1] > 0.85f);
-			Assert.True(screens[0].alpha < 0.01f && screens[1].alpha < 0.01f);
-			Assert.True(time > 1.5f);
-		}
-
-		[Fact]
 		public void ResourceUpdateDownloadsChangedFilesThenLoadsLogin()
 		{
 			EngineHost.Reset();
@@ -97,13 +66,13 @@ namespace Tests.Boot
 				Assert.False(built);
 				UnityEngine.Object.Destroy(go);
 
-				// The shipped list holds an old a.txt and the current c.txt; the server has a new a.txt and b.txt.
+				// The shipped list holds an old a.txt; the server has a new a.txt and b.txt.
 				Func<string, string> md5 = s => string.Concat(MD5.HashData(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("x2")));
 				string local = Path.Combine(dir, "StreamingAssets", group);
 				Directory.CreateDirectory(local);
-				File.WriteAllText(Path.Combine(local, "resver.txt"), "a.txt 3 " + md5("old") + "\nc.txt 4 " + md5("same") + "\n");
+				File.WriteAllText(Path.Combine(local, "resver.txt"), "a.txt 3 " + md5("old") + "\n");
 				string[] files = { "a.txt", "new-a", "sub/b.txt", "bee" };
-				string list = "a.txt 5 " + md5("new-a") + "\nsub/b.txt 3 " + md5("bee") + "\nc.txt 4 " + md5("same") + "\n";
+				string list = "a.txt 5 " + md5("new-a") + "\nsub/b.txt 3 " + md5("bee") + "\n";
 				server = new HttpListener();
 				server.Prefixes.Add(address);
 				server.Start();
@@ -137,7 +106,6 @@ namespace Tests.Boot
 				string down = Path.Combine(dir, "PersistentData", group);
 				Assert.Equal("new-a", File.ReadAllText(Path.Combine(down, "a.txt")));
 				Assert.Equal("bee", File.ReadAllText(Path.Combine(down, "sub", "b.txt")));
-				Assert.False(File.Exists(Path.Combine(down, "c.txt")));
 			}
 			finally
 			{

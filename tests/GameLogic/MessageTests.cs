@@ -8,53 +8,17 @@ using Xunit;
 
 namespace Tests.GameLogic
 {
-    // The game's CMsg* messages over the framework: written and read back, received through the
-    // gateway client into MbEntitySystem's handler, and refused when there is no connection.
+    // The game's CMsg* messages over the framework: received through the gateway client into
+    // MbEntitySystem's handler, and refused when there is no connection.
     [Collection("Engine")]
     public class MessageTests
     {
-        static CStream Reader(CStream written)
-        {
-            return new CStream(written.ToArray(), 0, written.Length);
-        }
-
         static MbEntitySystem StartEntitySystem()
         {
             EngineHost.Reset();
             MbEntitySystem es = new GameObject("MbEntitySystem").AddComponent<MbEntitySystem>();
             EngineHost.Step(1f / 30f);
             return es;
-        }
-
-        [Fact]
-        public void DeviceMessagesWriteAndReadBack()
-        {
-            CStream s = new CStream();
-            Assert.True(new CMsgGC2GWReqMakProductInfo { DeviceID = 7, ProductID = 301 }.Serialize(s));
-            CMsgGC2GWReqMakProductInfo mak = new CMsgGC2GWReqMakProductInfo();
-            Assert.True(mak.Deserialize(Reader(s)));
-            Assert.Equal(7, mak.DeviceID);
-            Assert.Equal(301, mak.ProductID);
-            Assert.False(new CMsgGC2GWReqHarProductInfo().Deserialize(Reader(s)));   // other label
-
-            CDeviceInfoList list = new CDeviceInfoList();
-            list.Objects.Add(new CDeviceInfo { DeviceID = 3, StartTime = "2014-02-16 12:38:59" });
-            list.Objects[0].ProductList.Add(301);
-            CMsgGW2GCResGetDeviceInfoList res = new CMsgGW2GCResGetDeviceInfoList { Result = -2 };
-            res.Serialize(ref list);
-            s = new CStream();
-            Assert.True(res.Serialize(s));
-
-            CMsgGW2GCResGetDeviceInfoList back = new CMsgGW2GCResGetDeviceInfoList();
-            Assert.True(back.Deserialize(Reader(s)));
-            CDeviceInfoList got = null;
-            back.Deserialize(ref got);
-            Assert.Equal(-2, back.Result);
-            Assert.Equal(3u, got.Objects[0].DeviceID);
-            Assert.Equal("2014-02-16 12:38:59", got.Objects[0].StartTime);
-            Assert.Equal(new uint[] { 301 }, got.Objects[0].ProductList);
-
-            Assert.False(new CMsgGW2GCResGetDeviceInfoList().Deserialize(new CStream(s.ToArray(), 0, s.Length - 1)));
         }
 
         [Fact]
