@@ -26,6 +26,12 @@ public class CNpcDialog : TalriTia.Utility.CSingleton<CNpcDialog>
 
     public bool StartDialog(CNpcdialogTmpl tmpl, string npcName = "", UnityEngine.GameObject npc = null, DeleDialogFinish onDilagFinish = null)
     {
+        // 对话界面随离开的场景销毁时, 未结束的对话也随之结束
+        if (m_isDialogOn && m_uiDialogText == null)
+        {
+            m_isDialogOn = false;
+            m_onDialogFinish = null;
+        }
         if (m_isDialogOn)
         {
             // 如果是相同的dialog再次争取到权限,则追加callback

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
-using PathologicalGames;
 using UnityEngine;
 
 namespace Host.Scenes
 {
 	// The planet scene: a sphere of radius 10 at the origin (land and water terrain mesh, the 12 icosahedron vertex
-	// objects the area math reads), cameras, lights, joysticks, spawn points, a device and the trade
-	// objects, the UI root with the guide panel, the pools, the systems and the lobby tables. The lobby
-	// script loads MUI_LobbyMain from its prefab; MbSceneSystem places the objects of SphereField04.scene.
+	// objects the area math reads), cameras, lights, joysticks, spawn points, the UI root with the guide
+	// panel and the lobby systems (LobbyScene). The lobby script loads MUI_LobbyMain from its prefab;
+	// MbSceneSystem places the objects of SphereField04.scene.
 	public static class SphereField04
 	{
 		public const string Name = "SphereField04";
@@ -136,10 +135,7 @@ namespace Host.Scenes
 			SceneKit.Child(joysticks, CGlobalConfig.rightJoystickNameString).AddComponent<EasyJoystick>().joystickName = CGlobalConfig.rightJoystickNameString;
 
 			// the UI root with the guide panel
-			GameObject ui = SceneKit.UIRoot();
-			GameObject guidePanel = SceneKit.Child(ui, "MUI_GuidePanel");
-			guidePanel.AddComponent<UIPanel>();
-			guidePanel.AddComponent<MbGuideManager>();
+			GameObject ui = LobbyScene.UIRoot();
 
 			MbLobbyConfig config = SceneKit.Root("LobbyConfig").AddComponent<MbLobbyConfig>();
 			config.m_Obj3DCamera = globalCamera;
@@ -147,54 +143,17 @@ namespace Host.Scenes
 			config.m_ObjSceneObject = sceneObjects;
 			config.m_ObjSphereField = sphereObj;
 
-			// a device (template 1 of the device table) and the trade booth / deal monitor
-			GameObject device = _onSurface(SceneKit.Root("Device01"), new Vector3(-0.3f, 1f, -0.3f));
-			device.AddComponent<MbDevice>().DeviceTemplateID = 1;
-			SceneKit.Child(device, "Model").AddComponent<BoxCollider>();
-			SceneKit.Child(device, "DeviceIcon", new Vector3(0f, 1.5f, 0f));
-			SceneKit.Child(device, "shengchantai_light").AddComponent<Light>().type = LightType.Point;
-			GameObject timeLabel = SceneKit.Child(device, "3DTimeLabel", new Vector3(0f, 2f, 0f));
-			SceneKit.Label(SceneKit.Child(SceneKit.Child(timeLabel, "3DUI"), "Scale"), "Label", "");
-			SceneKit.Child(device, "Dummy01");
-
-			GameObject craft = SceneKit.Root("CraftCtrl");
-			MbCraftCtrl craftCtrl = craft.AddComponent<MbCraftCtrl>();
-			craftCtrl.objTradeCtrl = _onSurface(SceneKit.Child(craft, "TradeBooth"), new Vector3(0.3f, 1f, -0.3f));
-			craftCtrl.objTradeCtrl.AddComponent<BoxCollider>();
-			craftCtrl.objTradeIconCtrl = SceneKit.Child(craftCtrl.objTradeCtrl, "Icon", new Vector3(0f, 1.5f, 0f));
-			craftCtrl.objTradeIconCtrl.AddComponent<BoxCollider>();
-			craftCtrl.objDealMonitorCtrl = _onSurface(SceneKit.Child(craft, "DealMonitor"), new Vector3(0.4f, 1f, -0.1f));
-			craftCtrl.objDealMonitorCtrl.AddComponent<BoxCollider>();
-			craftCtrl.objDealMonitorIconCtrl = SceneKit.Child(craftCtrl.objDealMonitorCtrl, "Icon", new Vector3(0f, 1.5f, 0f));
-			craftCtrl.objDealMonitorIconCtrl.AddComponent<BoxCollider>();
-			craftCtrl.objDeviceList = new[] { device };
-
-			// the systems; the lobby tables come last, so every system has started when they are loaded
-			SceneKit.Root("ResourceManager").AddComponent<MbResourceManager>();
-			SceneKit.Root("EffectSystem").AddComponent<MbEffectSystem>();
-			SceneKit.Root("ItemSystem").AddComponent<MbItemSystem>();
-			SceneKit.Root("EntitySystem").AddComponent<MbEntitySystem>();
-			MbSceneSystem sceneSystem = SceneKit.Root("SceneSystem").AddComponent<MbSceneSystem>();
+			// the systems
+			MbSceneSystem sceneSystem;
+			MbLobbySystem lobby = LobbyScene.Systems(CSceneSystem.EPosition.E_PLANET, spawnList, out sceneSystem);
 			sceneSystem.ObjSceneObjRoot = sceneObjects;
-			sceneSystem.ObjSpawnList = spawnList.transform;
-			sceneSystem.SpawnPoint = playerSpawn;
 			sceneSystem.SpawnPoints = npcSpawns;
 			sceneSystem.FollowCameraCtrl = cameraPivot;
 			sceneSystem.plantCircle = circle;
-			SceneKit.Root("TaskSystem").AddComponent<MbTaskSystem>();
-			SceneKit.Root("ProduceSystem").AddComponent<MbProduceSystem>();
-			SceneKit.Root("TradeSystem").AddComponent<MbTradeSystem>();
-			SceneKit.Root("GuideSystem").AddComponent<MbGuideSystem>();
-			MbLobbySystem lobby = SceneKit.Root("LobbySystem").AddComponent<MbLobbySystem>();
 			lobby.m_SunLight = sun;
 			lobby.m_SunLight2 = sun2;
 			lobby.m_PlayerLight = playerLight;
 			lobby.m_envLights = new[] { envLight };
-			lobby.m_currentPosition = CSceneSystem.EPosition.E_PLANET;
-			// the pools of MbResourceManager (made after the systems, so they are destroyed after them)
-			SceneKit.Root("Models").AddComponent<SpawnPool>().poolName = "Models";
-			SceneKit.Root("Particles").AddComponent<SpawnPool>().poolName = "Particles";
-			SceneKit.Tables(MbTableManager.ETableLoadSceneType.ETLST_LOBBY);
 			SceneKit.Finish();
 		}
 

@@ -99,5 +99,24 @@ namespace Tests.Lobby
 			}
 			finally { CGlobalConfig.Instance.IsNetworking = false; End(); }
 		}
+
+		// Guide 15 follows guide 7; once it is done, the lobby lets the fog follow the clock: at night the
+		// night fog colour and the light stick.
+		[Fact]
+		public void LastGuideTurnsOnTheTimeOfDayShift()
+		{
+			try
+			{
+				Start(1, 2, 3, 7);
+				Run("click SpriteBubble", "wait 0.5");
+				Assert.True(MbGuideManager.MInstance.IsGuideComplete(CGuideConst.LastGuideID));
+				CServerTime.SetSystemTime(System.DateTime.Today.AddHours(22));
+				Run("click ButtonSwitch", "wait 1", "click ButtonSwitch", "wait 1");
+				Assert.True(GameObject.Find("Follow Camera").GetComponent<MbPlanetFogCtrl>().IsEnableTimeZoneShift);
+				Assert.Equal((Color)new Color32(0, 75, 90, 255), RenderSettings.fogColor);
+				Assert.True(Shown("MDL_Dianbang001"));
+			}
+			finally { CServerTime.SetSystemTime(System.DateTime.Now); End(); }
+		}
 	}
 }

@@ -6,14 +6,16 @@ using HostProgram = global::Host.Program;
 
 namespace Tests.Lobby
 {
-	// An offline session on the host's planet scene, driven with the host's commands. The game's
+	// An offline session on the host's planet (or home) scene, driven with the host's commands. The game's
 	// singletons live on between tests, so the guides done are set at each start (the first guide
 	// plays unless it is among them).
 	static class LobbySession
 	{
 		static int[] s_kept;     // the player's coin, exp and level before the test, put back after it
 
-		public static void Start(params ushort[] guidesDone)
+		public static void Start(params ushort[] guidesDone) { StartIn(global::Host.Scenes.SphereField04.Name, guidesDone); }
+
+		public static void StartIn(string scene, params ushort[] guidesDone)
 		{
 			EngineHost.Quit();
 			EngineHost.Reset();
@@ -24,9 +26,9 @@ namespace Tests.Lobby
 			CPlayerDebug.Instance.DebugInit();
 			if (s_kept == null) s_kept = new[] { Player.Attribute.Coin, Player.Attribute.Exp, Player.Attribute.Level };
 			foreach (ushort id in guidesDone) CGuideSystem.Instance.DebugAddGuideID(id);
-			Application.LoadLevel(global::Host.Scenes.SphereField04.Name);
+			Application.LoadLevel(scene);
 			EngineHost.RunSeconds(guidesDone.Contains((ushort)1) ? 2f : 6f, HostProgram.FrameTime);
-			Assert.Equal("SphereField04", Application.loadedLevelName);
+			Assert.Equal(scene, Application.loadedLevelName);
 		}
 
 		public static void End()
