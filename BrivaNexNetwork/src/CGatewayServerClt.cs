@@ -80,11 +80,12 @@ namespace BrivaNex.Network
         }
 
         /// <summary>
-        /// 连接断开: 等待中的回复不会再到达
+        /// 连接断开: 等待中的回复不会再到达; 重连后才到的旧连接断开通知不清除新连接的等待
         /// </summary>
         private void _TerminateMsg()
         {
-            CSingleton<CDelayedMsgManager>.Instance.Clear();
+            if (!m_tcpClient.IsValid())
+            { CSingleton<CDelayedMsgManager>.Instance.Clear(); }
         }
     }
 }
