@@ -10,7 +10,7 @@ namespace TalriTia.Network
     /// TCP连接: 每个消息包前有4字节包头(CPacketSign, 小端序: 有效标志 + 包体长度),
     /// 扩展包(EXT)的包体为 CConnExtHead, 收到 PING 时自动回复 PONG, 不交给上层
     /// </summary>
-    public class CTcpConnection : CNetConnection
+    internal class CTcpConnection : CNetConnection
     {
         private const Int32 HEAD_SIZE = 4;
 

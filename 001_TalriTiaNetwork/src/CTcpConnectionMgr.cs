@@ -7,7 +7,7 @@ namespace TalriTia.Network
     /// <summary>
     /// TCP连接管理器: 用 Socket.Select 等待可读的连接
     /// </summary>
-    public class CTcpConnectionMgr : CNetConnectionMgr
+    internal class CTcpConnectionMgr : CNetConnectionMgr
     {
         protected override List<SConnectionItem> _WaitReadable(List<SConnectionItem> items, Int32 timeoutMs)
         {
