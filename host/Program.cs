@@ -162,9 +162,12 @@ namespace Host
 					return ok ? "button " + w[1] + " pressed" : "no usable button " + w[1];
 				}
 				case "sdklogin":
-					// The user logs in through the sign-in SDK's own screen (the stand-in answers a frame later).
-					HostInput.Run(() => TalriTia.Utility.CSingleton<CSDKManager>.Instance.Login(), FrameTime);
-					return "sdk login";
+				{
+					// The user signs in on the sign-in SDK's own login screen, which the game opened (the stand-in answers a frame later).
+					bool ok = false;
+					HostInput.Run(() => ok = UCGameSdk.AnswerLogin(), FrameTime);
+					return ok ? "sdk login answered" : "no sdk login screen open";
+				}
 				case "screen":
 					foreach (string s in ScreenText()) Console.WriteLine(s);
 					return "screen";

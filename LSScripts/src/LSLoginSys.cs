@@ -1,10 +1,11 @@
 /*
  * Login screen script (MbLoginSystem). The first C_OnUpdate brings up MUI_Login01 and listens to
- * its login button. Offline the login goes straight on to the planet scene through the loading
- * scene, where MbLobbySystem creates the debug player. Online it connects the login client to the
- * login server of Config/GameConfig ("login_server/ip", "login_server/port") and sends the
- * account; the replies lead on to the gateway, the player's entity and the planet. A failure is
- * shown in a dialog box.
+ * its login button; once the SDK has reported its init there, it asks for the SDK login once (the
+ * SDK's answer comes to C_OnLoginResult). Offline the login goes straight on to the planet scene
+ * through the loading scene, where MbLobbySystem creates the debug player. Online it connects the
+ * login client to the login server of Config/GameConfig ("login_server/ip", "login_server/port")
+ * and sends the account; the replies lead on to the gateway, the player's entity and the planet.
+ * A failure is shown in a dialog box.
  */
 using System;
 using UnityEngine;
@@ -24,14 +25,23 @@ namespace LSScripts
         private bool m_isShown = false;
         private bool m_isLogging = false;
         private bool m_isHandlerAdded = false;
+        private bool m_isSdkLoginAsked = false;
 
         public void C_OnUpdate()
         {
             // MbLoginSystem lives on after the login scene, the screen is brought up once there
-            if (!m_isShown && Application.loadedLevelName == CSceneName.SceneName_Login)
+            if (Application.loadedLevelName != CSceneName.SceneName_Login)
+                return;
+            if (!m_isShown)
             {
                 m_isShown = true;
                 _showLoginUI();
+            }
+            // SDK 初始化成功后请求一次 SDK 登录, 帐号密码登录照常可用
+            if (!m_isSdkLoginAsked && CSingleton<CSDKManager>.Instance.IsInit)
+            {
+                m_isSdkLoginAsked = true;
+                CSingleton<CSDKManager>.Instance.Login();
             }
         }
 

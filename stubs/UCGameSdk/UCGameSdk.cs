@@ -1,8 +1,9 @@
 // Stand-in for the UC game SDK (a sign-in service; the service itself is not rebuilt). As the real SDK
-// does, it answers asynchronously by a Unity message to the callback object: on the frame after initSDK
-// or login, GameObject.Find(CallbackObjectName) gets SendMessage("OnInitResult", bool) or
+// does, it answers asynchronously by a Unity message to the callback object: on the frame after initSDK,
+// or after the user has answered the SDK's login screen that login opens (AnswerLogin, the host's
+// sdklogin), GameObject.Find(CallbackObjectName) gets SendMessage("OnInitResult", bool) or
 // SendMessage("OnLoginResult", bool). Login needs a successful init; getSid gives the session id of the
-// last successful login. Tests and the host make init or login fail with FailInit / FailLogin.
+// last successful login. Tests make init or login fail with FailInit / FailLogin.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,6 +17,7 @@ public static class UCGameSdk
 	public static bool FailLogin = false;
 
 	static bool s_inited;
+	static bool s_loginOpen;
 	static string s_sid = "";
 	static int s_logLevel;
 	static int s_orientation;
@@ -65,11 +67,21 @@ public static class UCGameSdk
 		_post("OnInitResult", s_inited);
 	}
 
+	// Opens the SDK's login screen, which waits for the user.
 	public static void login(bool enableGameAccount, string gameAccountTitle)
 	{
+		s_loginOpen = true;
+	}
+
+	// The user signs in on the SDK's login screen; false when no login screen is open.
+	public static bool AnswerLogin()
+	{
+		if (!s_loginOpen) return false;
+		s_loginOpen = false;
 		bool ok = s_inited && !FailLogin;
 		if (ok) s_sid = "uc-" + Guid.NewGuid().ToString("N");
 		_post("OnLoginResult", ok);
+		return true;
 	}
 
 	public static string getSid() { return s_sid; }
@@ -77,7 +89,7 @@ public static class UCGameSdk
 	// Ends the session: the SDK must be initialized (and signed in) again.
 	public static void exitSDK()
 	{
-		s_inited = false;
+		s_inited = s_loginOpen = false;
 		s_sid = "";
 	}
 }

@@ -176,6 +176,7 @@ namespace Tests.Boot
 
 				UCGameSdk.FailLogin = true;
 				Assert.True(CSingleton<CSDKManager>.Instance.Login());
+				Assert.True(UCGameSdk.AnswerLogin());
 				EngineHost.RunFrames(3);
 				Assert.Equal(CLanguageManager.Get("loc_sdk_login_failed"), box.m_LblMsg.text);
 				Assert.False(loading);
@@ -183,6 +184,7 @@ namespace Tests.Boot
 				// A successful login hands on to the login script, which goes on offline.
 				UCGameSdk.FailLogin = false;
 				CSingleton<CSDKManager>.Instance.Login();
+				UCGameSdk.AnswerLogin();
 				EngineHost.RunFrames(3);
 				Assert.True(loading);
 			}

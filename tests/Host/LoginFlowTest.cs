@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -6,7 +7,8 @@ namespace Tests.Host
 {
 	// The start as a player runs it, through the host's scene builders and commands: splash, login
 	// screen, an offline login through Loading01 (progress to 100) onto the planet with the debug player
-	// on the lobby main panel and the objects of SphereField04.scene in place.
+	// on the lobby main panel and the objects of SphereField04.scene in place; the SDK login that the login
+	// screen opens, answered by the host's sdklogin.
 	[Collection("Engine")]
 	public class LoginFlowTest
 	{
@@ -45,6 +47,31 @@ namespace Tests.Host
 				Assert.NotNull(GameObject.FindWithTag("Player"));
 				Assert.True(Object.FindObjectsOfType<MbPlant>().Length >= 3);
 				Assert.NotEmpty(Object.FindObjectsOfType<MbStone>());
+			}
+			finally
+			{
+				EngineHost.Quit();
+				SceneBuilders.Clear();
+			}
+		}
+
+		[Fact]
+		public void LoginScreenOpensSdkLoginWhoseAnswerLogsIn()
+		{
+			EngineHost.Reset();
+			CGlobalConfig.Instance.IsNetworking = false;
+			global::Host.Program.RegisterScenes(null);
+			typeof(CSDKManager).GetField("m_isInit", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(CSDKManager.Instance, false);
+			UCGameSdk.exitSDK();
+			try
+			{
+				new GameObject(UCGameSdk.CallbackObjectName).AddComponent<MbUCGameSdkCallback>();
+				Application.LoadLevel(global::Host.Scenes.Login01.Name);
+				Assert.Equal("no sdk login screen open", global::Host.Program.Execute("sdklogin"));
+				EngineHost.RunFrames(3);
+				Assert.Equal("sdk login answered", global::Host.Program.Execute("sdklogin"));
+				EngineHost.RunFrames(2);
+				Assert.Equal("Loading01", Application.loadedLevelName);
 			}
 			finally
 			{
