@@ -4,7 +4,7 @@
  * (order market tab); an empty booth is filled from the warehouse, a filled one is taken back.
  * The warehouse panel shows the item bag as raw materials or products. The deal monitor lists
  * what is on sale and what was sold. Offline the work is done here on the item bag; online the
- * trade requests go to the server.
+ * trade requests go to the server, and its replies change the same data through the same code.
  */
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,7 @@ using TalriTia.Utility;
 using BrivaNex.Utility;
 using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
+using TalriTia.Framework;
 using PTBuf;
 
 namespace LSScripts
@@ -30,6 +31,7 @@ namespace LSScripts
         private bool m_isTrade;
         private List<ushort> m_warehouseItems = new List<ushort>();
         private float m_nextRefreshTime = 0.0f;
+        private bool m_isHandlerAdded = false;
 
         public void C_OnLoadHomeData()
         {
@@ -41,6 +43,7 @@ namespace LSScripts
                 return;
             if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
             {
+                _addMsgHandlers();
                 CEntityBoothList boothList = new CEntityBoothList();
                 CMsgGC2GWReqGetEntityBoothList req = new CMsgGC2GWReqGetEntityBoothList();
                 req.Serialize(ref boothList);
@@ -117,6 +120,11 @@ namespace LSScripts
                 return;
             m_nextRefreshTime = Time.time + 1.0f;
             // 打开的界面跟随数据 (如道具数量的变化)
+            _refreshPanels();
+        }
+
+        void _refreshPanels()
+        {
             if (m_boothPanel != null && m_boothPanel.IsShown)
                 _refreshBoothPanel();
             if (m_warehousePanel != null && m_warehousePanel.IsShown)
@@ -227,22 +235,27 @@ namespace LSScripts
                 return;
             }
 
+            CEntityBooth upd = new CEntityBooth();
+            upd.EntityID = booth.EntityID;
+            upd.BoothIndex = booth.BoothIndex;
             if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
             {
-                CEntityBooth upd = new CEntityBooth();
-                upd.EntityID = booth.EntityID;
-                upd.BoothIndex = booth.BoothIndex;
                 CMsgGC2GWReqUpdEntityBooth req = new CMsgGC2GWReqUpdEntityBooth();
                 req.Serialize(ref upd);
                 MbTradeSystem.MInstance.SendMessage(req, new CMsgGW2GCResUpdEntityBooth());
                 return;
             }
+            _takeBack(upd);
+        }
+
+        // 下架: 摊位上的道具回到背包, 摊位换成空的 upd
+        void _takeBack(CEntityBooth upd)
+        {
+            CEntityBooth booth = _findBooth(upd);
+            if (booth == null)
+                return;
             CSingleton<CItemSystem>.Instance.AddItem((ushort)booth.ItemID, (int)booth.ItemNum);
-            booth.ItemID = 0;
-            booth.ItemNum = 0;
-            booth.TotalPrice = 0;
-            booth.CreateTime = string.Empty;
-            _refreshBoothPanel();
+            _setBooth(upd);
         }
 
         // 交易模式下把整组道具放到第一个空摊位, 否则显示道具说明
@@ -281,15 +294,106 @@ namespace LSScripts
                 MbTradeSystem.MInstance.SendMessage(req, new CMsgGW2GCResAddEntityBooth());
                 return;
             }
-            if (!CSingleton<CItemSystem>.Instance.SubItem(itemID, num))
+            _putOnBooth(add);
+        }
+
+        // 上架: 道具从背包放到摊位
+        void _putOnBooth(CEntityBooth add)
+        {
+            if (add == null || !CSingleton<CItemSystem>.Instance.SubItem((ushort)add.ItemID, (int)add.ItemNum))
                 return;
-            booth.ItemID = add.ItemID;
-            booth.ItemNum = add.ItemNum;
-            booth.TotalPrice = add.TotalPrice;
-            booth.CreateTime = add.CreateTime;
-            m_warehousePanel.Show(false);
-            if (m_boothPanel != null && m_boothPanel.IsShown)
-                _refreshBoothPanel();
+            if (m_warehousePanel != null)
+                m_warehousePanel.Show(false);
+            _setBooth(add);
+        }
+
+        CEntityBooth _findBooth(CEntityBooth booth)
+        {
+            CPlayer player = CPlayerManager.Instance.MainPlayer;
+            if (booth == null || player == null)
+                return null;
+            return _getBooths(player).Find(b => b.BoothIndex == booth.BoothIndex);
+        }
+
+        // 主角的摊位换成 booth, 刷新打开的界面
+        void _setBooth(CEntityBooth booth)
+        {
+            CEntityBooth old = _findBooth(booth);
+            if (old == null)
+                return;
+            List<CEntityBooth> booths = LSPlayerData.S_GetMainPlayerData().Booths;
+            booths[booths.IndexOf(old)] = booth;
+            _refreshPanels();
+        }
+
+        void _addMsgHandlers()
+        {
+            if (m_isHandlerAdded)
+                return;
+            m_isHandlerAdded = true;
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_GETENTITYBOOTH, (label, msg) => _setBooth(_resBooth(msg)));
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_ADDENTITYBOOTH, (label, msg) => _putOnBooth(_resBooth(msg)));
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_UPDENTITYBOOTH, (label, msg) => _takeBack(_resBooth(msg)));
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_BUYENTITYBOOTH, _onResBuyBooth);
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_HARENTITYBOOTH, _onResHarBooth);
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_GETENTITYBOOTHLIST, _onResBoothList);
+        }
+
+        void _addMsgHandler(GameServer.S2CMSGTRADE subID, Action<CMessageLabel, CMessage> func)
+        {
+            MbTradeSystem.MInstance.AddMsgExecFunc((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGTRADE_C, (ushort)subID, func);
+        }
+
+        bool _isFailed(CMessage msg, int result)
+        {
+            if (result != 0)
+                CDebugOut.LogError(string.Format("<LSBoothSystem> {0} : {1}", msg.GetType().Name, CBoothSystemErr.Err2Str(result)));
+            return result != 0;
+        }
+
+        // 回复中的摊位, 失败时为 null
+        CEntityBooth _resBooth(CMessage msg)
+        {
+            CBufMessage<CEntityBooth> res = (CBufMessage<CEntityBooth>)msg;
+            CEntityBooth booth = null;
+            if (!_isFailed(msg, res.Result))
+                res.Deserialize(ref booth);
+            return booth;
+        }
+
+        void _onResBoothList(CMessageLabel label, CMessage msg)
+        {
+            CMsgGW2GCResGetEntityBoothList res = (CMsgGW2GCResGetEntityBoothList)msg;
+            CEntityBoothList list = null;
+            if (_isFailed(msg, res.Result))
+                return;
+            res.Deserialize(ref list);
+            foreach (CEntityBooth booth in list.Objects)
+                _setBooth(booth);
+        }
+
+        // 买下别人摊位上的道具
+        void _onResBuyBooth(CMessageLabel label, CMessage msg)
+        {
+            CEntityBooth booth = _resBooth(msg);
+            if (booth == null)
+                return;
+            CSingleton<CItemSystem>.Instance.AddItem((ushort)booth.ItemID, (int)booth.ItemNum);
+            _refreshPanels();
+        }
+
+        // 收取已售出摊位: 记入成交记录, 摊位空出
+        void _onResHarBooth(CMessageLabel label, CMessage msg)
+        {
+            CEntityBooth booth = _resBooth(msg);
+            LSTradeData tradeData = CSingleton<CTradeSystem>.Instance.SystemData as LSTradeData;
+            if (booth == null || tradeData == null)
+                return;
+            tradeData.Deals.Add(booth);
+            CEntityBooth empty = new CEntityBooth();
+            empty.EntityID = booth.EntityID;
+            empty.BoothIndex = booth.BoothIndex;
+            _setBooth(empty);
         }
 
         string _itemText(uint itemID, uint num)

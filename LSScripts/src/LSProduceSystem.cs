@@ -4,7 +4,8 @@
  * (ItemID1..4 / ItemNum1..4); a product is the item of the same index and takes the item's
  * CostTime seconds. A device is unlocked by the player levels whose CPlayerlevelTmpl.Device lists
  * it. Device states (PTBuf.CDeviceInfo) sit in the player's script data. Offline the work is done
- * here on the item bag; online the CMsgDevice requests go to the server.
+ * here on the item bag; online the CMsgDevice requests go to the server, and its replies change the
+ * same states through the same code.
  * C_ShowUI shows the device in the choice box: harvest the finished products, or make one.
  */
 using System;
@@ -15,6 +16,7 @@ using TalriTia.Utility;
 using BrivaNex.Utility;
 using CDebugOut = BrivaNex.Utility.CDebugOut;
 using GameLogic;
+using TalriTia.Framework;
 using PTBuf;
 
 namespace LSScripts
@@ -28,6 +30,10 @@ namespace LSScripts
         private ushort m_curDeviceID;
         private List<CProductTmpl> m_curChoices = new List<CProductTmpl>();
         private float m_nextCheckTime = 0.0f;
+        private bool m_isHandlerAdded = false;
+        // 在线时等待回复的生产/收获请求
+        private CMsgGC2GWReqMakProductInfo m_makReq;
+        private CMsgGC2GWReqHarProductInfo m_harReq;
 
         public void C_OnTableLoadComplete()
         {
@@ -61,6 +67,7 @@ namespace LSScripts
 
             if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
             {
+                _addMsgHandlers();
                 MbProduceSystem.MInstance.SendMessage(new CMsgGC2GWReqGetDeviceInfoList(), new CMsgGW2GCResGetDeviceInfoList());
                 return;
             }
@@ -200,6 +207,7 @@ namespace LSScripts
                 CMsgGC2GWReqMakProductInfo req = new CMsgGC2GWReqMakProductInfo();
                 req.DeviceID = deviceID;
                 req.ProductID = product.Index;
+                m_makReq = req;
                 MbProduceSystem.MInstance.SendMessage(req, new CMsgGW2GCResMakProductInfo());
                 return CDeviceEnum.EErrorCode.EEC_OK;
             }
@@ -214,6 +222,14 @@ namespace LSScripts
                 if (materials[i, 0] != 0 && bag.ItemNums.GetNum((ushort)materials[i, 0]) < materials[i, 1])
                     return CDeviceEnum.EErrorCode.EEC_MANU_ITEM_NOT_MATCH;
             }
+            _startMaking(info, product);
+            return CDeviceEnum.EErrorCode.EEC_OK;
+        }
+
+        // 扣除材料, 开始生产 (在线时在服务器同意后)
+        void _startMaking(CDeviceInfo info, CProductTmpl product)
+        {
+            uint[,] materials = _materials(product);
             for (int i = 0; i < materials.GetLength(0); ++i)
             {
                 if (materials[i, 0] != 0 && materials[i, 1] > 0)
@@ -226,8 +242,7 @@ namespace LSScripts
             info.StartTime = CServerTime.Now().ToString(TIME_FORMAT, CultureInfo.InvariantCulture);
             info.TotalTime = itemTmpl != null ? (uint)Math.Max(itemTmpl.CostTime, 0) : 0;
             _refreshDevice(info);
-            CDebugOut.Log(string.Format("<LSProduceSystem> device {0} makes {1} in {2}s", deviceID, product.Index, info.TotalTime));
-            return CDeviceEnum.EErrorCode.EEC_OK;
+            CDebugOut.Log(string.Format("<LSProduceSystem> device {0} makes {1} in {2}s", info.DeviceID, product.Index, info.TotalTime));
         }
 
         CDeviceEnum.EErrorCode _harvest(ushort deviceID)
@@ -236,17 +251,93 @@ namespace LSScripts
             {
                 CMsgGC2GWReqHarProductInfo req = new CMsgGC2GWReqHarProductInfo();
                 req.DeviceID = deviceID;
+                m_harReq = req;
                 MbProduceSystem.MInstance.SendMessage(req, new CMsgGW2GCResHarProductInfo());
                 return CDeviceEnum.EErrorCode.EEC_OK;
             }
 
-            CDeviceInfo info = _getDeviceInfo(LSPlayerData.S_GetMainPlayerData(), deviceID);
+            _collect(_getDeviceInfo(LSPlayerData.S_GetMainPlayerData(), deviceID));
+            return CDeviceEnum.EErrorCode.EEC_OK;
+        }
+
+        // 产出放入背包 (在线时在服务器同意后)
+        void _collect(CDeviceInfo info)
+        {
             foreach (uint productID in info.OutputList)
                 CSingleton<CItemSystem>.Instance.AddItem((ushort)productID, 1);
             info.OutputList.Clear();
             info.OutputNum = 0;
             _refreshDevice(info);
-            return CDeviceEnum.EErrorCode.EEC_OK;
+        }
+
+        void _addMsgHandlers()
+        {
+            if (m_isHandlerAdded)
+                return;
+            m_isHandlerAdded = true;
+            _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_GETINFOLIST, _onResDeviceInfoList);
+            _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_ULK, _onResUlkDevice);
+            _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_MAKPRODUCT, _onResMakProduct);
+            _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_HARPRODUCT, _onResHarProduct);
+        }
+
+        void _addMsgHandler(GameServer.S2CMSGDEVICE subID, Action<CMessageLabel, CMessage> func)
+        {
+            MbProduceSystem.MInstance.AddMsgExecFunc((byte)GameServer.TOGATE.ERLANG_CLIENT, (byte)GameServer.MSGID.MSGDEVICE_C, (ushort)subID, func);
+        }
+
+        bool _isFailed(CMessage msg, int result)
+        {
+            if (result != 0)
+                CDebugOut.LogError(string.Format("<LSProduceSystem> {0} : {1}", msg.GetType().Name, CDeviceSystemErr.Err2Str(result)));
+            return result != 0;
+        }
+
+        void _onResDeviceInfoList(CMessageLabel label, CMessage msg)
+        {
+            CMsgGW2GCResGetDeviceInfoList res = (CMsgGW2GCResGetDeviceInfoList)msg;
+            CDeviceInfoList list = null;
+            if (_isFailed(msg, res.Result))
+                return;
+            res.Deserialize(ref list);
+            foreach (CDeviceInfo info in list.Objects)
+                _setDeviceInfo(info);
+        }
+
+        void _onResUlkDevice(CMessageLabel label, CMessage msg)
+        {
+            CMsgGW2GCResUlkDeviceInfo res = (CMsgGW2GCResUlkDeviceInfo)msg;
+            CDeviceInfo info = null;
+            if (_isFailed(msg, res.Result))
+                return;
+            res.Deserialize(ref info);
+            _setDeviceInfo(info);
+        }
+
+        void _setDeviceInfo(CDeviceInfo info)
+        {
+            LSPlayerData data = LSPlayerData.S_GetMainPlayerData();
+            if (data == null)
+                return;
+            data.Devices[(ushort)info.DeviceID] = info;
+            _refreshDevice(info);
+        }
+
+        void _onResMakProduct(CMessageLabel label, CMessage msg)
+        {
+            CMsgGC2GWReqMakProductInfo req = m_makReq;
+            m_makReq = null;
+            CProductTmpl product = req == null ? null : CProductTable.Instance.GetTmpl(req.ProductID);
+            if (!_isFailed(msg, ((CMsgGW2GCResMakProductInfo)msg).Result) && product != null)
+                _startMaking(_getDeviceInfo(LSPlayerData.S_GetMainPlayerData(), req.DeviceID), product);
+        }
+
+        void _onResHarProduct(CMessageLabel label, CMessage msg)
+        {
+            CMsgGC2GWReqHarProductInfo req = m_harReq;
+            m_harReq = null;
+            if (!_isFailed(msg, ((CMsgGW2GCResHarProductInfo)msg).Result) && req != null)
+                _collect(_getDeviceInfo(LSPlayerData.S_GetMainPlayerData(), req.DeviceID));
         }
 
         // 设备外观: 生产中亮灯并显示倒计时, 有产出时闪灯

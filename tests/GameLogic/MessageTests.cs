@@ -1,5 +1,6 @@
 using System;
 using BrivaNex.Network;
+using GameLogic;
 using PTBuf;
 using TalriTia.Framework;
 using TalriTia.Utility;
@@ -9,7 +10,8 @@ using Xunit;
 namespace Tests.GameLogic
 {
     // The game's CMsg* messages over the framework: written and read back, received through the
-    // gateway client into MbEntitySystem's handler, and refused when there is no connection.
+    // gateway client into MbEntitySystem's and the produce script's handlers, and refused when there
+    // is no connection.
     [Collection("Engine")]
     public class MessageTests
     {
@@ -75,6 +77,34 @@ namespace Tests.GameLogic
                 Assert.InRange(CServerTime.Now(), new DateTime(2030, 5, 6, 7, 8, 9), new DateTime(2030, 5, 6, 7, 8, 12));
             }
             finally { CServerTime.SetSystemTime(DateTime.Now); }
+        }
+
+        [Fact]
+        public void DeviceListReplyReachesProduceScript()
+        {
+            EngineHost.Reset();
+            CPlayerDebug.Instance.DebugInit();
+            new GameObject("MbProduceSystem").AddComponent<MbProduceSystem>();
+            EngineHost.Step(1f / 30f);
+            ushort deviceID = MbDevice.S_GetDeviceID(99, 1);
+            CGlobalConfig.Instance.IsNetworking = true;
+            try
+            {
+                MbProduceSystem.MInstance.OnLoadHomeData();     // the request stops at the expiry check
+                Assert.False(MbProduceSystem.MInstance.IsDeviceUnlocked(deviceID));
+                CDeviceInfoList list = new CDeviceInfoList();
+                list.Objects.Add(new CDeviceInfo { DeviceID = deviceID, UnlockTime = "2014-02-16 12:38:59" });
+                CMsgGW2GCResGetDeviceInfoList res = new CMsgGW2GCResGetDeviceInfoList();
+                res.Serialize(ref list);
+                CStream s = new CStream();
+                s.Write(MbProduceSystem.MInstance.ECHO);
+                res.Serialize(s);
+                byte[] frame = s.ToArray();
+                Assert.True(CSingleton<CGatewayServerClt>.Instance.TcpClient.CbParsMsg(frame, frame.Length));
+                EngineHost.Step(1f / 30f);
+                Assert.True(MbProduceSystem.MInstance.IsDeviceUnlocked(deviceID));
+            }
+            finally { CGlobalConfig.Instance.IsNetworking = false; }
         }
 
         [Fact]
