@@ -17,8 +17,8 @@ namespace Host
 
 		const string Usage = "usage: host [--online] [--resupdate <url>] [--scene <name>] [--script <file>]";
 		const string Help = "commands: wait <seconds> | frames <n> | click <path> | input <path> <text> | key <KeyCode> | "
-			+ "mouse <x> <y> | mouseclick <x> <y> | touch <x> <y> | drag <x1> <y1> <x2> <y2> [seconds] | scroll <delta> | "
-			+ "joystick <name> <x> <y> | joystickend <name> | "
+			+ "mouse <x> <y> | mouseclick <x> <y> | touch <x> <y> | drag <x1> <y1> <x2> <y2> [seconds] | "
+			+ "pinch <x> <y> <from distance> <to distance> [seconds] | scroll <delta> | joystick <name> <x> <y> | joystickend <name> | "
 			+ "button <name> | sdklogin | screen | tree [path] | quit";
 
 		public static int Main(string[] args)
@@ -131,13 +131,21 @@ namespace Host
 					EngineHost.Step(FrameTime);
 					return "mouse clicked at " + w[1] + " " + w[2];
 				case "touch":
-					Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(_float(w, 1), _float(w, 2)), phase = TouchPhase.Stationary, tapCount = 1 });
-					EngineHost.Step(FrameTime);
-					Input.SetTouches();
+				{
+					Vector2 at = new Vector2(_float(w, 1), _float(w, 2));
+					_touch(new[] { at }, new[] { at }, 0f);
 					return "touched " + w[1] + " " + w[2];
+				}
 				case "drag":
-					_drag(new Vector2(_float(w, 1), _float(w, 2)), new Vector2(_float(w, 3), _float(w, 4)), w.Length > 5 ? _float(w, 5) : 0.5f);
+					_touch(new[] { new Vector2(_float(w, 1), _float(w, 2)) }, new[] { new Vector2(_float(w, 3), _float(w, 4)) }, w.Length > 5 ? _float(w, 5) : 0.5f);
 					return "dragged " + w[1] + " " + w[2] + " to " + w[3] + " " + w[4];
+				case "pinch":
+				{
+					// two fingers on either side of the point, from one distance apart to the other
+					Vector2 at = new Vector2(_float(w, 1), _float(w, 2)), from = new Vector2(_float(w, 3) / 2f, 0f), to = new Vector2(_float(w, 4) / 2f, 0f);
+					_touch(new[] { at - from, at + from }, new[] { at - to, at + to }, w.Length > 5 ? _float(w, 5) : 0.5f);
+					return "pinched " + w[3] + " to " + w[4] + " at " + w[1] + " " + w[2];
+				}
 				case "scroll":
 					Input.SetScrollDelta(new Vector2(0f, _float(w, 1)));
 					EngineHost.Step(FrameTime);
@@ -194,20 +202,25 @@ namespace Host
 			}
 		}
 
-		// A finger (and the mouse's left button with it) pressed at from, moved evenly to to over the seconds,
-		// then lifted: Began, Moved (Stationary where it stays), Ended.
-		static void _drag(Vector2 from, Vector2 to, float seconds)
+		// Fingers (the first with the mouse's left button, as a phone reports it) pressed at from, moved evenly to
+		// to over the seconds, then lifted: Began, Moved (Stationary where one stays), Ended.
+		static void _touch(Vector2[] from, Vector2[] to, float seconds)
 		{
 			int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 1e-3));
-			Vector2 last = from;
+			Vector2[] last = (Vector2[])from.Clone();
 			for (int i = 0; i <= frames + 1 && !EngineHost.QuitRequested; i++)
 			{
-				Vector2 pos = i == 0 ? from : Vector2.Lerp(from, to, Math.Min(i, frames) / (float)frames);
-				TouchPhase phase = i == 0 ? TouchPhase.Began : i > frames ? TouchPhase.Ended : pos != last ? TouchPhase.Moved : TouchPhase.Stationary;
-				Input.SetTouches(new Touch { fingerId = 0, position = pos, deltaPosition = pos - last, phase = phase, tapCount = 1 });
-				Input.SetMousePosition(pos.x, pos.y);
+				Touch[] touches = new Touch[from.Length];
+				for (int f = 0; f < from.Length; f++)
+				{
+					Vector2 pos = i == 0 ? from[f] : Vector2.Lerp(from[f], to[f], Math.Min(i, frames) / (float)frames);
+					TouchPhase phase = i == 0 ? TouchPhase.Began : i > frames ? TouchPhase.Ended : pos != last[f] ? TouchPhase.Moved : TouchPhase.Stationary;
+					touches[f] = new Touch { fingerId = f, position = pos, deltaPosition = pos - last[f], phase = phase, tapCount = 1 };
+					last[f] = pos;
+				}
+				Input.SetTouches(touches);
+				Input.SetMousePosition(touches[0].position.x, touches[0].position.y);
 				Input.SetMouseButton(0, i <= frames);
-				last = pos;
 				EngineHost.Step(FrameTime);
 			}
 			Input.SetTouches();

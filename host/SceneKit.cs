@@ -60,6 +60,18 @@ namespace Host
 			return root;
 		}
 
+		// A scene camera (tagged MainCamera, with its audio source); its UICamera sends NGUI's events to the
+		// colliders under a touch, the UI layer left to the UI camera.
+		public static Camera Camera3D(GameObject go)
+		{
+			go.tag = "MainCamera";
+			Camera camera = go.AddComponent<Camera>();
+			camera.fieldOfView = 60f;
+			Child(go, "Audio Source").AddComponent<AudioSource>().loop = true;
+			go.AddComponent<UICamera>().eventReceiverMask = ~(1 << LayerUI);
+			return camera;
+		}
+
 		public static UILabel Label(GameObject parent, string name, string text, bool active = true)
 		{
 			UILabel label = Child(parent, name).AddComponent<UILabel>();

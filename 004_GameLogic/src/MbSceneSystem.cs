@@ -634,6 +634,7 @@ public partial class MbSceneSystem : CMonoBehaviour
 			
 			MbResourceManager.Instance.DestroyModel( go.transform.GetChild( 0 ), 0.0f );
 			newTransform.parent = go.transform;
+			newTransform.SetAsFirstSibling();
 			newTransform.localPosition = Vector3.zero;
 			newTransform.localRotation = Quaternion.identity;
 			iTween.PunchScale(newTransform.gameObject, new Vector3(0.5f, 0.8f, 0.5f), 1.0f);

@@ -9,6 +9,7 @@ namespace Host.Scenes
 
 		public static void Build()
 		{
+			SceneKit.Camera3D(SceneKit.Root("Main Camera"));
 			GameObject ui = SceneKit.UIRoot();
 			GameObject panel = SceneKit.Child(ui, "MUI_Home01");
 			panel.AddComponent<MbUIHome01>().m_ObjBackToPlanet = SceneKit.Button(panel, "BtnBackToPlanet", "PIC_Button01", "Planet");

@@ -92,6 +92,8 @@ namespace Host.Scenes
 			MbProjectCircle projectCircle = circle.AddComponent<MbProjectCircle>();
 			projectCircle.OutCircle = circle.AddComponent<Projector>();
 			projectCircle.InnerCircle = SceneKit.Child(circle, "InnerCircle").AddComponent<Projector>();
+			projectCircle.redCircleMat = Resources.Load<Material>("Materials01/MAT_CircleRed01");
+			projectCircle.blueCircleMat = Resources.Load<Material>("Materials01/MAT_CircleBlue01");
 
 			// spawn points: the main player's, then one for each NPC template (1, 2)
 			GameObject spawnList = SceneKit.Root("SpawnList");
@@ -111,7 +113,7 @@ namespace Host.Scenes
 
 			// cameras: the god view orbits the planet, the follow view hangs on a pivot that follows the player
 			GameObject globalCam = SceneKit.Root("Global Camera", new Vector3(0f, 0f, -40f));
-			Camera globalCamera = _camera(globalCam);
+			Camera globalCamera = SceneKit.Camera3D(globalCam);
 			globalCam.AddComponent<MbLobbyCameraCtrl>().m_ObjSphereTrans = sceneObjects.transform;
 			MbPlanetFogCtrl globalFog = globalCam.AddComponent<MbPlanetFogCtrl>();
 			globalFog.IsUnderGodMode = true;
@@ -121,7 +123,7 @@ namespace Host.Scenes
 			MbFollowCameraPivot cameraPivot = pivot.AddComponent<MbFollowCameraPivot>();
 			GameObject followCam = SceneKit.Child(pivot, "Follow Camera", new Vector3(0f, 3f, -5f));
 			followCam.transform.localRotation = Quaternion.Euler(31f, 0f, 0f);      // looks down at the player
-			Camera followCamera = _camera(followCam);
+			Camera followCamera = SceneKit.Camera3D(followCam);
 			followCam.AddComponent<MbFollowCameraCtrl>().m_targetPivot = pivot.transform;
 			followCam.AddComponent<MbPlanetFogCtrl>().SunLight = sun;
 
@@ -204,15 +206,6 @@ namespace Host.Scenes
 			light.type = type;
 			light.intensity = intensity;
 			return light;
-		}
-
-		static Camera _camera(GameObject go)
-		{
-			go.tag = "MainCamera";
-			Camera camera = go.AddComponent<Camera>();
-			camera.fieldOfView = 60f;
-			SceneKit.Child(go, "Audio Source").AddComponent<AudioSource>().loop = true;
-			return camera;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UICamera: the event system. Notify sends an event message to an object (which also
-// reaches its UIEventListener). Each frame the first enabled UICamera turns mouse input into NGUI events:
-// the object under the mouse (a raycast through the cameras that carry a UICamera) gets OnHover, OnPress,
+// reaches its UIEventListener). Each frame the first enabled UICamera (the highest camera depth, as NGUI sorts
+// its list) turns the first touch, or the mouse when there is none, into NGUI events: the object under it (a
+// raycast through the cameras that carry a UICamera, with their eventReceiverMask) gets OnHover, OnPress,
 // OnClick, OnDragStart/OnDrag(Vector2)/OnDragEnd and OnDrop, as NGUI sends them.
 // Host and tests: click an object with UICamera.Notify(go, "OnClick", null); hoveredObject may be set directly.
 using System.Collections.Generic;
@@ -66,18 +67,27 @@ public class UICamera : MonoBehaviour
 			genericEventHandler.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 
-	void OnEnable() { if (!list.Contains(this)) list.Add(this); }
+	void OnEnable()
+	{
+		if (!list.Contains(this)) list.Add(this);
+		list.Sort((a, b) => _depth(b).CompareTo(_depth(a)));
+	}
+	static float _depth(UICamera uc) { Camera c = uc.GetComponent<Camera>(); return c != null ? c.depth : 0f; }
 	void OnDisable() { list.Remove(this); }
 
 	void Update()
 	{
 		if (eventHandler != this) return;
-		Vector2 pos = Input.mousePosition;
-		bool down = Input.GetMouseButtonDown(0), up = Input.GetMouseButtonUp(0);
+		bool touch = Input.touchCount > 0;
+		TouchPhase phase = touch ? Input.GetTouch(0).phase : TouchPhase.Stationary;
+		Vector2 pos = touch ? Input.GetTouch(0).position : (Vector2)Input.mousePosition;
+		bool down = touch ? phase == TouchPhase.Began : Input.GetMouseButtonDown(0);
+		bool up = touch ? phase == TouchPhase.Ended || phase == TouchPhase.Canceled : Input.GetMouseButtonUp(0);
+		bool held = touch ? !up : Input.GetMouseButton(0);
 		if (pos != m_lastPos || down || up)
 		{
 			GameObject hit = Raycast(pos);
-			if (hit != hoveredObject && !Input.GetMouseButton(0))
+			if (hit != hoveredObject && !held)
 			{
 				if (hoveredObject != null) Notify(hoveredObject, "OnHover", false);
 				if (hit != null) Notify(hit, "OnHover", true);
@@ -93,7 +103,7 @@ public class UICamera : MonoBehaviour
 			if (s_pressed != null) Notify(s_pressed, "OnPress", true);
 			selectedObject = s_pressed;
 		}
-		else if (s_pressed != null && Input.GetMouseButton(0))
+		else if (s_pressed != null && held)
 		{
 			if (!s_dragStarted && (pos - s_pressPos).magnitude > mouseDragThreshold)
 			{

@@ -20,15 +20,15 @@ namespace Tests.Planet
 			}
 		}
 
-		// Short touches (screen-touch moving, the default) the way the object lies from the player on the
-		// screen, each aimed anew, until the player stands near it.
+		// Short touches (screen-touch moving, the default) on the ground beyond the object, the way it lies from
+		// the player on the screen, each aimed anew, until the player stands near it (a touch on it would open its menu).
 		static void WalkTo(string path)
 		{
 			Transform target = HostProgram.FindPath(path).transform, player = GameObject.FindWithTag("Player").transform;
 			for (int i = 0; i < 20 && Vector3.Distance(player.position, target.position) > 1.2f; i++)
 			{
 				Vector3 d = Camera.main.WorldToScreenPoint(target.position) - Camera.main.WorldToScreenPoint(player.position);
-				Vector3 p = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0f) + d.normalized * 200f;
+				Vector3 p = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0f) + d.normalized * Mathf.Max(200f, d.magnitude + 150f);
 				Input.SetTouches(new Touch { position = new Vector2(p.x, p.y), phase = TouchPhase.Began });
 				EngineHost.RunSeconds(0.1f, HostProgram.FrameTime);
 				Input.SetTouches(new Touch { position = new Vector2(p.x, p.y), phase = TouchPhase.Ended });

@@ -53,6 +53,21 @@ namespace Tests.Planet
 			Assert.Equal("PIC_IconHarvest01", PlanetWorld.MenuIcons()[0]);
 		}
 
+		// A billboard over the wheat (the guide's hint) stays through two model swaps, and the old model goes.
+		[Fact]
+		public void ModelSwapsKeepTheBillboard()
+		{
+			PlanetWorld.Build();
+			GameObject wheat = PlanetWorld.Add(201, Near, CServerTime.Now().AddSeconds(-25));
+			MbBillboardObject.AddBillboardObject(wheat.transform, 1.6f);
+			PlanetWorld.Click(wheat);
+			PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_HARVEST);     // back to the seedling
+			EngineHost.RunSeconds(10.2f, 0.1f);                                 // grown again
+			Assert.StartsWith("MDL_Wheat02", wheat.transform.GetChild(0).name);
+			Assert.True(wheat.transform.Find("Billboard") != null);
+			Assert.Single(wheat.GetComponentsInChildren<Collider>());
+		}
+
 		[Fact]
 		public void GmSpeedUpShortensGrowthOffline()
 		{
