@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Host.Scenes
 {
-	// The home scene: the player's spawn point and one for a guide's NPC, the bakery device (template 1 of
+	// The home scene: the player's spawn point and one for a guide's NPC, the main camera, the bakery device (template 1 of
 	// the device table), the trade booth and deal monitor, the UI root with the guide panel and MUI_Home01
 	// (its button goes back to the planet through Loading01) and the lobby systems at E_HOME (LobbyScene).
 	// The lobby script loads MUI_LobbyMain from its prefab.
@@ -16,6 +16,7 @@ namespace Host.Scenes
 			SceneKit.Child(spawnList, "SpawnPoint");
 			SceneKit.Child(spawnList, "NpcSpawn01", new Vector3(1f, 0f, 2f));
 			SceneKit.Root("Nonplayers");
+			SceneKit.Camera3D(SceneKit.Root("Main Camera", new Vector3(0f, 2f, -5f)));
 
 			GameObject ui = LobbyScene.UIRoot();
 			GameObject panel = SceneKit.Child(ui, "MUI_Home01");
