@@ -9,17 +9,12 @@ namespace CLRSharp
 {
 	public class CLRMethod_System : IMethod
 	{
-		readonly ICLRSharp_Environment m_env;
 		readonly MethodBase m_method;
 
 		public CLRMethod_System(ICLRSharp_Environment env, MethodBase method)
 		{
-			m_env = env;
 			m_method = method;
 		}
-
-		public string Name { get { return m_method.Name; } }
-		public bool isStatic { get { return m_method.IsStatic; } }
 
 		public object Invoke(ThreadContext context, object _this, object[] _params)
 		{

@@ -13,7 +13,6 @@ namespace CLRSharp
 	{
 		readonly List<Assembly> m_assemblies = new List<Assembly>();
 		readonly Dictionary<Type, ICLRType> m_types = new Dictionary<Type, ICLRType>();
-		readonly Dictionary<Type, ICrossBind> m_crossBinds = new Dictionary<Type, ICrossBind>();
 
 		public ICLRSharp_Logger logger { get; private set; }
 
@@ -85,17 +84,7 @@ namespace CLRSharp
 			return res;
 		}
 
-		// Cross-binds are kept by interface; script classes here implement the interfaces themselves, and
-		// GetCrossBind(type).CreateBind(new CLRSharp_Instance(obj)) gives the C# wrapper when one is wanted.
-		public void RegCrossBind(ICrossBind bind)
-		{
-			m_crossBinds[bind.Type] = bind;
-		}
-
-		public ICrossBind GetCrossBind(Type type)
-		{
-			ICrossBind bind;
-			return m_crossBinds.TryGetValue(type, out bind) ? bind : null;
-		}
+		// Script classes here implement the cross-bind interfaces themselves: nothing to keep.
+		public void RegCrossBind(ICrossBind bind) { }
 	}
 }

@@ -6,11 +6,5 @@ namespace CLRSharp
 	{
 		public readonly object obj;
 		public readonly ICLRType type;
-
-		public CLRSharp_Instance(object obj, ICLRType type)
-		{
-			this.obj = obj;
-			this.type = type;
-		}
 	}
 }

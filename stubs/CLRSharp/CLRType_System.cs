@@ -18,7 +18,6 @@ namespace CLRSharp
 		}
 
 		public Type TypeForSystem { get; private set; }
-		public string Name { get { return TypeForSystem.Name; } }
 		public string FullName { get { return TypeForSystem.FullName; } }
 
 		public IMethod GetMethod(string funcname, MethodParamList types)

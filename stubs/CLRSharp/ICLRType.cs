@@ -5,7 +5,6 @@ namespace CLRSharp
 {
 	public interface ICLRType
 	{
-		string Name { get; }
 		string FullName { get; }
 		Type TypeForSystem { get; }
 

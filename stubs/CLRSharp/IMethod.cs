@@ -3,9 +3,6 @@ namespace CLRSharp
 {
 	public interface IMethod
 	{
-		string Name { get; }
-		bool isStatic { get; }
-
 		// Calls the method on _this (null for static ones); a constructor returns the new object.
 		object Invoke(ThreadContext context, object _this, object[] _params);
 	}

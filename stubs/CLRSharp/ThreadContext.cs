@@ -11,16 +11,12 @@ namespace CLRSharp
 
 		public static ThreadContext activeContext { get { return s_active; } }
 
-		public ICLRSharp_Environment environment { get; private set; }
-		public int DebugLevel { get; private set; }
 		public bool SetNoTry { get; set; }
 
 		public ThreadContext(ICLRSharp_Environment env) : this(env, 0) { }
 
 		public ThreadContext(ICLRSharp_Environment env, int DebugLevel)
 		{
-			environment = env;
-			this.DebugLevel = DebugLevel;
 			s_active = this;
 		}
 	}

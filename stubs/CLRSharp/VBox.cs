@@ -5,8 +5,6 @@ namespace CLRSharp
 	{
 		readonly object m_value;
 
-		public VBox(object value) { m_value = value; }
-
 		public object BoxDefine() { return m_value; }
 	}
 }

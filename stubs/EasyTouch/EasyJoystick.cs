@@ -22,8 +22,6 @@ public class EasyJoystick : MonoBehaviour
 
 	bool m_moving;
 
-	public bool isMoving { get { return m_moving; } }
-
 	void OnEnable() { if (!s_list.Contains(this)) s_list.Add(this); }
 	void OnDisable() { s_list.Remove(this); }
 
@@ -38,7 +36,6 @@ public class EasyJoystick : MonoBehaviour
 	{
 		MovingJoystick move = new MovingJoystick();
 		move.joystickName = joystickName;
-		move.joystick = this;
 		move.joystickAxis = axis;
 		move.joystickValue = new Vector2(axis.x * speed.x, axis.y * speed.y);
 		return move;

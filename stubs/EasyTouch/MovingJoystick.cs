@@ -4,7 +4,6 @@ using UnityEngine;
 public class MovingJoystick
 {
 	public string joystickName;
-	public EasyJoystick joystick;
 	public Vector2 joystickAxis;      // the stick position, -1..1 on each axis
 	public Vector2 joystickValue;     // the axis scaled by the joystick's speed
 

@@ -19,7 +19,6 @@ public class BetterList<T> : IEnumerable<T>
 		buffer[size++] = item;
 	}
 
-	public bool Contains(T item) { return IndexOf(item) >= 0; }
 	public int IndexOf(T item) { return buffer == null ? -1 : System.Array.IndexOf(buffer, item, 0, size); }
 
 	public bool Remove(T item)
@@ -36,15 +35,6 @@ public class BetterList<T> : IEnumerable<T>
 		--size;
 		System.Array.Copy(buffer, index + 1, buffer, index, size - index);
 		buffer[size] = default(T);
-	}
-
-	public void Clear() { size = 0; }
-
-	public T[] ToArray()
-	{
-		T[] res = new T[size];
-		if (size > 0) System.Array.Copy(buffer, res, size);
-		return res;
 	}
 
 	public IEnumerator<T> GetEnumerator()

@@ -11,17 +11,11 @@ public class EventDelegate
 
 	public MonoBehaviour target;
 	public string methodName;
-	public bool oneShot = false;
 
 	Callback m_callback;
 
 	public EventDelegate() { }
 	public EventDelegate(Callback call) { m_callback = call; }
-	public EventDelegate(MonoBehaviour target, string methodName)
-	{
-		this.target = target;
-		this.methodName = methodName;
-	}
 
 	public bool isValid
 	{
@@ -53,15 +47,13 @@ public class EventDelegate
 		return false;
 	}
 
-	// Runs every callback of the list (a copy, so callbacks may change the list); one-shot ones are removed.
+	// Runs every callback of the list (a copy, so callbacks may change the list).
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
 		foreach (EventDelegate del in list.ToArray())
 		{
-			if (del == null) continue;
-			del.Execute();
-			if (del.oneShot) list.Remove(del);
+			if (del != null) del.Execute();
 		}
 	}
 
@@ -87,17 +79,4 @@ public class EventDelegate
 		list.Clear();
 		list.Add(del);
 	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-	{
-		if (list == null) return null;
-		foreach (EventDelegate d in list)
-			if (d != null && d.m_callback == callback) return d;
-		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
-		list.Add(del);
-		return del;
-	}
-
 }

@@ -66,11 +66,6 @@ public static class NGUITools
 		Object.Destroy(obj);
 	}
 
-	public static void DestroyImmediate(Object obj)
-	{
-		if (obj != null) Object.DestroyImmediate(obj);
-	}
-
 	// Sets the layer of the object and of everything under it.
 	public static void SetLayer(GameObject go, int layer)
 	{

@@ -11,9 +11,6 @@ public class UICamera : MonoBehaviour
 	public static List<UICamera> list = new List<UICamera>();
 
 	public static GameObject hoveredObject;
-	public static GameObject genericEventHandler;
-	public static Camera currentCamera;
-	public static Vector2 lastTouchPosition = Vector2.zero;
 
 	public LayerMask eventReceiverMask = -1;
 	public float mouseDragThreshold = 4f;
@@ -55,15 +52,11 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	public static bool isDragging { get { return s_pressed != null && s_dragStarted; } }
-
-	// Sends the event to every script on the active object (not requiring a receiver), then to the generic handler.
+	// Sends the event to every script on the active object (not requiring a receiver).
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null || !go.activeInHierarchy) return;
 		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-		if (genericEventHandler != null && genericEventHandler != go)
-			genericEventHandler.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 
 	void OnEnable() { if (!list.Contains(this)) list.Add(this); }
@@ -83,7 +76,6 @@ public class UICamera : MonoBehaviour
 				if (hit != null) Notify(hit, "OnHover", true);
 			}
 			hoveredObject = hit;
-			lastTouchPosition = pos;
 		}
 		if (down)
 		{
@@ -145,11 +137,7 @@ public class UICamera : MonoBehaviour
 					bestDist = h.distance;
 				}
 			}
-			if (best != null)
-			{
-				currentCamera = cam;
-				return best;
-			}
+			if (best != null) return best;
 		}
 		return null;
 	}

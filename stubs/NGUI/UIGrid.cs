@@ -18,7 +18,6 @@ public class UIGrid : MonoBehaviour
 	public float cellHeight = 200f;
 	public bool hideInactive = true;
 	public OnReposition onReposition;
-	public System.Comparison<Transform> onCustomSort;
 
 	bool m_reposition;
 
@@ -36,7 +35,6 @@ public class UIGrid : MonoBehaviour
 		if (sorting == Sorting.Alphabetic) res.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		else if (sorting == Sorting.Horizontal) res.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
 		else if (sorting == Sorting.Vertical) res.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-		else if (sorting == Sorting.Custom && onCustomSort != null) res.Sort(onCustomSort);
 		return res;
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UISpriteAnimation: plays the sprites of the atlas whose names start with namePrefix
+// Stand-in for NGUI's UISpriteAnimation: plays the sprites of the atlas whose names start with its prefix
 // on the UISprite of its object, framesPerSecond a second.
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,8 +15,6 @@ public class UISpriteAnimation : MonoBehaviour
 
 	public int frames { get { _rebuild(); return m_names.Count; } }
 	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
-	public string namePrefix { get { return mPrefix; } set { mPrefix = value ?? ""; m_index = 0; } }
-	public bool loop { get { return mLoop; } set { mLoop = value; } }
 
 	void _rebuild()
 	{

@@ -6,13 +6,10 @@ using UnityEngine;
 
 public class UITable : MonoBehaviour
 {
-	public delegate void OnReposition();
-
 	public int columns = 0;
 	public Vector2 padding = Vector2.zero;
 	public bool hideInactive = true;
 	public bool sorting = false;
-	public OnReposition onReposition;
 
 	bool m_reposition;
 
@@ -66,6 +63,5 @@ public class UITable : MonoBehaviour
 			}
 			y -= rowH[r] + padding.y * 2f;
 		}
-		if (onReposition != null) onReposition();
 	}
 }

@@ -16,12 +16,6 @@ public class UITextList : MonoBehaviour
 		_show();
 	}
 
-	public void Clear()
-	{
-		m_paragraphs.Clear();
-		_show();
-	}
-
 	void _show()
 	{
 		UILabel label = textLabel != null ? textLabel : GetComponent<UILabel>();

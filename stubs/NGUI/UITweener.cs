@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UITweener: base of the tweens. Once enabled it waits `delay` seconds, then moves
-// tweenFactor from 0 to 1 (or back, when played in reverse) over `duration` seconds, one step each Update,
+// its factor from 0 to 1 (or back, when played in reverse) over `duration` seconds, one step each Update,
 // and hands the eased factor to OnUpdate. A Once tween disables itself at the end and runs onFinished
 // (callbacks set during that run replace the list); Loop starts over and PingPong turns round at each end.
 using System.Collections.Generic;
@@ -17,7 +17,6 @@ public abstract class UITweener : MonoBehaviour
 	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
-	public int tweenGroup = 0;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	bool m_started;
@@ -26,7 +25,6 @@ public abstract class UITweener : MonoBehaviour
 	float m_direction = 1f;
 	float m_time;
 
-	public float tweenFactor { get { return m_factor; } set { m_factor = Mathf.Clamp01(value); } }
 	public float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * m_direction; } }
 
 	protected virtual void Start() { Update(); }
@@ -82,9 +80,7 @@ public abstract class UITweener : MonoBehaviour
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 
-	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
 
 	// Plays from the current factor in the given direction.
@@ -93,27 +89,5 @@ public abstract class UITweener : MonoBehaviour
 		m_direction = forward ? 1f : -1f;
 		enabled = true;
 		Update();
-	}
-
-	// Back to the start of the current direction, waiting for the delay again.
-	public void ResetToBeginning()
-	{
-		m_started = false;
-		m_factor = m_direction < 0f ? 1f : 0f;
-		Sample(m_factor, false);
-	}
-
-	// Adds (or reuses) a tween of type T on the object and plays it forward from the beginning.
-	public static T Begin<T>(GameObject go, float duration) where T : UITweener
-	{
-		T comp = go.GetComponent<T>();
-		if (comp == null) comp = go.AddComponent<T>();
-		comp.m_started = false;
-		comp.duration = duration;
-		comp.m_factor = 0f;
-		comp.m_direction = 1f;
-		comp.style = Style.Once;
-		comp.enabled = true;
-		return comp;
 	}
 }

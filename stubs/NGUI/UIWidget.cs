@@ -17,11 +17,9 @@ public class UIWidget : UIRect
 
 	public Color color { get { return mColor; } set { if (mColor != value) { mColor = value; MarkAsChanged(); } } }
 	public override float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; color = c; } }
-	public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
 	public int depth { get { return mDepth; } set { mDepth = value; } }
 	public int width { get { return mWidth; } set { mWidth = Mathf.Max(value, minWidth); } }
 	public int height { get { return mHeight; } set { mHeight = Mathf.Max(value, minHeight); } }
-	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 	public Vector2 pivotOffset { get { return GetPivotOffset(mPivot); } }
 
 	// Where the pivot lies in the rect: (0,0) bottom-left, (1,1) top-right.

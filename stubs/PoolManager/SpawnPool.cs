@@ -80,8 +80,6 @@ namespace PathologicalGames
 			return false;
 		}
 
-		public void Despawn(Transform instance) { Despawn(instance, transform); }
-
 		// Deactivates the instance and puts it under parent, ready to be spawned again.
 		public void Despawn(Transform instance, Transform parent)
 		{
@@ -93,8 +91,6 @@ namespace PathologicalGames
 			}
 			Debug.LogError(string.Format("SpawnPool {0}: {1} hasn't been spawned by this pool.", poolName, instance != null ? instance.name : "null"));
 		}
-
-		public void Despawn(Transform instance, float seconds) { Despawn(instance, seconds, transform); }
 
 		public void Despawn(Transform instance, float seconds, Transform parent)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for PathologicalGames' SpawnPoolsDict: the pools by name. A SpawnPool adds itself when it
-// wakes and leaves when destroyed; Create makes a new pool object.
+// wakes and leaves when destroyed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,17 +9,8 @@ namespace PathologicalGames
 	{
 		readonly Dictionary<string, SpawnPool> m_pools = new Dictionary<string, SpawnPool>();
 
-		public int Count { get { return m_pools.Count; } }
 		public SpawnPool this[string key] { get { return m_pools[key]; } }
 		public bool ContainsKey(string poolName) { return m_pools.ContainsKey(poolName); }
-		public bool TryGetValue(string poolName, out SpawnPool spawnPool) { return m_pools.TryGetValue(poolName, out spawnPool); }
-
-		// A new GameObject "<poolName>Pool" carrying a SpawnPool of that name.
-		public SpawnPool Create(string poolName)
-		{
-			GameObject go = new GameObject(poolName + "Pool");
-			return go.AddComponent<SpawnPool>();
-		}
 
 		internal void _Add(SpawnPool pool)
 		{

@@ -17,9 +17,6 @@ public static class UCGameSdk
 
 	static bool s_inited;
 	static string s_sid = "";
-	static int s_logLevel;
-	static int s_orientation;
-	static int s_loginUISwitch;
 	static readonly List<KeyValuePair<string, bool>> s_pending = new List<KeyValuePair<string, bool>>();
 	static GameObject s_runner;
 
@@ -54,13 +51,12 @@ public static class UCGameSdk
 		s_pending.Add(new KeyValuePair<string, bool>(message, success));
 	}
 
-	public static void setLogLevel(int logLevel) { s_logLevel = logLevel; }
-	public static void setOrientation(int orientation) { s_orientation = orientation; }
-	public static void setLoginUISwitch(int loginUISwitch) { s_loginUISwitch = loginUISwitch; }
+	public static void setLogLevel(int logLevel) { }
+	public static void setOrientation(int orientation) { }
+	public static void setLoginUISwitch(int loginUISwitch) { }
 
 	public static void initSDK(bool debugMode, int logLevel, int cpId, int gameId, int serverId, string serverName, bool enablePayHistory, bool enableLogout)
 	{
-		s_logLevel = logLevel;
 		s_inited = !FailInit;
 		_post("OnInitResult", s_inited);
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's AndroidJavaObject: the Java bridge on a machine with no Java side.
-// It holds only its class name: calls do nothing, Call<T>/Get<T> give default values, and a field
+// It holds only its class name: calls do nothing, Call<T>/GetStatic<T> give default values, and a field
 // or result of a Java object type gives another such empty object.
 using System;
 
@@ -11,16 +11,9 @@ namespace UnityEngine
 
 		public AndroidJavaObject(string className, params object[] args) { m_className = className; }
 
-		internal string _ClassName { get { return m_className; } }
-
 		public void Call(string methodName, params object[] args) { }
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return _none<ReturnType>(methodName); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return _none<ReturnType>(methodName); }
-		public FieldType Get<FieldType>(string fieldName) { return _none<FieldType>(fieldName); }
-		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public FieldType GetStatic<FieldType>(string fieldName) { return _none<FieldType>(fieldName); }
-		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
 		public void Dispose() { }
 
 		T _none<T>(string member)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's AnimatorOverrideController: a controller with clips replaced by name;
-// it holds the replacements (indexer by original clip name or clip).
+// it holds the replacements (indexer by original clip name).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,12 +18,5 @@ namespace UnityEngine
 			get { AnimationClip c; return m_overrides.TryGetValue(name, out c) ? c : null; }
 			set { m_overrides[name] = value; }
 		}
-		public AnimationClip this[AnimationClip clip]
-		{
-			get { return this[clip.name]; }
-			set { this[clip.name] = value; }
-		}
-
-		public override AnimationClip[] animationClips { get { return new List<AnimationClip>(m_overrides.Values).ToArray(); } }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Application: level loading through the builders the host registers
-// (SceneBuilders), data folders beside the program, platform facts and Quit.
+// (SceneBuilders), data folders beside the program and platform facts.
 using System;
 using System.IO;
 
@@ -7,50 +7,27 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		internal static bool s_quitAsked;
-
 		public static string loadedLevelName { get; private set; } = "";
-		public static int loadedLevel { get; private set; } = -1;
-		public static int levelCount { get { int n = 0; while (SceneBuilders.NameAt(n) != null) n++; return n; } }
-		public static bool isLoadingLevel { get; private set; }
 		// Settable so that a host or test can act as another platform.
 		public static RuntimePlatform platform { get; set; } = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer;
 		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string version { get { return "1.0"; } }
-		public static string dataPath { get { return EngineHost.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static string streamingAssetsPath { get { return Path.Combine(EngineHost.BaseDirectory, "StreamingAssets"); } }
 		public static string persistentDataPath
 		{
 			get { string p = Path.Combine(EngineHost.BaseDirectory, "PersistentData"); Directory.CreateDirectory(p); return p; }
 		}
-		public static string temporaryCachePath
-		{
-			get { string p = Path.Combine(EngineHost.BaseDirectory, "TemporaryCache"); Directory.CreateDirectory(p); return p; }
-		}
 
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
-		public static void RegisterLogCallback(LogCallback handler) { s_registered = handler; }
-		static LogCallback s_registered;
 		internal static void _Log(string text, string stack, LogType type)
 		{
 			logMessageReceived?.Invoke(text, stack, type);
-			s_registered?.Invoke(text, stack, type);
 		}
 
 		// The level switch happens at the end of the current frame (at once outside a frame).
 		public static void LoadLevel(string name) { EngineHost._LoadLevel(name); }
-		public static void LoadLevel(int index) { _byIndex(index, LoadLevel); }
-		public static AsyncOperation LoadLevelAsync(int index)
-		{
-			string name = SceneBuilders.NameAt(index);
-			if (name == null) { Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings."); return null; }
-			return LoadLevelAsync(name);
-		}
 		// Completes over a few frames (progress rising to 0.9, then 1 once the level is switched).
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
@@ -59,7 +36,6 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 				return null;
 			}
-			isLoadingLevel = true;
 			AsyncOperation op = new AsyncOperation();
 			int frames = 0;
 			op.m_tick = o =>
@@ -73,21 +49,8 @@ namespace UnityEngine
 			EngineHost._AddOperation(op);
 			return op;
 		}
-		static void _byIndex(int index, Action<string> load)
-		{
-			string name = SceneBuilders.NameAt(index);
-			if (name == null) Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
-			else load(name);
-		}
-		internal static void _SetLevel(string name, int index) { loadedLevelName = name; loadedLevel = index; isLoadingLevel = false; }
-		internal static void _Reset() { loadedLevelName = ""; loadedLevel = -1; isLoadingLevel = false; s_quitAsked = false; }
-
-		// Sends OnApplicationQuit and ends the game (at the end of the current frame inside a frame).
-		public static void Quit()
-		{
-			s_quitAsked = true;
-			if (!EngineHost.InFrame) EngineHost.Quit();
-		}
+		internal static void _SetLevel(string name) { loadedLevelName = name; }
+		internal static void _Reset() { loadedLevelName = ""; }
 
 		// Writes a blank 1x1 PNG (nothing is rendered); a relative name goes into persistentDataPath.
 		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
@@ -97,8 +60,6 @@ namespace UnityEngine
 			byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGD4DwABBAEAX+XDSwAAAABJRU5ErkJggg==");
 			try { File.WriteAllBytes(path, png); } catch (Exception e) { Debug.LogException(e); }
 		}
-
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 	}
 
 	public enum RuntimePlatform

@@ -9,19 +9,14 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		readonly List<KeyValuePair<string, Object>> m_assets = new List<KeyValuePair<string, Object>>();
-		Object m_mainAsset;
 
 		public AssetBundle() { }
-
-		public Object mainAsset { get { return m_mainAsset; } }
 
 		internal void _Add(string name, Object asset)
 		{
 			m_assets.Add(new KeyValuePair<string, Object>(name, asset));
-			if (m_mainAsset == null) m_mainAsset = asset;
 		}
 
-		public bool Contains(string name) { return m_assets.Exists(a => a.Key == name); }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public Object Load(string name, Type type)
 		{
@@ -29,20 +24,12 @@ namespace UnityEngine
 				if (a.Key == name && a.Value != null && type.IsInstanceOfType(a.Value)) return a.Value;
 			return null;
 		}
-		public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-		public Object LoadAsset(string name, Type type) { return Load(name, type); }
-		public Object[] LoadAll() { return LoadAll(typeof(Object)); }
-		public Object[] LoadAll(Type type)
-		{
-			return m_assets.FindAll(a => a.Value != null && type.IsInstanceOfType(a.Value)).ConvertAll(a => a.Value).ToArray();
-		}
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			if (unloadAllLoadedObjects)
 				foreach (KeyValuePair<string, Object> a in m_assets) if (a.Value != null) DestroyImmediate(a.Value, true);
 			m_assets.Clear();
-			m_mainAsset = null;
 		}
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 		internal Func<AsyncOperation, bool> m_tick;
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 
 		// One frame of work; true once done.

@@ -24,8 +24,6 @@ namespace UnityEngine
 		public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
 		public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
 		public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
-		// viewport part of the screen the camera draws on
-		public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 		public Rect pixelRect
 		{
 			get { return new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height); }
@@ -38,7 +36,6 @@ namespace UnityEngine
 			get { return m_aspect > 0f ? m_aspect : (pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f); }
 			set { m_aspect = value; }
 		}
-		public void ResetAspect() { m_aspect = -1f; }
 
 		// the first enabled camera tagged MainCamera, else the first enabled one
 		public static Camera main
@@ -62,7 +59,6 @@ namespace UnityEngine
 				return arr;
 			}
 		}
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		// ---- view space: x right, y up, z forward from the camera, without its scale ----
 		Vector3 _toView(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }
@@ -116,7 +112,5 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 		public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
-
-		public void Render() { }
 	}
 }

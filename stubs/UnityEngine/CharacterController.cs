@@ -10,23 +10,11 @@ namespace UnityEngine
 		Vector3 m_Center = Vector3.zero;
 		float m_Radius = 0.5f;
 		float m_Height = 2f;
-		float m_SlopeLimit = 45f;
-		float m_StepOffset = 0.3f;
 		float m_SkinWidth = 0.08f;
-		bool m_DetectCollisions = true;
-		Vector3 m_velocity;
-		CollisionFlags m_flags;
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
-		public float slopeLimit { get { return m_SlopeLimit; } set { m_SlopeLimit = value; } }
-		public float stepOffset { get { return m_StepOffset; } set { m_StepOffset = value; } }
-		public float skinWidth { get { return m_SkinWidth; } set { m_SkinWidth = value; } }
-		public bool detectCollisions { get { return m_DetectCollisions; } set { m_DetectCollisions = value; } }
-		public Vector3 velocity { get { return m_velocity; } }
-		public CollisionFlags collisionFlags { get { return m_flags; } }
-		public bool isGrounded { get { return (m_flags & CollisionFlags.Below) != 0; } }
 
 		internal override bool _LocalBounds(out Bounds local)
 		{
@@ -70,21 +58,8 @@ namespace UnityEngine
 			}
 
 			t.position = start + move;
-			float dt = Time.deltaTime;
-			m_velocity = dt > 0f ? move / dt : Vector3.zero;
-			m_flags = flags;
 			if (touched != null) SendMessage("OnControllerColliderHit", touched, SendMessageOptions.DontRequireReceiver);
 			return flags;
-		}
-
-		// gravity pulls; the y part of speed is ignored; true when grounded afterwards
-		public bool SimpleMove(Vector3 speed)
-		{
-			float dt = Time.deltaTime;
-			float vy = isGrounded ? 0f : m_velocity.y;
-			vy += Physics.gravity.y * dt;
-			Move(new Vector3(speed.x, vy, speed.z) * dt);
-			return isGrounded;
 		}
 
 		// nearest solid collider (not this object's own, not a trigger) within dist of the center along dir
@@ -95,7 +70,7 @@ namespace UnityEngine
 				hit = new RaycastHit();
 				return false;
 			}
-			touched = new ControllerColliderHit { m_Controller = this, m_Collider = hit.collider, m_Point = hit.point, m_Normal = hit.normal, m_MoveDirection = motion.normalized, m_MoveLength = motion.magnitude };
+			touched = new ControllerColliderHit { m_Collider = hit.collider };
 			return true;
 		}
 	}

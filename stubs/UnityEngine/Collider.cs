@@ -11,8 +11,6 @@ namespace UnityEngine
 
 		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
 		public bool isTrigger { get { return m_isTrigger; } set { m_isTrigger = value; } }
-		// the Rigidbody on this object or the nearest parent
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
 		// world axis-aligned box around the shape
 		public Bounds bounds
@@ -28,12 +26,6 @@ namespace UnityEngine
 					b.Encapsulate(m.MultiplyPoint3x4(new Vector3((i & 1) != 0 ? mx.x : mn.x, (i & 2) != 0 ? mx.y : mn.y, (i & 4) != 0 ? mx.z : mn.z)));
 				return b;
 			}
-		}
-
-		public Vector3 ClosestPointOnBounds(Vector3 position)
-		{
-			Bounds b = bounds;
-			return Vector3.Min(Vector3.Max(position, b.min), b.max);
 		}
 
 		// this collider alone, whatever its object's state

@@ -23,8 +23,6 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_all = new List<Coroutine>();
 
 		internal MonoBehaviour m_owner;
-		internal IEnumerator m_root;
-		internal string m_methodName;
 		internal bool m_done;
 		readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		object m_wait;          // what the coroutine yielded last
@@ -33,9 +31,9 @@ namespace UnityEngine
 
 		Coroutine() { }
 
-		internal static Coroutine _Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine _Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { m_owner = owner, m_root = routine, m_methodName = methodName };
+			Coroutine c = new Coroutine { m_owner = owner };
 			c.m_stack.Push(routine);
 			c._Advance();
 			if (!c.m_done) s_all.Add(c);

@@ -6,18 +6,10 @@ namespace UnityEngine
 {
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-		public static bool developerConsoleVisible { get; set; }
-
 		public static void Log(object message) { _write(LogType.Log, message); }
-		public static void Log(object message, Object context) { _write(LogType.Log, message); }
-		public static void LogFormat(string format, params object[] args) { _write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { _write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { _write(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { _write(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { _write(LogType.Error, message); }
 		public static void LogError(object message, Object context) { _write(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { _write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { LogException(exception, null); }
 		public static void LogException(Exception exception, Object context)
 		{
@@ -34,12 +26,6 @@ namespace UnityEngine
 
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void Break() { }
 	}
 
 	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }

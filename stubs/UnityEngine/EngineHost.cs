@@ -1,5 +1,5 @@
 // Part of the Unity engine stand-in: the scene (every live GameObject) and the player loop. The host program
-// and the tests drive it: Step / RunFrames / RunSeconds run frames, Reset clears the world, Quit ends the game.
+// and the tests drive it: Step runs a frame, Reset clears the world, Quit ends the game.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,16 +48,6 @@ namespace UnityEngine
 			Application._Reset();
 		}
 
-		public static void RunFrames(int frames, float deltaTime = 1f / 30f)
-		{
-			for (int i = 0; i < frames && !QuitRequested; i++) Step(deltaTime);
-		}
-		public static void RunSeconds(float seconds, float deltaTime = 1f / 30f)
-		{
-			int n = Math.Max(1, (int)Math.Ceiling(seconds / deltaTime - 1e-4));
-			RunFrames(n, deltaTime);
-		}
-
 		// One frame: async operations, FixedUpdate, Start, Update, Invoke timers, coroutines, LateUpdate,
 		// OnGUI, end-of-frame coroutines, then the destroys and the level switch asked during the frame.
 		public static void Step(float deltaTime)
@@ -90,7 +80,6 @@ namespace UnityEngine
 				Coroutine._Tick(true, false);
 				_ProcessDestroys(false);
 				if (s_pendingLevel != null) { string l = s_pendingLevel; s_pendingLevel = null; _SwitchLevel(l); }
-				if (Application.s_quitAsked && !QuitRequested) Quit();
 			}
 			finally
 			{
@@ -162,8 +151,7 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (t != null && go.GetComponent(t) == null && !t.IsAbstract) _AddComponent(go, t, live);
+				if (rc.m_Type0 != null && go.GetComponent(rc.m_Type0) == null && !rc.m_Type0.IsAbstract) _AddComponent(go, rc.m_Type0, live);
 			Component c;
 			try { c = (Component)Activator.CreateInstance(type, true); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
@@ -298,8 +286,7 @@ namespace UnityEngine
 			_ProcessDestroys(true);
 			foreach (GameObject go in RootObjects)
 				if (!go.m_dontDestroyOnLoad && !go.m_destroyed) _DestroyNow(go, false);
-			Application._SetLevel(name, SceneBuilders.IndexOf(name));
-			Time._LevelLoaded();
+			Application._SetLevel(name);
 			try { SceneBuilders.Get(name)(); }
 			catch (Exception e) { Debug.LogException(e); }
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's immediate-mode GUI and GUILayout: nothing is drawn. A Button returns true in
-// the frame the left mouse button went down inside its rectangle; Label/Box/Button texts of the last frame are
+// the frame the left mouse button went down inside its rectangle; Label/Button texts of the last frame are
 // kept in GUI.Texts for the host's screen output.
 using System.Collections.Generic;
 
@@ -9,23 +9,14 @@ namespace UnityEngine
 	{
 		// Texts drawn by OnGUI in the last frame.
 		public static readonly List<string> Texts = new List<string>();
-		public static Color color { get; set; } = Color.white;
-		public static Color backgroundColor { get; set; } = Color.white;
-		public static Color contentColor { get; set; } = Color.white;
-		public static int depth { get; set; }
 		public static bool enabled { get; set; } = true;
-		public static bool changed { get; set; }
 
 		public static void Label(Rect position, string text) { Texts.Add(text); }
-		public static void Label(Rect position, string text, GUIStyle style) { Texts.Add(text); }
-		public static void Box(Rect position, string text) { Texts.Add(text); }
 		public static bool Button(Rect position, string text)
 		{
 			Texts.Add("[" + text + "]");
 			return enabled && _clicked(position);
 		}
-		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
-		public static string TextField(Rect position, string text) { Texts.Add(text); return text; }
 
 		// A click this frame inside the rectangle (GUI rectangles count y from the top of the screen).
 		internal static bool _clicked(Rect r)
@@ -36,14 +27,12 @@ namespace UnityEngine
 			return m.x >= r.x && m.x < r.x + r.width && y >= r.y && y < r.y + r.height;
 		}
 		internal static void _BeginFrame() { Texts.Clear(); GUILayout._y = 0f; }
-		internal static void _Reset() { _BeginFrame(); enabled = true; depth = 0; }
+		internal static void _Reset() { _BeginFrame(); enabled = true; }
 	}
 
 	public sealed class GUIStyle
 	{
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { }
-		public int fontSize { get; set; }
 	}
 
 	public sealed class GUILayoutOption
@@ -64,7 +53,6 @@ namespace UnityEngine
 			GUI.Texts.Add("[" + text + "]");
 			return GUI.enabled && GUI._clicked(_next(options));
 		}
-		public static void Label(string text, params GUILayoutOption[] options) { _next(options); GUI.Texts.Add(text); }
 		static Rect _next(GUILayoutOption[] options)
 		{
 			float w = 100f, h = 20f;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's GameObject: a named node holding components (the first is its Transform),
-// with tag, layer, activation, component look-up, Find and SendMessage/BroadcastMessage by name.
+// with tag, layer, activation, component look-up, Find and SendMessage by name.
 using System;
 using System.Collections.Generic;
 
@@ -47,7 +47,6 @@ namespace UnityEngine
 			}
 		}
 		// Unity 4 legacy
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
@@ -67,23 +66,12 @@ namespace UnityEngine
 		{
 			return EngineHost._AddComponent(this, type, !m_isAsset);
 		}
-		public Component AddComponent(string className)
-		{
-			Type t = PrefabLoader.FindType(className);
-			return t == null ? null : AddComponent(t);
-		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in m_components)
 				if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
-			return null;
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-				if ((c.GetType().Name == type || c.GetType().FullName == type) && !c.m_destroyed) return c;
 			return null;
 		}
 		public T[] GetComponents<T>() { return _cast<T>(GetComponents(typeof(T))); }
@@ -103,7 +91,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
 			List<Component> res = new List<Component>();
@@ -120,15 +107,6 @@ namespace UnityEngine
 				if (c != null) return c;
 			}
 			return null;
-		}
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<Component> res = new List<Component>();
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-				if (includeInactive || t.m_gameObject.activeInHierarchy || m_isAsset)
-					res.AddRange(t.m_gameObject.GetComponents(typeof(T)));
-			return _cast<T>(res.ToArray());
 		}
 
 		void _collect(Type type, List<Component> res, bool children, bool includeInactive)
@@ -151,40 +129,11 @@ namespace UnityEngine
 		// ---- messages ----
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options, false); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
 		void SendMessage(string methodName, object value, SendMessageOptions options, bool hasArg)
 		{
 			if (!Messages.Send(this, methodName, value, hasArg) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (Transform t in _subtree(m_transform, new List<Transform>()))
-				any |= Messages.Send(t.m_gameObject, methodName, parameter, parameter != null);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = false;
-			for (Transform t = m_transform; t != null; t = t.m_parent)
-				any |= Messages.Send(t.m_gameObject, methodName, value, value != null);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-		}
-		static List<Transform> _subtree(Transform t, List<Transform> res)
-		{
-			res.Add(t);
-			foreach (Transform c in t.m_children.ToArray()) _subtree(c, res);
-			return res;
 		}
 
 		// ---- find ----
@@ -215,7 +164,6 @@ namespace UnityEngine
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in EngineHost._Objects())

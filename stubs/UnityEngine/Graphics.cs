@@ -4,6 +4,5 @@ namespace UnityEngine
 	public static class Graphics
 	{
 		public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
-		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer) { }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Input, Touch and TouchPhase. Nothing reads devices: the host and the tests
-// set the state (SetMousePosition, SetMouseButton, SetKey/PressKey, SetTouches ...) between frames;
+// set the state (SetMousePosition, SetMouseButton, PressKey, SetTouches ...) between frames;
 // the *Down / *Up queries are true only in the next frame after the state changed.
 using System;
 using System.Collections.Generic;
@@ -22,14 +22,8 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return s_mouse; } }
 		public static Vector2 mouseScrollDelta { get { return s_scroll; } }
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool touchSupported { get { return true; } }
-		public static Vector3 acceleration { get; set; }
 		public static int touchCount { get { return s_touches.Length; } }
-		public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
 		public static Touch GetTouch(int index) { return s_touches[index]; }
-		public static bool anyKey { get { return s_keys.Count > 0 || Array.IndexOf(s_buttons, true) >= 0; } }
-		public static bool anyKeyDown { get { return s_keyDown.Count > 0 || s_btnDown.Count > 0; } }
 
 		public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && s_buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return s_btnDown.Contains(button); }
@@ -37,15 +31,10 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return s_keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_keyDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_keyUp.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(_key(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(_key(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(_key(name)); }
 
 		// Virtual buttons and axes of Unity's default input settings.
-		public static bool GetButton(string name) { return _any(name, GetKey); }
 		public static bool GetButtonDown(string name) { return _any(name, GetKeyDown); }
 		public static bool GetButtonUp(string name) { return _any(name, GetKeyUp); }
-		public static float GetAxis(string name) { return GetAxisRaw(name); }
 		public static float GetAxisRaw(string name)
 		{
 			switch (name)
@@ -72,15 +61,6 @@ namespace UnityEngine
 				default: return false;
 			}
 		}
-		static KeyCode _key(string name)
-		{
-			KeyCode k;
-			if (name.Length == 1 && char.IsLetter(name[0])) return (KeyCode)char.ToLowerInvariant(name[0]);
-			if (name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-			if (Enum.TryParse(name.Replace(" ", ""), true, out k)) return k;
-			switch (name) { case "up": return KeyCode.UpArrow; case "down": return KeyCode.DownArrow; case "left": return KeyCode.LeftArrow; case "right": return KeyCode.RightArrow; case "enter": return KeyCode.Return; }
-			return KeyCode.None;
-		}
 
 		// ---- for the host and the tests ----
 		public static void SetMousePosition(Vector3 position) { s_mouseDelta += position - s_mouse; s_mouse = position; }
@@ -92,7 +72,6 @@ namespace UnityEngine
 			(down ? s_btnDownPending : s_btnUpPending).Add(button);
 			_setKey(KeyCode.Mouse0 + button, down);
 		}
-		public static void SetKey(KeyCode key, bool down) { _setKey(key, down); }
 		// Presses a key for the next frame; it is released after that frame.
 		public static void PressKey(KeyCode key) { _setKey(key, true); s_releaseAfterFrame.Add(key); }
 		public static void SetScrollDelta(Vector2 delta) { s_scrollPending += delta; }
@@ -136,9 +115,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}

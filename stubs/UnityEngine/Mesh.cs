@@ -13,7 +13,6 @@ namespace UnityEngine
 		Vector3[] m_normals = new Vector3[0];
 		Vector4[] m_tangents = new Vector4[0];
 		Vector2[] m_uv = new Vector2[0];
-		Vector2[] m_uv2 = new Vector2[0];
 		Color[] m_colors = new Color[0];
 		List<int[]> m_subIndices = new List<int[]> { new int[0] };
 		List<MeshTopology> m_subTopology = new List<MeshTopology> { MeshTopology.Triangles };
@@ -25,8 +24,6 @@ namespace UnityEngine
 		public Vector3[] normals { get { return (Vector3[])m_normals.Clone(); } set { m_normals = _copy(value); } }
 		public Vector4[] tangents { get { return (Vector4[])m_tangents.Clone(); } set { m_tangents = _copy(value); } }
 		public Vector2[] uv { get { return (Vector2[])m_uv.Clone(); } set { m_uv = _copy(value); } }
-		public Vector2[] uv2 { get { return (Vector2[])m_uv2.Clone(); } set { m_uv2 = _copy(value); } }
-		public Color[] colors { get { return (Color[])m_colors.Clone(); } set { m_colors = _copy(value); } }
 		public Color32[] colors32
 		{
 			get { Color32[] c = new Color32[m_colors.Length]; for (int i = 0; i < c.Length; i++) c[i] = m_colors[i]; return c; }
@@ -69,8 +66,6 @@ namespace UnityEngine
 			return m_subTopology[submesh] == MeshTopology.Triangles ? (int[])m_subIndices[submesh].Clone() : new int[0];
 		}
 		public void SetTriangles(int[] triangles, int submesh) { SetIndices(triangles, MeshTopology.Triangles, submesh); }
-		public int[] GetIndices(int submesh) { _checkSub(submesh); return (int[])m_subIndices[submesh].Clone(); }
-		public MeshTopology GetTopology(int submesh) { _checkSub(submesh); return m_subTopology[submesh]; }
 		public void SetIndices(int[] indices, MeshTopology topology, int submesh)
 		{
 			if (submesh >= m_subIndices.Count) subMeshCount = submesh + 1;
@@ -78,15 +73,6 @@ namespace UnityEngine
 			_unshare();
 			m_subIndices[submesh] = _copy(indices);
 			m_subTopology[submesh] = topology;
-		}
-
-		public void Clear() { Clear(true); }
-		public void Clear(bool keepVertexLayout)
-		{
-			m_vertices = new Vector3[0]; m_normals = new Vector3[0]; m_tangents = new Vector4[0];
-			m_uv = new Vector2[0]; m_uv2 = new Vector2[0]; m_colors = new Color[0];
-			triangles = new int[0];
-			m_bounds = new Bounds();
 		}
 
 		public void RecalculateBounds()
@@ -117,7 +103,7 @@ namespace UnityEngine
 			// the arrays are never changed in place, so the copy may share them
 			Mesh m = new Mesh();
 			m.m_vertices = m_vertices; m.m_normals = m_normals; m.m_tangents = m_tangents;
-			m.m_uv = m_uv; m.m_uv2 = m_uv2; m.m_colors = m_colors; m.m_bounds = m_bounds;
+			m.m_uv = m_uv; m.m_colors = m_colors; m.m_bounds = m_bounds;
 			m.m_subIndices = new List<int[]>(m_subIndices);
 			m.m_subTopology = new List<MeshTopology>(m_subTopology);
 			m.name = name + " Instance";

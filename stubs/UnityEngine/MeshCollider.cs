@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		Mesh m_Mesh;
 		bool m_meshSet;
-		bool m_Convex;
 
 		// until one is set, the mesh of the object's MeshFilter (as Unity takes it when the collider is added)
 		public Mesh sharedMesh
@@ -24,7 +23,6 @@ namespace UnityEngine
 			}
 			set { m_Mesh = value; m_meshSet = true; }
 		}
-		public bool convex { get { return m_Convex; } set { m_Convex = value; } }
 
 		internal override bool _LocalBounds(out Bounds local)
 		{
@@ -59,7 +57,6 @@ namespace UnityEngine
 				best = t;
 				_MakeHit(ray, t, inv.transpose.MultiplyVector(Vector3.Cross(b - a, c - a)), maxDistance, out hit);
 				hit.m_TriangleIndex = i / 3;
-				hit.m_Barycentric = new Vector3(1f - u - w, u, w);
 			}
 			return !float.IsInfinity(best);
 		}

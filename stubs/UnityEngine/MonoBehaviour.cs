@@ -9,10 +9,6 @@ namespace UnityEngine
 	{
 		internal bool m_started;
 
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object message) { Debug.Log(message); }
-
 		// ---- coroutines ----
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -22,7 +18,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return Coroutine._Start(this, routine, null);
+			return Coroutine._Start(this, routine);
 		}
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -35,22 +31,14 @@ namespace UnityEngine
 			}
 			IEnumerator e = m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null) as IEnumerator;
 			if (e == null) return null;
-			Coroutine c = StartCoroutine(e);
-			if (c != null) c.m_methodName = methodName;
-			return c;
+			return StartCoroutine(e);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public void StopCoroutine(string methodName) { Coroutine._Stop(this, c => c.m_methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Coroutine._Stop(this, c => c.m_root == routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutine._Stop(this, c => c == routine); }
 		public void StopAllCoroutines() { Coroutine._Stop(this, c => true); }
 
 		// ---- Invoke ----
 		public void Invoke(string methodName, float time) { InvokeTimer._Add(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { InvokeTimer._Add(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { InvokeTimer._Cancel(this, null); }
 		public void CancelInvoke(string methodName) { InvokeTimer._Cancel(this, methodName); }
-		public bool IsInvoking() { return InvokeTimer._Has(this, null); }
 		public bool IsInvoking(string methodName) { return InvokeTimer._Has(this, methodName); }
 	}
 }

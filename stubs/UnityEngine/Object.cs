@@ -15,8 +15,6 @@ namespace UnityEngine
 		internal bool m_destroyed;
 
 		public virtual string name { get { return m_name; } set { m_name = value ?? ""; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() { return m_instanceId; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return m_instanceId; }
@@ -32,7 +30,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return _alive(o); }
 
 		// ---- Instantiate ----
-		public static Object Instantiate(Object original) { return _instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return _instantiate(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)_instantiate(original, null, null); }
 
@@ -66,7 +63,6 @@ namespace UnityEngine
 			EngineHost._QueueDestroy(obj, t);
 		}
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
 		{
@@ -106,11 +102,5 @@ namespace UnityEngine
 			}
 			return res.ToArray();
 		}
-	}
-
-	public enum HideFlags
-	{
-		None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-		DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
 	}
 }

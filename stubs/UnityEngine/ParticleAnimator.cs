@@ -3,13 +3,8 @@ namespace UnityEngine
 {
 	public class ParticleAnimator : Component
 	{
-		bool m_Autodestruct, m_DoesAnimateColor = true;
-		Vector3 m_Force;
-		float m_Damping = 1f;
+		bool m_Autodestruct;
 
 		public bool autodestruct { get { return m_Autodestruct; } set { m_Autodestruct = value; } }
-		public bool doesAnimateColor { get { return m_DoesAnimateColor; } set { m_DoesAnimateColor = value; } }
-		public Vector3 force { get { return m_Force; } set { m_Force = value; } }
-		public float damping { get { return m_Damping; } set { m_Damping = value; } }
 	}
 }

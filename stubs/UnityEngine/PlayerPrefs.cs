@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's PlayerPrefs: int/float/string values kept in PlayerPrefs.json in persistentDataPath.
+// Stand-in for the Unity engine's PlayerPrefs: int/string values kept in PlayerPrefs.json in persistentDataPath.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, string> s_values;   // value with a type letter in front: i, f or s
+		static Dictionary<string, string> s_values;   // value with a type letter in front: i or s
 
 		static string _file { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 		static Dictionary<string, string> _values
@@ -29,7 +29,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { _set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float value) { _set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { _set(key, "s" + value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
@@ -37,17 +36,8 @@ namespace UnityEngine
 			string v = _get(key, 'i');
 			return v != null ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
 		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v = _get(key, 'f');
-			return v != null ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return _get(key, 's') ?? defaultValue; }
-		public static bool HasKey(string key) { return _values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (_values.Remove(key)) Save(); }
-		public static void DeleteAll() { _values.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(_file, JsonSerializer.Serialize(_values)); }
 
 		static string _get(string key, char type)

@@ -5,19 +5,15 @@ namespace UnityEngine
 	{
 		internal Vector3 m_Point;
 		internal Vector3 m_Normal;
-		internal Vector3 m_Barycentric;
 		internal float m_Distance;
 		internal int m_TriangleIndex;
 		internal Collider m_Collider;
 
 		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
 		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public Vector3 barycentricCoordinate { get { return m_Barycentric; } set { m_Barycentric = value; } }
 		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 		// index of the MeshCollider triangle hit, -1 for other colliders
 		public int triangleIndex { get { return m_TriangleIndex; } }
 		public Collider collider { get { return m_Collider; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 	}
 }

@@ -54,7 +54,6 @@ namespace UnityEngine
 			return _cached(Path.Combine(RootPath, path) + "|" + t.FullName, () => Placeholder(t, Path.GetFileName(path)));
 		}
 
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		// The asset is ready after one frame.
 		public static ResourceRequest LoadAsync(string path, Type type)
@@ -66,24 +65,6 @@ namespace UnityEngine
 			EngineHost._AddOperation(r);
 			return r;
 		}
-
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).OfType<T>().ToArray(); }
-		public static Object[] LoadAll(string path, Type type)
-		{
-			string dir = Path.Combine(RootPath, path);
-			List<Object> res = new List<Object>();
-			if (!Directory.Exists(dir)) return res.ToArray();
-			foreach (string name in Directory.GetFiles(dir).Select(f => Path.GetFileNameWithoutExtension(f)).Distinct())
-			{
-				Object o = Load(path.Length == 0 ? name : path.TrimEnd('/') + "/" + name, type);
-				if (o != null && type.IsInstanceOfType(o)) res.Add(o);
-			}
-			return res.ToArray();
-		}
-
-		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op._Tick(); return op; }
-		public static void UnloadAsset(Object assetToUnload) { }
 
 		// A blank object of an engine type (textures, materials, clips ...).
 		public static Object Placeholder(Type type, string name)

@@ -4,8 +4,5 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public RuntimeAnimatorController() { }
-
-		// clips the controller's states use, when known
-		public virtual AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
 	}
 }

@@ -21,6 +21,5 @@ namespace UnityEngine
 			}
 			return s;
 		}
-		public static int PropertyToID(string name) { return Animator.StringToHash(name); }
 	}
 }

@@ -23,8 +23,6 @@ namespace UnityEngine
 				return s_deviceId;
 			}
 		}
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string deviceModel { get { return RuntimeInformation.OSArchitecture + " " + Environment.MachineName; } }
 		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
 		public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
 		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
@@ -44,9 +42,5 @@ namespace UnityEngine
 			}
 		}
 		public static string graphicsDeviceName { get { return "Null Device"; } }
-		public static string graphicsDeviceVendor { get { return ""; } }
-		public static string graphicsDeviceVersion { get { return "NULL 1.0 [1.0]"; } }
-		public static int graphicsMemorySize { get { return 0; } }
-		public static bool supportsImageEffects { get { return false; } }
 	}
 }

@@ -10,13 +10,10 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - s_levelLoadTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
-		static float s_levelLoadTime, s_deltaTime;
+		static float s_deltaTime;
 		internal static bool s_inFixedStep;
 
 		internal static void _Advance(float dt)
@@ -28,10 +25,9 @@ namespace UnityEngine
 			deltaTime = dt * s_timeScale;
 			time += deltaTime;
 		}
-		internal static void _LevelLoaded() { s_levelLoadTime = time; }
 		internal static void _Reset()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = s_levelLoadTime = 0f;
+			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 			s_inFixedStep = false;
 			s_timeScale = 1f;

@@ -14,7 +14,6 @@ namespace UnityEngine
 		volatile bool m_done;
 		byte[] m_bytes = new byte[0];
 		string m_error;
-		float m_progress;
 
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, byte[] postData)
@@ -25,10 +24,8 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public bool isDone { get { return m_done; } }
-		public float progress { get { return m_done ? 1f : m_progress; } }
 		public string error { get { return m_done ? m_error : null; } }
 		public byte[] bytes { get { return m_done ? m_bytes : new byte[0]; } }
-		public int bytesDownloaded { get { return bytes.Length; } }
 		public string text
 		{
 			get
@@ -38,8 +35,6 @@ namespace UnityEngine
 				return Encoding.UTF8.GetString(b, skip, b.Length - skip);
 			}
 		}
-		// A blank placeholder texture (nothing is decoded).
-		public Texture2D texture { get { return Resources.Placeholder(typeof(Texture2D), Path.GetFileNameWithoutExtension(url)) as Texture2D; } }
 		// A bundle file here is a prefab layout (as in Resources); the bundle holds that one template, by its name.
 		public AssetBundle assetBundle
 		{
@@ -55,8 +50,6 @@ namespace UnityEngine
 		}
 		AssetBundle m_bundle;
 
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 		public void Dispose() { }
 
 		async Task _fetch(string url, byte[] postData)
@@ -84,7 +77,6 @@ namespace UnityEngine
 				m_error = e is FileNotFoundException || e is DirectoryNotFoundException ? "Couldn't open file " + url : e.Message;
 				m_bytes = new byte[0];
 			}
-			m_progress = 1f;
 			m_done = true;
 		}
 	}

@@ -92,7 +92,7 @@ namespace Tests.Boot
 				GameObject go = new GameObject("ResDownload");
 				go.AddComponent<MbResDownload>().DownloadAddress = address;
 				RunUntil(() => GUI.Texts.Any(t => t != null && t.Contains("not loaded")));
-				EngineHost.RunFrames(5);
+				Frames.Run(5);
 				Assert.Contains(GUI.Texts, t => t != null && t.Contains("not loaded"));
 				Assert.False(built);
 				UnityEngine.Object.Destroy(go);
@@ -161,7 +161,7 @@ namespace Tests.Boot
 			try
 			{
 				UCGameSdk.FailInit = true;
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				MbUIDialogBox box = MbUIDialogBox.Dialog1;
 				Assert.False(CSingleton<CSDKManager>.Instance.IsInit);
 				Assert.True(box.gameObject.activeInHierarchy);
@@ -170,20 +170,20 @@ namespace Tests.Boot
 				// The dialog's button tries the init again.
 				UCGameSdk.FailInit = false;
 				UICamera.Notify(box.m_ObjBtn1, "OnClick", null);
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.True(CSingleton<CSDKManager>.Instance.IsInit);
 				Assert.False(box.gameObject.activeInHierarchy);
 
 				UCGameSdk.FailLogin = true;
 				Assert.True(CSingleton<CSDKManager>.Instance.Login());
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.Equal(CLanguageManager.Get("loc_sdk_login_failed"), box.m_LblMsg.text);
 				Assert.False(loading);
 
 				// A successful login hands on to the login script, which goes on offline.
 				UCGameSdk.FailLogin = false;
 				CSingleton<CSDKManager>.Instance.Login();
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.True(loading);
 			}
 			finally
@@ -204,9 +204,9 @@ namespace Tests.Boot
 			EngineHost.Step(0.1f);
 			UICamera.Notify(hud.m_objStartButton, "OnClick", null);
 			UICamera.Notify(hud.m_objStartButton, "OnClick", null);
-			EngineHost.RunSeconds(0.8f, 0.1f);
+			Frames.Seconds(0.8f, 0.1f);
 			Assert.Equal(0, builds);
-			EngineHost.RunSeconds(1f, 0.1f);
+			Frames.Seconds(1f, 0.1f);
 			Assert.Equal(1, builds);
 			Assert.Equal("SphereField04", Application.loadedLevelName);
 		}

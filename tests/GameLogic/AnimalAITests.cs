@@ -90,9 +90,9 @@ namespace Tests.GameLogic
             animal.AnimalID = tmpl.Index;
             EngineHost.Step(1f / 30f);
             animal.StartFSM(CServerTime.Now(), 0);
-            EngineHost.RunSeconds(3.5f);
+            Frames.Seconds(3.5f);
             Assert.Null(Flag(go));
-            EngineHost.RunSeconds(0.7f);
+            Frames.Seconds(0.7f);
             Assert.Equal(CPrefabFile.MTX_AnimalHarvest, Flag(go));
         }
     }

@@ -24,7 +24,7 @@ namespace Tests.GameLogic
             MbTableManager mgr = go.AddComponent<MbTableManager>();
             listener = go.AddComponent<LoadListener>();
             CItemTable.Instance.Tmpls.Clear();
-            EngineHost.RunFrames(20);
+            Frames.Run(20);
             return mgr;
         }
 
@@ -47,7 +47,7 @@ namespace Tests.GameLogic
             Assert.NotEmpty(CEffectTable.Instance.Tmpls);
 
             mgr.StartLoadTable(MbTableManager.ETableLoadSceneType.ETLST_LOGIN);    // done once only
-            EngineHost.RunFrames(20);
+            Frames.Run(20);
             Assert.Equal(1, listener.m_calls);
         }
 

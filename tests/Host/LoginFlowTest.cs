@@ -19,9 +19,9 @@ namespace Tests.Host
 			try
 			{
 				Application.LoadLevel(global::Host.Scenes.Start.Name);
-				EngineHost.RunSeconds(1f, global::Host.Program.FrameTime);
+				Frames.Seconds(1f, global::Host.Program.FrameTime);
 				Assert.NotNull(GameObject.Find("UIRoot/SplashLogo"));
-				EngineHost.RunSeconds(4f, global::Host.Program.FrameTime);
+				Frames.Seconds(4f, global::Host.Program.FrameTime);
 				Assert.Equal("Login01", Application.loadedLevelName);
 
 				global::Host.Program.Execute("input UIRoot/MUI_Login01/PanelRegisterLogin/InputAccount tester");
@@ -37,19 +37,18 @@ namespace Tests.Host
 				Assert.Equal("100%", progress);
 				Assert.Equal("SphereField04", Application.loadedLevelName);
 
-				EngineHost.RunSeconds(2f, global::Host.Program.FrameTime);
+				Frames.Seconds(2f, global::Host.Program.FrameTime);
 				List<string> screen = global::Host.Program.ScreenText();
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelName: Happier", screen);
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelLevel: 3", screen);
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelCoin: 1000", screen);
-				Assert.NotNull(GameObject.FindWithTag("Player"));
+				Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
 				Assert.True(Object.FindObjectsOfType<MbPlant>().Length >= 3);
 				Assert.NotEmpty(Object.FindObjectsOfType<MbStone>());
 			}
 			finally
 			{
 				EngineHost.Quit();
-				SceneBuilders.Clear();
 			}
 		}
 	}

@@ -87,7 +87,7 @@ namespace Tests.Lobby
 			{
 				Start(1);
 				string key = "LOCALGUIDEPROGRESS_" + Player.InstID;
-				PlayerPrefs.DeleteKey(key);
+				PlayerPrefs.SetString(key, "");
 				CGlobalConfig.Instance.IsNetworking = true;
 				CGuideSystem.Instance.AddLocalGuideID(3);
 				Assert.Equal("3", PlayerPrefs.GetString(key));
@@ -95,7 +95,7 @@ namespace Tests.Lobby
 				CGuideSystem.Instance.OnClear();
 				CGuideSystem.Instance.LoadGuideList("1;2");
 				Assert.True(CGuideSystem.Instance.IsContainGuideID(2) && CGuideSystem.Instance.IsContainGuideID(3));
-				PlayerPrefs.DeleteKey(key);
+				PlayerPrefs.SetString(key, "");
 			}
 			finally { CGlobalConfig.Instance.IsNetworking = false; End(); }
 		}

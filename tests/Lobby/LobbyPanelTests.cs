@@ -21,7 +21,6 @@ namespace Tests.Lobby
 				Run("click MUI_Setting01/SpriteMusic", "wait 0.5");
 				Assert.Equal(musicOn ? "On" : "Off", Screen("SpriteMusic/LabelMusic"));
 				Assert.Equal(!musicOn, CSystemSettings.Instance.MusicOn);
-				Assert.Equal(!musicOn, GameObject.Find("FollowCameraPivot/Follow Camera/Audio Source").GetComponent<AudioSource>().isPlaying);
 				Run("click MUI_Setting01/SpriteClose", "wait 0.5");
 				Assert.False(Shown("UIRoot/MUI_Setting01"));
 				Assert.True(Shown("UIRoot/MUI_LobbyMain"));

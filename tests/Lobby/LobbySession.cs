@@ -25,14 +25,13 @@ namespace Tests.Lobby
 			if (s_kept == null) s_kept = new[] { Player.Attribute.Coin, Player.Attribute.Exp, Player.Attribute.Level };
 			foreach (ushort id in guidesDone) CGuideSystem.Instance.DebugAddGuideID(id);
 			Application.LoadLevel(global::Host.Scenes.SphereField04.Name);
-			EngineHost.RunSeconds(guidesDone.Contains((ushort)1) ? 2f : 6f, HostProgram.FrameTime);
+			Frames.Seconds(guidesDone.Contains((ushort)1) ? 2f : 6f, HostProgram.FrameTime);
 			Assert.Equal("SphereField04", Application.loadedLevelName);
 		}
 
 		public static void End()
 		{
 			EngineHost.Quit();
-			SceneBuilders.Clear();
 			if (s_kept != null) { Player.Attribute.Coin = s_kept[0]; Player.Attribute.Exp = s_kept[1]; Player.Attribute.Level = (byte)s_kept[2]; }
 			s_kept = null;
 		}
@@ -50,7 +49,7 @@ namespace Tests.Lobby
 		public static void Click(GameObject go)
 		{
 			global::Host.HostInput.Run(() => UICamera.Notify(go, "OnClick", null), HostProgram.FrameTime);
-			EngineHost.RunSeconds(0.5f, HostProgram.FrameTime);
+			Frames.Seconds(0.5f, HostProgram.FrameTime);
 		}
 
 		// The text of the active label whose path ends with path, null when none shows.

@@ -78,9 +78,8 @@ namespace Tests.Lobby
 			{
 				Start(1, 2, 3);
 				COrdertaskTmpl row = COrdertaskTable.Instance.GetTmpl(Player.Attribute.Level);
-				for (int seed = 1; seed <= 20; seed++)
+				for (int i = 0; i < 20; i++)
 				{
-					UnityEngine.Random.seed = seed;
 					CTask task = COrderTaskGenerator.Instance.GenerateOrderTask(200);
 					int exp = 0, coin = 0;
 					foreach (string cond in task.Template.Condition.Split(';'))

@@ -56,7 +56,7 @@ namespace Tests.Planet
 			bool walked = false;
 			for (int i = 0; i < 110 && !walked; i++) { EngineHost.Step(0.1f); walked = ctrl.IsMoving(); }
 			Assert.True(walked);                               // waits 6-10 s, then walks
-			EngineHost.RunSeconds(4.5f, 0.1f);
+			Frames.Seconds(4.5f, 0.1f);
 			Assert.False(ctrl.IsMoving());                     // walks 3-4 s, then stops
 			Assert.True(Vector3.Distance(start, chicken.transform.position) > 0.3f);
 		}

@@ -30,7 +30,7 @@ namespace Tests.Planet
 			cameras.mCameraList.Add(follow);
 
 			MbLobbySystem.MInstance.SwitchCameraControl();
-			EngineHost.RunSeconds(0.4f);
+			Frames.Seconds(0.4f);
 			Assert.True(god.gameObject.activeSelf && !follow.gameObject.activeSelf);
 			Assert.True(front.activeInHierarchy && !back.activeInHierarchy);    // the areas the god view looks at
 			Assert.True(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLCAMERA));
@@ -41,16 +41,16 @@ namespace Tests.Planet
 			EngineHost.Step(0.05f);
 			for (int i = 1; i <= 10; i++) { Input.SetMousePosition(400f - 10f * i, 300f); EngineHost.Step(0.05f); }
 			Input.SetMouseButton(0, false);
-			EngineHost.RunSeconds(0.5f);
+			Frames.Seconds(0.5f);
 			Vector3 turned = god.transform.position;
 			Assert.True(Mathf.Abs(turned.x) > 1f);
 			Assert.InRange(turned.magnitude, 39f, 41f);
 			Input.SetScrollDelta(new Vector2(0f, -10f));              // scroll back: further out
-			EngineHost.RunSeconds(2f);
+			Frames.Seconds(2f);
 			Assert.True(god.transform.position.magnitude > 42f);
 
 			MbLobbySystem.MInstance.SwitchCameraControl();
-			EngineHost.RunSeconds(0.4f);
+			Frames.Seconds(0.4f);
 			Assert.True(follow.gameObject.activeSelf && !god.gameObject.activeSelf);
 			Assert.True(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLPLAYER));
 		}
@@ -64,10 +64,10 @@ namespace Tests.Planet
 				CServerTime.SetSystemTime(DateTime.Today.AddHours(22));
 				MbPlanetFogCtrl fog = Camera.main.gameObject.AddComponent<MbPlanetFogCtrl>();
 				fog.IsEnableTimeZoneShift = true;
-				EngineHost.RunSeconds(0.2f);
+				Frames.Seconds(0.2f);
 				Assert.Equal((Color)new Color32(0, 75, 90, 255), RenderSettings.fogColor);         // night
 				CServerTime.SetSystemTime(DateTime.Today.AddHours(12));
-				EngineHost.RunSeconds(1.2f);
+				Frames.Seconds(1.2f);
 				Assert.Equal((Color)new Color32(60, 175, 255, 255), RenderSettings.fogColor);      // noon
 			}
 			finally { CServerTime.SetSystemTime(DateTime.Now); }

@@ -35,16 +35,16 @@ namespace Tests.Planet
 			MbFishingHook hook = Object.FindObjectOfType<MbFishingHook>();
 			Assert.NotNull(hook);
 			Assert.False(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLPLAYER));
-			EngineHost.RunSeconds(9f, 0.1f);
+			Frames.Seconds(9f, 0.1f);
 			Assert.False(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLPLAYER));
-			EngineHost.RunSeconds(2f, 0.1f);                // 10 s and the way back
+			Frames.Seconds(2f, 0.1f);                // 10 s and the way back
 			Assert.True(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLPLAYER));
 			Assert.False(hook.gameObject.activeInHierarchy && hook.enabled);
 
 			PressAt(new Vector3(0f, 4f, -9.2f));
 			hook = Object.FindObjectOfType<MbFishingHook>();
 			UICamera.Notify(hook.gameObject, "OnClick", null);   // a click on the hook ends it at once
-			EngineHost.RunSeconds(1f, 0.1f);
+			Frames.Seconds(1f, 0.1f);
 			Assert.True(CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CONTROLPLAYER));
 		}
 	}

@@ -24,17 +24,17 @@ namespace Tests.Planet
 		// screen, each aimed anew, until the player stands near it.
 		static void WalkTo(string path)
 		{
-			Transform target = HostProgram.FindPath(path).transform, player = GameObject.FindWithTag("Player").transform;
+			Transform target = HostProgram.FindPath(path).transform, player = GameObject.FindGameObjectWithTag("Player").transform;
 			for (int i = 0; i < 20 && Vector3.Distance(player.position, target.position) > 1.2f; i++)
 			{
 				Vector3 d = Camera.main.WorldToScreenPoint(target.position) - Camera.main.WorldToScreenPoint(player.position);
 				Vector3 p = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0f) + d.normalized * 200f;
 				Input.SetTouches(new Touch { position = new Vector2(p.x, p.y), phase = TouchPhase.Began });
-				EngineHost.RunSeconds(0.1f, HostProgram.FrameTime);
+				Frames.Seconds(0.1f, HostProgram.FrameTime);
 				Input.SetTouches(new Touch { position = new Vector2(p.x, p.y), phase = TouchPhase.Ended });
 				EngineHost.Step(HostProgram.FrameTime);
 				Input.SetTouches();
-				EngineHost.RunSeconds(0.5f, HostProgram.FrameTime);
+				Frames.Seconds(0.5f, HostProgram.FrameTime);
 			}
 		}
 
@@ -49,7 +49,6 @@ namespace Tests.Planet
 		{
 			PlanetWorld.FreshGame();
 			HostProgram.RegisterScenes(null);
-			UnityEngine.Random.seed = 1;
 			try
 			{
 				Application.LoadLevel(global::Host.Scenes.Start.Name);
@@ -105,7 +104,7 @@ namespace Tests.Planet
 				Run("click UIRoot/MUI_LobbyMain/ButtonSwitch", "wait 0.5");
 				Assert.True(!GameObject.Find("Global Camera") && GameObject.Find("FollowCameraPivot/Follow Camera"));
 			}
-			finally { EngineHost.Quit(); SceneBuilders.Clear(); }
+			finally { EngineHost.Quit(); }
 		}
 	}
 }

@@ -25,9 +25,9 @@ namespace Tests.Planet
 			for (int i = 0; i < 20; i++) Touch(TouchPhase.Stationary, Screen.width / 2f, Screen.height);
 			Touch(TouchPhase.Ended, Screen.width / 2f, Screen.height);
 			Input.SetTouches();
-			EngineHost.RunSeconds(1f, 0.05f);                                    // slows down and stops
+			Frames.Seconds(1f, 0.05f);                                    // slows down and stops
 			Vector3 moved = player.position;
-			EngineHost.RunSeconds(0.5f, 0.05f);
+			Frames.Seconds(0.5f, 0.05f);
 			Assert.True(Vector3.Distance(start, moved) > 1f);
 			Assert.True(moved.z > 1f);                                           // away from the camera
 			Assert.True(Vector3.Distance(moved, player.position) < 0.01f);

@@ -51,7 +51,7 @@ namespace Tests.Planet
 			CPlayer player = CPlayerManager.Instance.MainPlayer;
 			MbUIBackPack01 bag = OpenBackPack();
 			UICamera.Notify(bag.m_ObjPlantListRoot.transform.Find("MUI_BackPack01_Item_3001").gameObject, "OnClick", null);
-			EngineHost.RunSeconds(0.2f);
+			Frames.Seconds(0.2f);
 			MbDragObj drag = UnityEngine.Object.FindObjectOfType<MbDragObj>();
 			MbUIMakeDecision decision = UnityEngine.Object.FindObjectOfType<MbUIMakeDecision>();
 			Assert.True(drag != null && decision != null);
@@ -59,7 +59,7 @@ namespace Tests.Planet
 
 			int coin = player.Attribute.Coin, wheats = CSceneSystem.Instance.CreatureStats.GetNum(201);
 			UICamera.Notify(decision.m_BtnYes.gameObject, "OnClick", null);
-			EngineHost.RunSeconds(0.2f);
+			Frames.Seconds(0.2f);
 			Assert.Equal(wheats + 1, CSceneSystem.Instance.CreatureStats.GetNum(201));
 			MbPlant placed = UnityEngine.Object.FindObjectOfType<MbPlant>();
 			Assert.True(placed.PlantID == 201 && placed.InstID > 1000 && CSceneSystem.Instance.FindPlanetObjectInScene(placed.InstID) != null);
@@ -68,10 +68,10 @@ namespace Tests.Planet
 
 			bag = OpenBackPack();
 			UICamera.Notify(bag.m_ObjPlantListRoot.transform.Find("MUI_BackPack01_Item_3001").gameObject, "OnClick", null);
-			EngineHost.RunSeconds(0.2f);
+			Frames.Seconds(0.2f);
 			decision = UnityEngine.Object.FindObjectOfType<MbUIMakeDecision>();
 			UICamera.Notify(decision.m_BtnNo.gameObject, "OnClick", null);
-			EngineHost.RunSeconds(0.2f);
+			Frames.Seconds(0.2f);
 			Assert.Equal(wheats + 1, CSceneSystem.Instance.CreatureStats.GetNum(201));
 			Assert.Equal(coin - 10, player.Attribute.Coin);
 			Assert.True(UnityEngine.Object.FindObjectOfType<MbDragObj>() == null);
@@ -86,7 +86,7 @@ namespace Tests.Planet
 			GameObject carrot = PlanetWorld.Add(202, new Vector3(1.5f, 9.88f, 0f), CServerTime.Now());
 			MbUIBackPack01 bag = OpenBackPack();
 			UICamera.Notify(bag.m_ObjPlantListRoot.transform.Find("MUI_BackPack01_Item_3001").gameObject, "OnClick", null);
-			EngineHost.RunSeconds(0.2f);
+			Frames.Seconds(0.2f);
 			MbDragObj drag = UnityEngine.Object.FindObjectOfType<MbDragObj>();
 			MbUIMakeDecision decision = UnityEngine.Object.FindObjectOfType<MbUIMakeDecision>();
 			Projector circle = MbSceneSystem.MInstance.plantCircle.GetComponent<Projector>();

@@ -133,7 +133,7 @@ namespace Tests.Planet
 		public static void Click(GameObject go, float wait = 0.2f)
 		{
 			UICamera.Notify(go, "OnClick", null);
-			EngineHost.RunSeconds(wait, 0.05f);
+			Frames.Seconds(wait, 0.05f);
 		}
 
 		// The sprites of the open spring menu's icons, and a click on the icon that shows a sprite.

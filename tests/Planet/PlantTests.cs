@@ -43,12 +43,12 @@ namespace Tests.Planet
 			PlanetWorld.Build();
 			GameObject wheat = PlanetWorld.Add(201, Near, CServerTime.Now());
 			Assert.StartsWith("MDL_Wheat01", wheat.transform.GetChild(0).name);
-			EngineHost.RunSeconds(10.2f, 0.1f);     // grown 10 s -> fruit
+			Frames.Seconds(10.2f, 0.1f);     // grown 10 s -> fruit
 			Assert.StartsWith("MDL_Wheat02", wheat.transform.GetChild(0).name);
-			EngineHost.RunSeconds(9.6f, 0.1f);      // fruit 5 s + mature 5 s
+			Frames.Seconds(9.6f, 0.1f);      // fruit 5 s + mature 5 s
 			PlanetWorld.Click(wheat);
 			Assert.Equal("PIC_IconHarvestCD01", PlanetWorld.MenuIcons()[0]);
-			EngineHost.RunSeconds(0.5f, 0.1f);
+			Frames.Seconds(0.5f, 0.1f);
 			PlanetWorld.Click(wheat);
 			Assert.Equal("PIC_IconHarvest01", PlanetWorld.MenuIcons()[0]);
 		}
@@ -63,7 +63,7 @@ namespace Tests.Planet
 				PlanetWorld.Click(wheat);
 				PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_RAPIDFIN);
 			}
-			EngineHost.RunSeconds(3f, 0.1f);     // 20 s at ~0.1
+			Frames.Seconds(3f, 0.1f);     // 20 s at ~0.1
 			PlanetWorld.Click(wheat);
 			Assert.Equal("PIC_IconHarvest01", PlanetWorld.MenuIcons()[0]);
 		}
@@ -79,7 +79,7 @@ namespace Tests.Planet
 			Assert.Equal("You need a Axe to fell the Old Tree.", MbUIDialogBox.Dialog2.m_LblMsg.text);
 			Assert.False(MbUIDialogBox.Dialog2.m_ObjBtn2.activeSelf);
 			UICamera.Notify(MbUIDialogBox.Dialog2.m_ObjBtn1, "OnClick", null);
-			EngineHost.RunSeconds(0.5f);
+			Frames.Seconds(0.5f);
 			Assert.True(tree.activeInHierarchy);
 
 			PlanetWorld.SetItems(8001, 2);
@@ -88,7 +88,7 @@ namespace Tests.Planet
 			PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_CHOPDOWN);
 			Assert.Equal("Fell the Old Tree?", MbUIDialogBox.Dialog2.m_LblMsg.text);
 			UICamera.Notify(MbUIDialogBox.Dialog2.m_ObjBtn1, "OnClick", null);
-			EngineHost.RunSeconds(0.5f);
+			Frames.Seconds(0.5f);
 			Assert.False(tree.activeInHierarchy);   // despawned into the pool
 			Assert.Equal(1, PlanetWorld.Items(8001));
 			Assert.Equal(wood + 1, PlanetWorld.Items(5005));

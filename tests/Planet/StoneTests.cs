@@ -18,7 +18,7 @@ namespace Tests.Planet
 			PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_BROKENSTONE);
 			Assert.Equal("You need a Pickaxe to break the Stone.", MbUIDialogBox.Dialog2.m_LblMsg.text);
 			UICamera.Notify(MbUIDialogBox.Dialog2.m_ObjBtn1, "OnClick", null);
-			EngineHost.RunSeconds(0.5f);
+			Frames.Seconds(0.5f);
 			Assert.True(stone.activeInHierarchy);
 
 			PlanetWorld.SetItems(8002, 1);
@@ -27,12 +27,12 @@ namespace Tests.Planet
 			PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_BROKENSTONE);
 			Assert.Equal("Break the Stone?", MbUIDialogBox.Dialog2.m_LblMsg.text);
 			UICamera.Notify(MbUIDialogBox.Dialog2.m_ObjBtn2, "OnClick", null);      // cancel keeps it
-			EngineHost.RunSeconds(0.5f);
+			Frames.Seconds(0.5f);
 			Assert.True(stone.activeInHierarchy);
 			PlanetWorld.Click(stone);
 			PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_BROKENSTONE);
 			UICamera.Notify(MbUIDialogBox.Dialog2.m_ObjBtn1, "OnClick", null);
-			EngineHost.RunSeconds(0.5f);
+			Frames.Seconds(0.5f);
 			Assert.False(stone.activeInHierarchy);
 			Assert.Equal(0, PlanetWorld.Items(8002));
 			Assert.Equal(ore + 1, PlanetWorld.Items(5006));
