@@ -61,7 +61,7 @@ namespace Tests.Boot
 				GameObject go = new GameObject("ResDownload");
 				go.AddComponent<MbResDownload>().DownloadAddress = address;
 				RunUntil(() => GUI.Texts.Any(t => t != null && t.Contains("not loaded")));
-				EngineHost.RunFrames(5);
+				Frames.Run(5);
 				Assert.Contains(GUI.Texts, t => t != null && t.Contains("not loaded"));
 				Assert.False(built);
 				UnityEngine.Object.Destroy(go);
@@ -129,7 +129,7 @@ namespace Tests.Boot
 			try
 			{
 				UCGameSdk.FailInit = true;
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				MbUIDialogBox box = MbUIDialogBox.Dialog1;
 				Assert.False(CSingleton<CSDKManager>.Instance.IsInit);
 				Assert.True(box.gameObject.activeInHierarchy);
@@ -138,14 +138,14 @@ namespace Tests.Boot
 				// The dialog's button tries the init again.
 				UCGameSdk.FailInit = false;
 				UICamera.Notify(box.m_ObjBtn1, "OnClick", null);
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.True(CSingleton<CSDKManager>.Instance.IsInit);
 				Assert.False(box.gameObject.activeInHierarchy);
 
 				UCGameSdk.FailLogin = true;
 				Assert.True(CSingleton<CSDKManager>.Instance.Login());
 				Assert.True(UCGameSdk.AnswerLogin());
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.Equal(CLanguageManager.Get("loc_sdk_login_failed"), box.m_LblMsg.text);
 				Assert.False(loading);
 
@@ -153,7 +153,7 @@ namespace Tests.Boot
 				UCGameSdk.FailLogin = false;
 				CSingleton<CSDKManager>.Instance.Login();
 				UCGameSdk.AnswerLogin();
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.True(loading);
 			}
 			finally
@@ -174,9 +174,9 @@ namespace Tests.Boot
 			EngineHost.Step(0.1f);
 			UICamera.Notify(hud.m_objStartButton, "OnClick", null);
 			UICamera.Notify(hud.m_objStartButton, "OnClick", null);
-			EngineHost.RunSeconds(0.8f, 0.1f);
+			Frames.Seconds(0.8f, 0.1f);
 			Assert.Equal(0, builds);
-			EngineHost.RunSeconds(1f, 0.1f);
+			Frames.Seconds(1f, 0.1f);
 			Assert.Equal(1, builds);
 			Assert.Equal("SphereField04", Application.loadedLevelName);
 		}

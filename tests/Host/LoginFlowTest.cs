@@ -21,9 +21,9 @@ namespace Tests.Host
 			try
 			{
 				Application.LoadLevel(global::Host.Scenes.Start.Name);
-				EngineHost.RunSeconds(1f, global::Host.Program.FrameTime);
+				Frames.Seconds(1f, global::Host.Program.FrameTime);
 				Assert.NotNull(GameObject.Find("UIRoot/SplashLogo"));
-				EngineHost.RunSeconds(4f, global::Host.Program.FrameTime);
+				Frames.Seconds(4f, global::Host.Program.FrameTime);
 				Assert.Equal("Login01", Application.loadedLevelName);
 
 				global::Host.Program.Execute("input UIRoot/MUI_Login01/PanelRegisterLogin/InputAccount tester");
@@ -39,19 +39,18 @@ namespace Tests.Host
 				Assert.Equal("100%", progress);
 				Assert.Equal("SphereField04", Application.loadedLevelName);
 
-				EngineHost.RunSeconds(2f, global::Host.Program.FrameTime);
+				Frames.Seconds(2f, global::Host.Program.FrameTime);
 				List<string> screen = global::Host.Program.ScreenText();
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelName: Happier", screen);
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelLevel: 3", screen);
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelCoin: 1000", screen);
-				Assert.NotNull(GameObject.FindWithTag("Player"));
+				Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
 				Assert.True(Object.FindObjectsOfType<MbPlant>().Length >= 3);
 				Assert.NotEmpty(Object.FindObjectsOfType<MbStone>());
 			}
 			finally
 			{
 				EngineHost.Quit();
-				SceneBuilders.Clear();
 			}
 		}
 
@@ -68,16 +67,12 @@ namespace Tests.Host
 				new GameObject(UCGameSdk.CallbackObjectName).AddComponent<MbUCGameSdkCallback>();
 				Application.LoadLevel(global::Host.Scenes.Login01.Name);
 				Assert.Equal("no sdk login screen open", global::Host.Program.Execute("sdklogin"));
-				EngineHost.RunFrames(3);
+				Frames.Run(3);
 				Assert.Equal("sdk login answered", global::Host.Program.Execute("sdklogin"));
-				EngineHost.RunFrames(2);
+				Frames.Run(2);
 				Assert.Equal("Loading01", Application.loadedLevelName);
 			}
-			finally
-			{
-				EngineHost.Quit();
-				SceneBuilders.Clear();
-			}
+			finally { EngineHost.Quit(); }
 		}
 	}
 }

@@ -52,9 +52,9 @@ namespace Tests.Lobby
 				Run("click Device01/Model", "wait 0.5", "click GridChoice/LabelChoice1", "wait 0.5");
 				Assert.NotNull(Screen("Device01/3DTimeLabel/3DUI/Scale/Label"));
 				Application.LoadLevel(SphereField04.Name);
-				EngineHost.RunSeconds(2f, global::Host.Program.FrameTime);
+				Frames.Seconds(2f, global::Host.Program.FrameTime);
 				Application.LoadLevel(Home02.Name);
-				EngineHost.RunSeconds(2f, global::Host.Program.FrameTime);
+				Frames.Seconds(2f, global::Host.Program.FrameTime);
 				Assert.NotNull(Screen("Device01/3DTimeLabel/3DUI/Scale/Label"));
 			}
 			finally { End(); }

@@ -26,8 +26,8 @@ namespace Tests.Planet
 				GameObject seed = Object.FindObjectOfType<MbDragObj>().gameObject;
 				Vector3 from = OnScreen(seed);
 				Run("drag " + (int)from.x + " " + (int)from.y + " 600 300");
-				Vector3 placed = seed.transform.position;
-				Assert.True(Vector2.Distance(Camera.main.WorldToScreenPoint(placed), new Vector2(600f, 300f)) < 5f);
+				Vector3 placed = seed.transform.position, onScreen = Camera.main.WorldToScreenPoint(placed);
+				Assert.True(new Vector2(onScreen.x - 600f, onScreen.y - 300f).magnitude < 5f);
 				int coin = Player.Attribute.Coin;
 				Run("click MUI_MakeDecision/ButtonYes", "wait 1");
 				Assert.Equal(coin - 10, Player.Attribute.Coin);
