@@ -631,6 +631,7 @@ public partial class MbSceneSystem : CMonoBehaviour
 			if (newTransform == null)
 				return false;
 			
+			newTransform.tag = CTagDefine.TAG_PlanetObject;
 			MbResourceManager.Instance.DestroyModel( go.transform.GetChild( 0 ), 0.0f );
 			newTransform.parent = go.transform;
 			newTransform.SetAsFirstSibling();

@@ -45,6 +45,7 @@ namespace Tests.Planet
 			Assert.StartsWith("MDL_Wheat01", wheat.transform.GetChild(0).name);
 			Frames.Seconds(10.2f, 0.1f);     // grown 10 s -> fruit
 			Assert.StartsWith("MDL_Wheat02", wheat.transform.GetChild(0).name);
+			Assert.Equal(CTagDefine.TAG_PlanetObject, wheat.transform.GetChild(0).tag);
 			Frames.Seconds(9.6f, 0.1f);      // fruit 5 s + mature 5 s
 			PlanetWorld.Click(wheat);
 			Assert.Equal("PIC_IconHarvestCD01", PlanetWorld.MenuIcons()[0]);
@@ -53,7 +54,8 @@ namespace Tests.Planet
 			Assert.Equal("PIC_IconHarvest01", PlanetWorld.MenuIcons()[0]);
 		}
 
-		// A billboard over the wheat (the guide's hint) stays through two model swaps, and the old model goes.
+		// A billboard over the wheat (the guide's hint) stays through two model swaps, the old model goes, and the
+		// new one is a planet object to a tap.
 		[Fact]
 		public void ModelSwapsKeepTheBillboard()
 		{
@@ -64,6 +66,7 @@ namespace Tests.Planet
 			PlanetWorld.ChooseIcon(MbMUILobbySpring.EMenuType.E_HARVEST);     // back to the seedling
 			Frames.Seconds(10.2f, 0.1f);                                 // grown again
 			Assert.StartsWith("MDL_Wheat02", wheat.transform.GetChild(0).name);
+			Assert.Equal(CTagDefine.TAG_PlanetObject, wheat.transform.GetChild(0).tag);
 			Assert.True(wheat.transform.Find("Billboard") != null);
 			Assert.Single(wheat.GetComponentsInChildren<Collider>());
 		}
