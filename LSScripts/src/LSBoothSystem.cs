@@ -235,9 +235,7 @@ namespace LSScripts
                 return;
             }
 
-            CEntityBooth upd = new CEntityBooth();
-            upd.EntityID = booth.EntityID;
-            upd.BoothIndex = booth.BoothIndex;
+            CEntityBooth upd = _emptyBooth(booth);
             if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
             {
                 CMsgGC2GWReqUpdEntityBooth req = new CMsgGC2GWReqUpdEntityBooth();
@@ -305,6 +303,15 @@ namespace LSScripts
             if (m_warehousePanel != null)
                 m_warehousePanel.Show(false);
             _setBooth(add);
+        }
+
+        // 同一摊位位置的空摊位
+        static CEntityBooth _emptyBooth(CEntityBooth booth)
+        {
+            CEntityBooth empty = new CEntityBooth();
+            empty.EntityID = booth.EntityID;
+            empty.BoothIndex = booth.BoothIndex;
+            return empty;
         }
 
         CEntityBooth _findBooth(CEntityBooth booth)
@@ -390,10 +397,7 @@ namespace LSScripts
             if (booth == null || tradeData == null)
                 return;
             tradeData.Deals.Add(booth);
-            CEntityBooth empty = new CEntityBooth();
-            empty.EntityID = booth.EntityID;
-            empty.BoothIndex = booth.BoothIndex;
-            _setBooth(empty);
+            _setBooth(_emptyBooth(booth));
         }
 
         string _itemText(uint itemID, uint num)
