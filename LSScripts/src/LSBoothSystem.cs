@@ -3,7 +3,7 @@
  * player's script data). The booth panel shows them (booth market tab) or the adverts of others
  * (order market tab); an empty booth is filled from the warehouse, a filled one is taken back.
  * The warehouse panel shows the item bag as raw materials or products. The deal monitor lists
- * what is on sale and what was sold. Offline the work is done here on the item bag; online the
+ * what is on sale. Offline the work is done here on the item bag; online the
  * trade requests go to the server, and its replies change the same data through the same code.
  */
 using System;
@@ -85,7 +85,6 @@ namespace LSScripts
 
         public void C_ShowDealMonitorPanel()
         {
-            LSTradeData tradeData = CSingleton<CTradeSystem>.Instance.SystemData as LSTradeData;
             if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
             {
                 CEntityAdvertList adverts = new CEntityAdvertList();
@@ -103,11 +102,6 @@ namespace LSScripts
                     if (booth.ItemID != 0)
                         lines.Add(CLanguageManager.Get("loc_deal_onsale", _itemText(booth.ItemID, booth.ItemNum), booth.TotalPrice.ToString()));
                 }
-            }
-            if (tradeData != null)
-            {
-                foreach (CEntityBooth deal in tradeData.Deals)
-                    lines.Add(CLanguageManager.Get("loc_deal_sold", _itemText(deal.ItemID, deal.ItemNum), deal.TotalPrice.ToString(), deal.TraderName));
             }
             if (lines.Count == 0)
                 lines.Add(CLanguageManager.Get("loc_deal_none"));
@@ -338,12 +332,10 @@ namespace LSScripts
             if (m_isHandlerAdded)
                 return;
             m_isHandlerAdded = true;
-            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_GETENTITYBOOTH, (label, msg) => _setBooth(_resBooth(msg)));
             _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_ADDENTITYBOOTH, (label, msg) => _putOnBooth(_resBooth(msg)));
             _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_UPDENTITYBOOTH, (label, msg) => _takeBack(_resBooth(msg)));
-            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_BUYENTITYBOOTH, _onResBuyBooth);
-            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_HARENTITYBOOTH, _onResHarBooth);
             _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_GETENTITYBOOTHLIST, _onResBoothList);
+            _addMsgHandler(GameServer.S2CMSGTRADE.S2CMSGTRADE_GETENTITYADVERTLIST, _onResAdvertList);
         }
 
         void _addMsgHandler(GameServer.S2CMSGTRADE subID, Action<CMessageLabel, CMessage> func)
@@ -379,25 +371,17 @@ namespace LSScripts
                 _setBooth(booth);
         }
 
-        // 买下别人摊位上的道具
-        void _onResBuyBooth(CMessageLabel label, CMessage msg)
+        // 订单市场的广告, 换掉旧的
+        void _onResAdvertList(CMessageLabel label, CMessage msg)
         {
-            CEntityBooth booth = _resBooth(msg);
-            if (booth == null)
-                return;
-            CSingleton<CItemSystem>.Instance.AddItem((ushort)booth.ItemID, (int)booth.ItemNum);
-            _refreshPanels();
-        }
-
-        // 收取已售出摊位: 记入成交记录, 摊位空出
-        void _onResHarBooth(CMessageLabel label, CMessage msg)
-        {
-            CEntityBooth booth = _resBooth(msg);
+            CMsgCT2GCResGetEntityAdvertList res = (CMsgCT2GCResGetEntityAdvertList)msg;
+            CEntityAdvertList list = null;
             LSTradeData tradeData = CSingleton<CTradeSystem>.Instance.SystemData as LSTradeData;
-            if (booth == null || tradeData == null)
+            if (_isFailed(msg, res.Result) || tradeData == null)
                 return;
-            tradeData.Deals.Add(booth);
-            _setBooth(_emptyBooth(booth));
+            res.Deserialize(ref list);
+            tradeData.Adverts = list.Objects;
+            _refreshPanels();
         }
 
         string _itemText(uint itemID, uint num)

@@ -31,9 +31,9 @@ namespace LSScripts
         private List<CProductTmpl> m_curChoices = new List<CProductTmpl>();
         private float m_nextCheckTime = 0.0f;
         private bool m_isHandlerAdded = false;
-        // 在线时等待回复的生产/收获请求
-        private CMsgGC2GWReqMakProductInfo m_makReq;
-        private CMsgGC2GWReqHarProductInfo m_harReq;
+        // 在线时已发出, 等待回复的生产/收获请求 (按发送顺序)
+        private Queue<CMsgGC2GWReqMakProductInfo> m_makReqs = new Queue<CMsgGC2GWReqMakProductInfo>();
+        private Queue<CMsgGC2GWReqHarProductInfo> m_harReqs = new Queue<CMsgGC2GWReqHarProductInfo>();
 
         public void C_OnTableLoadComplete()
         {
@@ -159,8 +159,6 @@ namespace LSScripts
                 return;
             m_nextCheckTime = Time.time + 1.0f;
 
-            if (CSingleton<CGlobalConfig>.Instance.IsNetworking)
-                return;
             LSPlayerData data = LSPlayerData.S_GetMainPlayerData();
             if (data == null)
                 return;
@@ -207,8 +205,8 @@ namespace LSScripts
                 CMsgGC2GWReqMakProductInfo req = new CMsgGC2GWReqMakProductInfo();
                 req.DeviceID = deviceID;
                 req.ProductID = product.Index;
-                m_makReq = req;
-                MbProduceSystem.MInstance.SendMessage(req, new CMsgGW2GCResMakProductInfo());
+                if (MbProduceSystem.MInstance.SendMessage(req, new CMsgGW2GCResMakProductInfo()))
+                    m_makReqs.Enqueue(req);
                 return CDeviceEnum.EErrorCode.EEC_OK;
             }
 
@@ -251,8 +249,8 @@ namespace LSScripts
             {
                 CMsgGC2GWReqHarProductInfo req = new CMsgGC2GWReqHarProductInfo();
                 req.DeviceID = deviceID;
-                m_harReq = req;
-                MbProduceSystem.MInstance.SendMessage(req, new CMsgGW2GCResHarProductInfo());
+                if (MbProduceSystem.MInstance.SendMessage(req, new CMsgGW2GCResHarProductInfo()))
+                    m_harReqs.Enqueue(req);
                 return CDeviceEnum.EErrorCode.EEC_OK;
             }
 
@@ -276,7 +274,6 @@ namespace LSScripts
                 return;
             m_isHandlerAdded = true;
             _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_GETINFOLIST, _onResDeviceInfoList);
-            _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_ULK, _onResUlkDevice);
             _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_MAKPRODUCT, _onResMakProduct);
             _addMsgHandler(GameServer.S2CMSGDEVICE.S2CMSGDEVICE_HARPRODUCT, _onResHarProduct);
         }
@@ -304,16 +301,6 @@ namespace LSScripts
                 _setDeviceInfo(info);
         }
 
-        void _onResUlkDevice(CMessageLabel label, CMessage msg)
-        {
-            CMsgGW2GCResUlkDeviceInfo res = (CMsgGW2GCResUlkDeviceInfo)msg;
-            CDeviceInfo info = null;
-            if (_isFailed(msg, res.Result))
-                return;
-            res.Deserialize(ref info);
-            _setDeviceInfo(info);
-        }
-
         void _setDeviceInfo(CDeviceInfo info)
         {
             LSPlayerData data = LSPlayerData.S_GetMainPlayerData();
@@ -325,8 +312,7 @@ namespace LSScripts
 
         void _onResMakProduct(CMessageLabel label, CMessage msg)
         {
-            CMsgGC2GWReqMakProductInfo req = m_makReq;
-            m_makReq = null;
+            CMsgGC2GWReqMakProductInfo req = m_makReqs.Count > 0 ? m_makReqs.Dequeue() : null;
             CProductTmpl product = req == null ? null : CProductTable.Instance.GetTmpl(req.ProductID);
             if (!_isFailed(msg, ((CMsgGW2GCResMakProductInfo)msg).Result) && product != null)
                 _startMaking(_getDeviceInfo(LSPlayerData.S_GetMainPlayerData(), req.DeviceID), product);
@@ -334,8 +320,7 @@ namespace LSScripts
 
         void _onResHarProduct(CMessageLabel label, CMessage msg)
         {
-            CMsgGC2GWReqHarProductInfo req = m_harReq;
-            m_harReq = null;
+            CMsgGC2GWReqHarProductInfo req = m_harReqs.Count > 0 ? m_harReqs.Dequeue() : null;
             if (!_isFailed(msg, ((CMsgGW2GCResHarProductInfo)msg).Result) && req != null)
                 _collect(_getDeviceInfo(LSPlayerData.S_GetMainPlayerData(), req.DeviceID));
         }

@@ -1,6 +1,5 @@
 /*
- * Script-side data of the trade system (CTradeSystem.SystemData): the adverts of the order market
- * and the deals seen by the deal monitor.
+ * Script-side data of the trade system (CTradeSystem.SystemData): the adverts of the order market.
  */
 using System;
 using System.Collections.Generic;
@@ -11,13 +10,10 @@ namespace LSScripts
     public class LSTradeData : CSystemDataInterface
     {
         public List<CEntityAdvert> Adverts = new List<CEntityAdvert>();
-        // 成交记录
-        public List<CEntityBooth> Deals = new List<CEntityBooth>();
 
         public void C_DeInit()
         {
             Adverts.Clear();
-            Deals.Clear();
         }
     }
 }
