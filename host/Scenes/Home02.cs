@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Host.Scenes
 {
-	// The home scene: the player's spawn point and one for a guide's NPC, the main camera, the bakery device (template 1 of
+	// The home scene: the player's spawn point and one for a guide's NPC, the floor level with them, the main camera, the bakery device (template 1 of
 	// the device table), the trade booth and deal monitor, the UI root with the guide panel and MUI_Home01
 	// (its button goes back to the planet through Loading01) and the lobby systems at E_HOME (LobbyScene).
 	// The lobby script loads MUI_LobbyMain from its prefab.
@@ -15,10 +15,14 @@ namespace Host.Scenes
 			GameObject spawnList = SceneKit.Root("SpawnList");
 			SceneKit.Child(spawnList, "SpawnPoint");
 			SceneKit.Child(spawnList, "NpcSpawn01", new Vector3(1f, 0f, 2f));
+			BoxCollider floor = SceneKit.Root("Floor").AddComponent<BoxCollider>();
+			floor.center = new Vector3(0f, -0.5f, 0f);
+			floor.size = new Vector3(20f, 1f, 20f);
 			SceneKit.Root("Nonplayers");
 			SceneKit.Camera3D(SceneKit.Root("Main Camera", new Vector3(0f, 2f, -5f)));
 
 			GameObject ui = LobbyScene.UIRoot();
+			ui.transform.position = new Vector3(0f, -100f, 0f);     // below the floor: the controller stands on any collider, the widgets' too
 			GameObject panel = SceneKit.Child(ui, "MUI_Home01");
 			panel.AddComponent<MbUIHome01>().m_ObjBackToPlanet = SceneKit.Button(panel, "BtnBackToPlanet", "PIC_Button01", "Planet");
 
