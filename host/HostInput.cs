@@ -22,7 +22,7 @@ namespace Host
 				s_instance = go.AddComponent<HostInput>();
 			}
 			s_actions.Add(action);
-			EngineHost.Step(deltaTime);
+			Program.Step(deltaTime);
 		}
 
 		void Update()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -14,6 +15,9 @@ namespace Host
 	public static class Program
 	{
 		public const float FrameTime = 1f / 30f;
+
+		// Set by Main: each frame then takes its time step of the wall clock, as a phone's frames do (tests run fast frames).
+		static bool s_realTime;
 
 		const string Usage = "usage: host [--online] [--resupdate <url>] [--scene <name>] [--script <file>]";
 		const string Help = "commands: wait <seconds> | frames <n> | click <path> | input <path> <text> | key <KeyCode> | "
@@ -35,6 +39,7 @@ namespace Host
 				else { Console.Error.WriteLine(Usage); return 2; }
 			}
 			Console.OutputEncoding = Encoding.UTF8;
+			s_realTime = true;
 
 			RegisterScenes(resUpdate);
 			CGlobalConfig.Instance.IsNetworking = online;
@@ -116,19 +121,19 @@ namespace Host
 				{
 					KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
 					Input.PressKey(key);
-					EngineHost.Step(FrameTime);
+					Step(FrameTime);
 					return "pressed " + key;
 				}
 				case "mouse":
 					Input.SetMousePosition(_float(w, 1), _float(w, 2));
-					EngineHost.Step(FrameTime);
+					Step(FrameTime);
 					return "mouse at " + w[1] + " " + w[2];
 				case "mouseclick":
 					Input.SetMousePosition(_float(w, 1), _float(w, 2));
 					Input.SetMouseButton(0, true);
-					EngineHost.Step(FrameTime);
+					Step(FrameTime);
 					Input.SetMouseButton(0, false);
-					EngineHost.Step(FrameTime);
+					Step(FrameTime);
 					return "mouse clicked at " + w[1] + " " + w[2];
 				case "touch":
 				{
@@ -148,7 +153,7 @@ namespace Host
 				}
 				case "scroll":
 					Input.SetScrollDelta(new Vector2(0f, _float(w, 1)));
-					EngineHost.Step(FrameTime);
+					Step(FrameTime);
 					return "scrolled " + w[1];
 				case "joystick":
 				{
@@ -195,13 +200,22 @@ namespace Host
 			}
 		}
 
-		// Runs frames with a short real pause each, so that background reads (WWW) can finish meanwhile.
+		// Runs one frame; in real time it lasts deltaTime of the wall clock.
+		public static void Step(float deltaTime)
+		{
+			long start = Stopwatch.GetTimestamp();
+			EngineHost.Step(deltaTime);
+			TimeSpan left = TimeSpan.FromSeconds(deltaTime) - Stopwatch.GetElapsedTime(start);
+			if (s_realTime && left > TimeSpan.Zero) Thread.Sleep(left);
+		}
+
+		// Runs frames with a real pause each (fast frames a short one), so that background reads (WWW) can finish meanwhile.
 		static void _run(int frames)
 		{
 			for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
 			{
-				EngineHost.Step(FrameTime);
-				Thread.Sleep(2);
+				Step(FrameTime);
+				if (!s_realTime) Thread.Sleep(2);
 			}
 		}
 
@@ -224,7 +238,7 @@ namespace Host
 				Input.SetTouches(touches);
 				Input.SetMousePosition(touches[0].position.x, touches[0].position.y);
 				Input.SetMouseButton(0, i <= frames);
-				EngineHost.Step(FrameTime);
+				Step(FrameTime);
 			}
 			Input.SetTouches();
 		}
