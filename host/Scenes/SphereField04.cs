@@ -91,8 +91,8 @@ namespace Host.Scenes
 			MbProjectCircle projectCircle = circle.AddComponent<MbProjectCircle>();
 			projectCircle.OutCircle = circle.AddComponent<Projector>();
 			projectCircle.InnerCircle = SceneKit.Child(circle, "InnerCircle").AddComponent<Projector>();
-			projectCircle.redCircleMat = Resources.Load<Material>("Materials01/MAT_CircleRed01");
-			projectCircle.blueCircleMat = Resources.Load<Material>("Materials01/MAT_CircleBlue01");
+			projectCircle.redCircleMat = new Material { name = "red" };
+			projectCircle.blueCircleMat = new Material { name = "blue" };
 
 			// spawn points: the main player's, then one for each NPC template (1, 2)
 			GameObject spawnList = SceneKit.Root("SpawnList");
