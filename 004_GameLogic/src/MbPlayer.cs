@@ -1,7 +1,7 @@
 /*
  * Drives the view side of the player character in the lobby. On Start it attaches an animator
  * state manager, effect mount points and the character controller that fits the current scene:
- * gravity-based on the planet, RPG-style elsewhere. Each frame, the main player on
+ * gravity-based on the space station planet, RPG-style elsewhere. Each frame, the main player on
  * the planet reports its triangle area and nearest vertex as session events. LateUpdate freezes
  * the gravity body while the constructing flag is set. Other components call the Msg_ methods to
  * drive animation, rotation and foot effects. The equip methods attach models to hand mount points
@@ -108,7 +108,7 @@ public class MbPlayer : MonoBehaviour
             m_mbPlayerScript = gameObject.AddComponent<MbCPlayer101>();
         }
 
-        // The scene position picks the controller set. The planet gets MbGravity,
+        // The scene position picks the controller set. The space station gets MbGravity,
         // MbGravityCharacterCtrl and head and footstep effect points; any other position gets
         // MbRPGCharacterCtrl and only the head point. Only this branch sets m_mbPlayerGravityCtrl,
         // which LateUpdate needs.
@@ -156,7 +156,7 @@ public class MbPlayer : MonoBehaviour
     /// </summary>
     void Update()
     {
-        // Tracking runs only for the main player on the planet, and only while
+        // Tracking runs only for the main player on the space station, and only while
         // ES_CONTROLPLAYER is set.
         if (CSingleton<CSceneSystem>.Instance.Position == CSceneSystem.EPosition.E_PLANET && IsMainPlayer)
         {
@@ -214,7 +214,7 @@ public class MbPlayer : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        // Only the planet path sets m_mbPlayerGravityCtrl, so this does nothing elsewhere.
+        // Only the space station path sets m_mbPlayerGravityCtrl, so this does nothing elsewhere.
         // The isActiveAndEnabled checks make each branch act once per change of the constructing
         // flag, not every frame.
         if (IsMainPlayer && m_mbPlayerGravityCtrl != null)
