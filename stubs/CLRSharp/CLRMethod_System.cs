@@ -1,6 +1,5 @@
 // Stand-in for the L# (CLRSharp) script runtime: an IMethod over a MethodInfo or ConstructorInfo.
-// Script objects come back as the real objects; CLRSharp_Instance wrappers given as this or as arguments
-// are unwrapped. An exception thrown by the method is thrown again as it was.
+// Script objects come back as the real objects. An exception thrown by the method is thrown again as it was.
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -18,14 +17,7 @@ namespace CLRSharp
 
 		public object Invoke(ThreadContext context, object _this, object[] _params)
 		{
-			ParameterInfo[] ps = m_method.GetParameters();
-			object[] args = _params == null ? new object[0] : (object[])_params.Clone();
-			for (int i = 0; i < args.Length && i < ps.Length; ++i)
-			{
-				CLRSharp_Instance wrapped = args[i] as CLRSharp_Instance;
-				if (wrapped != null && !ps[i].ParameterType.IsInstanceOfType(wrapped)) args[i] = wrapped.obj;
-			}
-			if (_this is CLRSharp_Instance) _this = ((CLRSharp_Instance)_this).obj;
+			object[] args = _params ?? new object[0];
 			try
 			{
 				ConstructorInfo ctor = m_method as ConstructorInfo;

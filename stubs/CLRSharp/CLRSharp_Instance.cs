@@ -1,10 +1,9 @@
 // Stand-in for the L# (CLRSharp) script runtime: a script object as C# code sees it. The scripts are
-// real .NET objects here, so this only wraps one (for cross-binds); methods unwrap it when called.
+// real .NET objects here, so none is made; type is what the game's code reads of one.
 namespace CLRSharp
 {
 	public class CLRSharp_Instance
 	{
-		public readonly object obj;
-		public readonly ICLRType type;
+		public ICLRType type { get { return null; } }
 	}
 }

@@ -1,10 +1,9 @@
-// Stand-in for the L# (CLRSharp) script runtime: a boxed script value; BoxDefine gives the plain value.
+// Stand-in for the L# (CLRSharp) script runtime: a boxed script value. The scripts return plain values here, so
+// none is made; BoxDefine is what the game's code calls on one.
 namespace CLRSharp
 {
 	public class VBox
 	{
-		readonly object m_value;
-
-		public object BoxDefine() { return m_value; }
+		public object BoxDefine() { return null; }
 	}
 }
