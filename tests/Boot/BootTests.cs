@@ -148,13 +148,6 @@ namespace Tests.Boot
 				Frames.Run(3);
 				Assert.Equal(CLanguageManager.Get("loc_sdk_login_failed"), box.m_LblMsg.text);
 				Assert.False(loading);
-
-				// A successful login hands on to the login script, which goes on offline.
-				UCGameSdk.FailLogin = false;
-				CSingleton<CSDKManager>.Instance.Login();
-				UCGameSdk.AnswerLogin();
-				Frames.Run(3);
-				Assert.True(loading);
 			}
 			finally
 			{

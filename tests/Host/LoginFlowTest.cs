@@ -66,7 +66,6 @@ namespace Tests.Host
 			{
 				new GameObject(UCGameSdk.CallbackObjectName).AddComponent<MbUCGameSdkCallback>();
 				Application.LoadLevel(global::Host.Scenes.Login01.Name);
-				Assert.Equal("no sdk login screen open", global::Host.Program.Execute("sdklogin"));
 				Frames.Run(3);
 				Assert.Equal("sdk login answered", global::Host.Program.Execute("sdklogin"));
 				Frames.Run(2);

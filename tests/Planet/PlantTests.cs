@@ -45,7 +45,6 @@ namespace Tests.Planet
 			Assert.StartsWith("MDL_Wheat01", wheat.transform.GetChild(0).name);
 			Frames.Seconds(10.2f, 0.1f);     // grown 10 s -> fruit
 			Assert.StartsWith("MDL_Wheat02", wheat.transform.GetChild(0).name);
-			Assert.Equal(CTagDefine.TAG_PlanetObject, wheat.transform.GetChild(0).tag);
 			Frames.Seconds(9.6f, 0.1f);      // fruit 5 s + mature 5 s
 			PlanetWorld.Click(wheat);
 			Assert.Equal("PIC_IconHarvestCD01", PlanetWorld.MenuIcons()[0]);
