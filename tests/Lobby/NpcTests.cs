@@ -40,6 +40,7 @@ namespace Tests.Lobby
 				Assert.Equal("[u]Take me home", Screen("GridChoice/LabelChoice1"));
 				Run("click GridChoice/LabelChoice1", "wait 6");
 				Assert.Equal("Home02", Application.loadedLevelName);
+				Assert.InRange(GameObject.Find("MDL_Damon001").transform.position.y, -0.1f, 0.1f);     // the player stands on the home's floor
 				Run("click BtnBackToPlanet", "wait 6");
 				Assert.Equal("SphereField04", Application.loadedLevelName);
 				Assert.Equal(2, Npcs().Length);
