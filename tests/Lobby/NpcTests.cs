@@ -41,7 +41,9 @@ namespace Tests.Lobby
 				Run("click GridChoice/LabelChoice1", "wait 6");
 				Assert.Equal("Home02", Application.loadedLevelName);
 				Assert.InRange(GameObject.Find("MDL_Damon001").transform.position.y, -0.1f, 0.1f);     // the player stands on the home's floor
-				Run("click BtnBackToPlanet", "wait 6");
+				Run("click BtnBackToPlanet");
+				for (int i = 0; i < 12 && Application.loadedLevelName != "SphereField04"; i++) Run("wait 0.5");
+				Run("wait 1");     // Lizzy talks within 3 units, and she stands at her spawn point for her first idle (3 s at least)
 				Assert.Equal("SphereField04", Application.loadedLevelName);
 				Assert.Equal(2, Npcs().Length);
 				Assert.True(Vector3.Distance(Npcs()[1].transform.position, GameObject.Find("SpawnList/NpcSpawn02").transform.position) < 1f);
