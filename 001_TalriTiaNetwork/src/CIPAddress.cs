@@ -15,14 +15,12 @@ namespace TalriTia.Network
         {
             if (ipList != null)
             {
-                String ip = "";
                 for (int i = 0; i < ipList.Length; i++)
                 {
-                    ip = ipList[i].ToString();
-                    if (!ipv6 && (ip.Length <= 15 && ip.Length >= 7))
+                    if (!ipv6 && ipList[i].AddressFamily == AddressFamily.InterNetwork)
                         return ipList[i];
 
-                    if (ipv6 && ip.Length > 15)
+                    if (ipv6 && ipList[i].AddressFamily == AddressFamily.InterNetworkV6)
                         return ipList[i];
                 }
             }
