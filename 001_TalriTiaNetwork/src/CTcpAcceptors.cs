@@ -37,7 +37,29 @@ namespace TalriTia.Network
         private static void AcceptCallback(IAsyncResult ar)
         {
             SAcceptorItem acceptItem = (SAcceptorItem)ar.AsyncState;
-            Socket newSocket = acceptItem.m_listenerSokect.EndAccept(ar);
+            Socket newSocket;
+            try
+            {
+                newSocket = acceptItem.m_listenerSokect.EndAccept(ar);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (SocketException)
+            {
+                try
+                {
+                    acceptItem.m_listenerSokect.BeginAccept(m_acceptCallback, acceptItem);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+                catch (SocketException)
+                {
+                }
+                return;
+            }
 
             if (null == acceptItem.m_newConnectCb)
             {
