@@ -111,19 +111,34 @@ namespace TalriTia.Security
         {
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             MemoryStream ms = new MemoryStream();
-            CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(btKey, btIV), CryptoStreamMode.Write);
+            ICryptoTransform ct = des.CreateDecryptor(btKey, btIV);
+            CryptoStream cs = new CryptoStream(ms, ct, CryptoStreamMode.Write);
             byte[] inBuffer = new byte[READ_FILE_BUFFER_LEN];
             long wpos = 0;
             int rpos = 0;
             FileStream fsr = new FileStream(inName, FileMode.Open, FileAccess.Read);
-            while (wpos < fsr.Length)
+            try
             {
-                rpos = fsr.Read(inBuffer, 0, READ_FILE_BUFFER_LEN);
-                cs.Write(inBuffer, 0, rpos);
-                wpos += rpos;
+                while (wpos < fsr.Length)
+                {
+                    rpos = fsr.Read(inBuffer, 0, READ_FILE_BUFFER_LEN);
+                    cs.Write(inBuffer, 0, rpos);
+                    wpos += rpos;
+                }
+                cs.Close();
             }
-            fsr.Close();
-            cs.Close();
+            finally
+            {
+                fsr.Close();
+                try
+                {
+                    cs.Dispose();
+                }
+                finally
+                {
+                    ct.Dispose();
+                }
+            }
             return ms.ToArray();
         }
 
@@ -137,16 +152,22 @@ namespace TalriTia.Security
             byte[] inBuffer = new byte[READ_FILE_BUFFER_LEN];
             long wpos = 0;
             int rpos = 0;
-            FileStream fsr = new FileStream(inName, FileMode.Open, FileAccess.Read);
-            while (wpos < fsr.Length)
+            try
             {
-                rpos = fsr.Read(inBuffer, 0, READ_FILE_BUFFER_LEN);
-                cs.Write(inBuffer, 0, rpos);
-                wpos += rpos;
+                FileStream fsr = new FileStream(inName, FileMode.Open, FileAccess.Read);
+                while (wpos < fsr.Length)
+                {
+                    rpos = fsr.Read(inBuffer, 0, READ_FILE_BUFFER_LEN);
+                    cs.Write(inBuffer, 0, rpos);
+                    wpos += rpos;
+                }
+                fsr.Close();
+                cs.Close();
             }
-            fsr.Close();
-            cs.Close();
-            fsw.Close();
+            finally
+            {
+                fsw.Close();
+            }
         }
 
         // _DecryptFile: DES解密核心方法
@@ -159,16 +180,22 @@ namespace TalriTia.Security
             byte[] inBuffer = new byte[READ_FILE_BUFFER_LEN];
             long wpos = 0;
             int rpos = 0;
-            FileStream fsr = new FileStream(inName, FileMode.Open, FileAccess.Read);
-            while (wpos < fsr.Length)
+            try
             {
-                rpos = fsr.Read(inBuffer, 0, READ_FILE_BUFFER_LEN);
-                cs.Write(inBuffer, 0, rpos);
-                wpos += rpos;
+                FileStream fsr = new FileStream(inName, FileMode.Open, FileAccess.Read);
+                while (wpos < fsr.Length)
+                {
+                    rpos = fsr.Read(inBuffer, 0, READ_FILE_BUFFER_LEN);
+                    cs.Write(inBuffer, 0, rpos);
+                    wpos += rpos;
+                }
+                fsr.Close();
+                cs.Close();
             }
-            fsr.Close();
-            cs.Close();
-            fsw.Close();
+            finally
+            {
+                fsw.Close();
+            }
         }
 
         #endregion
