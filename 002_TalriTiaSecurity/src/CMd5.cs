@@ -33,10 +33,12 @@ namespace TalriTia.Security
                 return "";
             }
 
-            MD5 md5 = new MD5CryptoServiceProvider();
-            byte[] strTemp = encoding.GetBytes(strValue);
-            byte[] tmpHash = md5.ComputeHash(strTemp);
-            return _EncodeMd5(tmpHash);
+            using (MD5 md5 = new MD5CryptoServiceProvider())
+            {
+                byte[] strTemp = encoding.GetBytes(strValue);
+                byte[] tmpHash = md5.ComputeHash(strTemp);
+                return _EncodeMd5(tmpHash);
+            }
         }
         //取得檔案的 MD5 雜湊碼
         static string _EncodeFile(string strFileName)
@@ -45,6 +47,7 @@ namespace TalriTia.Security
  
             try
             {
+                using (md5)
                 using (FileStream file = new System.IO.FileStream(strFileName, System.IO.FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     byte[] tmpHash = md5.ComputeHash(file);
