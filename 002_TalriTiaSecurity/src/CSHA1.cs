@@ -13,6 +13,7 @@ namespace TalriTia.Security
         private const uint K3 = 0x8F1BBCDC;
         private const uint K4 = 0xCA62C1D6;
 
+        [ThreadStatic]
         private static uint h0, h1, h2, h3, h4;
 
         /// <summary>
@@ -76,8 +77,9 @@ namespace TalriTia.Security
             int i;
 
             // read a maximum of 'count' bytes
-            while ((i = stream.ReadByte()) != -1 && count-- > 0)
+            while (count > 0 && (i = stream.ReadByte()) != -1)
             {
+                count--;
                 block[size++ % 64] = (byte)i;
                 if (size % 64 == 0)
                     sha1_transform(block);
