@@ -1,7 +1,8 @@
 /*
  * Session events report their type through an overridden GetEventType that returns an
- * ESessionEventType value; the base returns zero. CExampleEventHandler registers ProcessEvent with
- * CSessionEventManager when it is constructed and unregisters it in its finalizer, which runs only
+ * ESessionEventType value; the base returns zero. CExampleEventHandler registers a forwarder to
+ * ProcessEvent that holds the handler only weakly with CSessionEventManager when it is constructed
+ * and unregisters it in its finalizer, which runs only
  * when the garbage collector collects the handler.
  */
 using BrivaNex.Utility;
@@ -30,14 +31,34 @@ namespace GameLogic
 
 	public class CExampleEventHandler
 	{
+		private sealed class CWeakForwarder
+		{
+			private readonly System.WeakReference m_target;
+
+			public CWeakForwarder(CExampleEventHandler target)
+			{
+				m_target = new System.WeakReference( target );
+			}
+
+			public void Forward(GameLogic.CSessionEvent e)
+			{
+				var target = m_target.Target as CExampleEventHandler;
+				if (target != null)
+					target.ProcessEvent( e );
+			}
+		}
+
+		private readonly CWeakForwarder m_forwarder;
+
 		public CExampleEventHandler()
 		{
-			CSessionEventManager.Instance.RegisterEventHandler( ProcessEvent );
+			m_forwarder = new CWeakForwarder( this );
+			CSessionEventManager.Instance.RegisterEventHandler( m_forwarder.Forward );
 		}
 
 		~CExampleEventHandler()
 		{
-			CSessionEventManager.Instance.UnregisterEventHandler( ProcessEvent );
+			CSessionEventManager.Instance.UnregisterEventHandler( m_forwarder.Forward );
 		}
 
 		public void ProcessEvent(GameLogic.CSessionEvent e)
