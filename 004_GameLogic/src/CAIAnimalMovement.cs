@@ -59,10 +59,11 @@ public class CAIAnimalMovement
 	{	
 		// 待机
 		CFSMState						state = null;
-		state = new CFSMState( FSM_STATE_WAIT, 2 );
+		state = new CFSMState( FSM_STATE_WAIT, 3 );
 
 		state.addTransition( FSM_INPUT_WALK, FSM_STATE_WALK );	// 待机 -> 走路
 		state.addTransition( FSM_INPUT_RUN, FSM_STATE_RUN );	// 待机 -> 跑步
+		state.addTransition( FSM_INPUT_STOP, FSM_STATE_STOP );	// 待机 -> 停滞
 		
 		// 添加动物FSM状态机的待机状态
 		CFSMStateProcessWait				processWait = new CFSMStateProcessWait( m_fsmManager, m_fsmStateProcessParam );
@@ -73,10 +74,11 @@ public class CAIAnimalMovement
 		
 		
 		// 走路
-		state = new CFSMState( FSM_STATE_WALK, 2 );
+		state = new CFSMState( FSM_STATE_WALK, 3 );
 		
 		state.addTransition( FSM_INPUT_WAIT, FSM_STATE_WAIT );	// 走路 -> 待机
 		state.addTransition( FSM_INPUT_RUN, FSM_STATE_RUN );	// 走路 -> 跑步
+		state.addTransition( FSM_INPUT_STOP, FSM_STATE_STOP );	// 走路 -> 停滞
 		
 		// 添加动物FSM状态机的走路状态
 		CFSMStateProcessWalk				processWalk = new CFSMStateProcessWalk( m_fsmManager, m_fsmStateProcessParam );
@@ -87,10 +89,11 @@ public class CAIAnimalMovement
 		
 		
 		// 跑步
-		state = new CFSMState( FSM_STATE_RUN, 2 );
+		state = new CFSMState( FSM_STATE_RUN, 3 );
 		
 		state.addTransition( FSM_INPUT_WAIT, FSM_STATE_WAIT );	// 跑步 -> 待机
 		state.addTransition( FSM_INPUT_WALK, FSM_STATE_WALK );	// 跑步 -> 走路
+		state.addTransition( FSM_INPUT_STOP, FSM_STATE_STOP );	// 跑步 -> 停滞
 		
 		// 添加动物FSM状态机的跑步状态
 		CFSMStateProcessRun					processRun = new CFSMStateProcessRun( m_fsmManager, m_fsmStateProcessParam );
@@ -107,7 +110,7 @@ public class CAIAnimalMovement
 		state.addTransition( FSM_INPUT_RUN, FSM_STATE_RUN );	// 停滞 -> 跑步
 		
 		// 添加动物FSM状态机的跑步状态
-		CFSMStateProcessRun					processStop = new CFSMStateProcessRun( m_fsmManager, m_fsmStateProcessParam );
+		CFSMStateProcessStop				processStop = new CFSMStateProcessStop( m_fsmManager, m_fsmStateProcessParam );
 		processStop.Owner = m_ObjOwner;
 		state.addStateProcess( processStop );
 		
