@@ -72,8 +72,9 @@ public class CAINpcBase
         fsmState.addStateProcess(processWalk);
         m_fsmManager.addState(fsmState);
 
-        fsmState = new CFSMState(FSM_STATE_TALK, 1);
+        fsmState = new CFSMState(FSM_STATE_TALK, 2);
         fsmState.addTransition(FSM_INPUT_IDLE, FSM_STATE_IDLE);
+        fsmState.addTransition(FSM_INPUT_WALK, FSM_STATE_WALK);
         CFSMStateProcessTalk processTalk = new CFSMStateProcessTalk(m_fsmManager, FSMStateProcessParam);
         processTalk.Owner = this.Owner;
         fsmState.addStateProcess(processTalk);
@@ -170,7 +171,7 @@ public class CAINpcBase
         public override void processState(float fDeltaTime)
         {
             m_fDelayTime += fDeltaTime;
-            if (m_fDelayTime >= m_fIdleTime)
+            if (m_fDelayTime >= m_fIdleTime && m_param.moveable)
             {
                 if (m_param.moveable)
                 {

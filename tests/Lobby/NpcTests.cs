@@ -31,7 +31,7 @@ namespace Tests.Lobby
 				Assert.Equal("[u]Tell me more", Screen("GridChoice/LabelChoice2"));
 				Run("click GridChoice/LabelChoice2", "wait 0.5");
 				Assert.Equal("Feed the chickens with wheat and they lay eggs.", Screen("SpriteBubble/LabelText"));
-				Run("click SpriteBubble", "wait 1");
+				Run("click SpriteBubble", "wait 0.2");     // after a talk she may walk off, so talk to her again at once
 				Assert.Null(Screen("SpriteBubble/LabelText"));
 
 				// after the harvest guide she offers the way home
