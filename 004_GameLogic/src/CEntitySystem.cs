@@ -142,7 +142,7 @@ public class CEntitySystem : CSingleton<CEntitySystem>
 			for (byte i=1; i<maxLevel; ++i)
 			{
 				CPlayerlevelTmpl tmpl = CPlayerlevelTable.Instance.GetTmpl(i);
-				if(tmpl.Order > 0)
+				if(null != tmpl && tmpl.Order > 0)
 				{
 					m_unlockedLevel.Add(sys, i);
 					return i <= CPlayerManager.Instance.MainPlayer.Attribute.Level;
