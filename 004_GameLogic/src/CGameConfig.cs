@@ -105,6 +105,9 @@ public class CGameConfig : CSingleton<CGameConfig> {
 		}
 
 		m_dicGameConfig		= Json.Deserialize(configTextAsset.text) as Dictionary<string, object>;
+		if (m_dicGameConfig == null) {
+			return false;
+		}
 		m_bLoadGameConfig	= true;
 
 		return true;
