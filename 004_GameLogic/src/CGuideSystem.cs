@@ -103,14 +103,13 @@ public class CGuideSystem : TalriTia.Utility.CSingleton<CGuideSystem>
     /// <param name="guideListStr">引导完成的字符串</param>
     public void LoadGuideList(string guideListStr)
     {
-        if (string.IsNullOrEmpty(guideListStr))
-        {
-            return;
-        }
         m_completeGuideRef.Clear();
-        ushort[] oldGuideItems;
-        CTableHelper.SplitString<ushort>(guideListStr, ';', out oldGuideItems);
-        m_completeGuideRef.AddRange(oldGuideItems);
+        if (!string.IsNullOrEmpty(guideListStr))
+        {
+            ushort[] oldGuideItems;
+            CTableHelper.SplitString<ushort>(guideListStr, ';', out oldGuideItems);
+            m_completeGuideRef.AddRange(oldGuideItems);
+        }
         if (string.IsNullOrEmpty(LocalGuideProgressName))
         {
             return;
