@@ -166,11 +166,16 @@ public class CItemUnlockChecker
             switch ((CItemEnum.EItemType)itemTmpl.Type)
             {
                 case CItemEnum.EItemType.EIT_CREATURE:
-                    isUnlockItem = _isLimitedItemUnlocked(itemTmpl.Index, lvTmpl.Creature, out limitNum);
+                    int levelLimit;
+                    if (_isLimitedItemUnlocked(itemTmpl.Index, lvTmpl.Creature, out levelLimit))
+                    {
+                        isUnlockItem = true;
+                        limitNum = levelLimit;
+                    }
                     break;
                 case CItemEnum.EItemType.EIT_PLANT_SEED:
                 case CItemEnum.EItemType.EIT_PLANT:
-                    isUnlockItem = _isUnlimitedItemUnlocked(itemTmpl.Index, lvTmpl.Botany);
+                    isUnlockItem |= _isUnlimitedItemUnlocked(itemTmpl.Index, lvTmpl.Botany);
                     break;
                 case CItemEnum.EItemType.EIT_MATERIAL:
                 case CItemEnum.EItemType.EIT_PUBLIC:
