@@ -319,7 +319,7 @@ public class CLSScriptInstance
             {
                 if (!useSystemAssembly)
                 {
-                    scriptEnv.LoadModule(ms, pdb, new Mono.Cecil.Pdb.PdbReaderProvider());
+                    scriptEnv.LoadModule(ms, pdb, new Mono.Cecil.Mdb.MdbReaderProvider());
                 }
                 else
                 {
