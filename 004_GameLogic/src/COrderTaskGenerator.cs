@@ -40,8 +40,8 @@ public class COrderTaskGenerator : CSingleton<COrderTaskGenerator>
 			CDebugOut.LogError(string.Format("获取不到等级{0}的任务数据", level));
 			return null;
 		}
-		// A new task is added to the bag before it is filled in, so an early error return below
-		// leaves an uninitialized task under tmplID.
+		// A new task is added to the bag only after the checks below pass, so an early error
+		// return leaves nothing under tmplID.
 		var newTask = mainPlayer.TaskBag.Tasks.GetObject(tmplID);
 		CTaskTmpl newTaskTmpl;
 		if (newTask == null)
@@ -49,7 +49,6 @@ public class COrderTaskGenerator : CSingleton<COrderTaskGenerator>
 			newTaskTmpl = new CTaskTmpl();
 			newTaskTmpl.Index = tmplID;
 			newTask = new CTask();
-			mainPlayer.TaskBag.Tasks.AddObject(tmplID, newTask);
 		}
 		else
 		{
@@ -160,6 +159,10 @@ public class COrderTaskGenerator : CSingleton<COrderTaskGenerator>
 
 		// Called only after the template is fully built, and the name index is assigned after
 		// that.
+		if (mainPlayer.TaskBag.Tasks.GetObject(tmplID) == null)
+		{
+			mainPlayer.TaskBag.Tasks.AddObject(tmplID, newTask);
+		}
 		newTask.Initialize(newTaskTmpl);
 		newTask.Attribute.TaskNameIndex = _generatorTaskName();
 
