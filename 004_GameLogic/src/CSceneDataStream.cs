@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.IO;
 using System.Text;
+using System.Globalization;
 using ProtoBuf;
 using PTBuf;
 
@@ -12,6 +13,7 @@ public class CSceneDataStream
 	{
 		StreamReader strmReader = File.OpenText(filepath);
 		string input_line = strmReader.ReadToEnd();
+		strmReader.Close();
 		return ImportDataStream_S(input_line, ref ptEntityScene);
 	}
 
@@ -48,6 +50,7 @@ public class CSceneDataStream
 		{
 		    StreamReader strmReader = File.OpenText(filepath);
 		    dataStrm = strmReader.ReadToEnd();
+		    strmReader.Close();
 		}
 
 		return dataStrm;
@@ -286,11 +289,11 @@ public class CSceneDataStream
 		writer.WriteArrayStart();
 		writer.WriteObjectStart();
 		writer.WritePropertyName("x");
-		writer.Write(position.x.ToString("F5"));
+		writer.Write(position.x.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WritePropertyName("y");
-		writer.Write(position.y.ToString("F5"));
+		writer.Write(position.y.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WritePropertyName("z");
-		writer.Write(position.z.ToString("F5"));
+		writer.Write(position.z.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WriteObjectEnd();
 		writer.WriteArrayEnd();
 		// 旋转
@@ -298,11 +301,11 @@ public class CSceneDataStream
 		writer.WriteArrayStart();
 		writer.WriteObjectStart();
 		writer.WritePropertyName("x");
-		writer.Write(rotation.eulerAngles.x.ToString("F5"));
+		writer.Write(rotation.eulerAngles.x.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WritePropertyName("y");
-		writer.Write(rotation.eulerAngles.y.ToString("F5"));
+		writer.Write(rotation.eulerAngles.y.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WritePropertyName("z");
-		writer.Write(rotation.eulerAngles.z.ToString("F5"));
+		writer.Write(rotation.eulerAngles.z.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WriteObjectEnd();
 		writer.WriteArrayEnd();
 		// 缩放
@@ -310,11 +313,11 @@ public class CSceneDataStream
 		writer.WriteArrayStart();
 		writer.WriteObjectStart();
 		writer.WritePropertyName("x");
-		writer.Write(localScale.x.ToString("F5"));
+		writer.Write(localScale.x.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WritePropertyName("y");
-		writer.Write(localScale.y.ToString("F5"));
+		writer.Write(localScale.y.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WritePropertyName("z");
-		writer.Write(localScale.z.ToString("F5"));
+		writer.Write(localScale.z.ToString("F5", CultureInfo.InvariantCulture));
 		writer.WriteObjectEnd();
 		writer.WriteArrayEnd();
 		writer.WriteObjectEnd();
@@ -336,17 +339,17 @@ public class CSceneDataStream
 		LitJson.JsonData ldRot = reader ["rotation"];
 		LitJson.JsonData ldScl = reader ["scale"];
 	
-		position.x = float.Parse((string)ldPos [0] ["x"]);
-		position.y = float.Parse((string)ldPos [0] ["y"]);
-		position.z = float.Parse((string)ldPos [0] ["z"]);
+		position.x = float.Parse((string)ldPos [0] ["x"], CultureInfo.InvariantCulture);
+		position.y = float.Parse((string)ldPos [0] ["y"], CultureInfo.InvariantCulture);
+		position.z = float.Parse((string)ldPos [0] ["z"], CultureInfo.InvariantCulture);
 		
-		rotation.x = float.Parse((string)ldRot [0] ["x"]);
-		rotation.y = float.Parse((string)ldRot [0] ["y"]);
-		rotation.z = float.Parse((string)ldRot [0] ["z"]);
+		rotation.x = float.Parse((string)ldRot [0] ["x"], CultureInfo.InvariantCulture);
+		rotation.y = float.Parse((string)ldRot [0] ["y"], CultureInfo.InvariantCulture);
+		rotation.z = float.Parse((string)ldRot [0] ["z"], CultureInfo.InvariantCulture);
 		
-		localScale.x = float.Parse((string)ldScl [0] ["x"]);
-		localScale.y = float.Parse((string)ldScl [0] ["y"]);
-		localScale.z = float.Parse((string)ldScl [0] ["z"]);
+		localScale.x = float.Parse((string)ldScl [0] ["x"], CultureInfo.InvariantCulture);
+		localScale.y = float.Parse((string)ldScl [0] ["y"], CultureInfo.InvariantCulture);
+		localScale.z = float.Parse((string)ldScl [0] ["z"], CultureInfo.InvariantCulture);
 	}
 
 	static void _preExportDataStream(GameObject sphereObj)
