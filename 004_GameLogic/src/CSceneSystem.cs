@@ -199,8 +199,11 @@ public class CSceneSystem : CSingleton<CSceneSystem>
         if (entity == null)
             return false;
 
-        m_creatureStats.SubNum(entity.TmplID, 1);
-        m_typeStats.SubNum(entity.subType, 1);
+        if (entity.objType == ESceneObjType.E_SCENEOBJ_TYPE_CREATURE)
+        {
+            m_creatureStats.SubNum(entity.TmplID, 1);
+            m_typeStats.SubNum(entity.subType, 1);
+        }
 
         m_dicPlanetEntity.DelObject(entity.InstID);
 
@@ -314,6 +317,8 @@ public class CSceneSystem : CSingleton<CSceneSystem>
     private void _resetSystem()
     {
         m_dicPlanetEntity.Objects.Clear();
+        m_creatureStats = new CStatsNum<UInt16>();
+        m_typeStats = new CStatsNum<byte>();
         m_currentPlanet = null;
         CurrentSceneID = 0;
     }
