@@ -40,7 +40,7 @@ public static class CTableHelper
         else if (strs.Length >= 1)
         {
             min = Convert.ToInt16(strs[0]);
-            min = Convert.ToInt16(strs[0]);
+            max = Convert.ToInt16(strs[0]);
         }
 
         return;
@@ -63,7 +63,7 @@ public static class CTableHelper
         else if (strs.Length >= 1)
         {
             min = Convert.ToInt32(strs[0]);
-            min = Convert.ToInt32(strs[0]);
+            max = Convert.ToInt32(strs[0]);
         }
 
         return;
