@@ -41,11 +41,9 @@ public class CGuideTmplEx
         scd.DataValue = conditions2[1];
         TriggerData = scd;
 
-        if (string.IsNullOrEmpty(it.Restrict))
-            return;
-
-        string[] conditions;
-        CTableHelper.SplitString<string>(it.Restrict, ';', out conditions);
+        string[] conditions = new string[0];
+        if (!string.IsNullOrEmpty(it.Restrict))
+            CTableHelper.SplitString<string>(it.Restrict, ';', out conditions);
         foreach (string condition in conditions)
         {
             string[] conditions1;
