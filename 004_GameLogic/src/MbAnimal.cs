@@ -157,6 +157,10 @@ public class MbAnimal : MonoBehaviour
             }
         }
 
+		if (null == m_aiAnimalMove)
+		{
+			m_aiAnimalMove = new CAIAnimalMovement();
+		}
 		if (m_aiAnimalMove != null)
 		{
 			if (gameObject.GetComponent<Rigidbody>() == null) {
