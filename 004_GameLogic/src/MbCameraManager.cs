@@ -25,7 +25,7 @@ public class MbCameraManager : CMonoSingleton<MbCameraManager>
     /// <param name="camName">要切换到摄像机的名称</param>
     public void SwitchCamera(string camName)
     {
-        Camera targetCam = mCameraList.Find(cam => cam.name == camName);
+        Camera targetCam = mCameraList.Find(cam => cam != null && cam.name == camName);
 
         if (targetCam == null)
         {
