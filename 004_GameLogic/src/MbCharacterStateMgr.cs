@@ -47,6 +47,10 @@ public class MbCharacterStateMgr : MonoBehaviour {
 		{
 			return 0.0f;
 		}
+		if(m_currentAnimator.IsInTransition(layerIndex))
+		{
+			return m_currentAnimator.GetNextAnimatorStateInfo(layerIndex).length;
+		}
 		return m_currentAnimator.GetCurrentAnimatorStateInfo(layerIndex).length;
 	}
 
