@@ -41,15 +41,34 @@ public class MbEnvelopContent : MonoBehaviour
         {
             return;
         }
-        // GetComponentsInChildren without arguments skips inactive grids, so grids activated later
-        // never trigger Execute.
-        var grids = target.GetComponentsInChildren<UIGrid>();
+        // Inactive grids are included, so grids activated later also trigger Execute.
+        var grids = target.GetComponentsInChildren<UIGrid>(true);
         if (null != grids)
         {
             foreach (var grid in grids)
             {
                 grid.onReposition += this.Execute;
             }
+        }
+    }
+
+    void OnDestroy()
+    {
+        this._unregisterGridRepositionCallback(this.targetRootLeft);
+        this._unregisterGridRepositionCallback(this.targetRootRight);
+        this._unregisterGridRepositionCallback(this.targetRootTop);
+        this._unregisterGridRepositionCallback(this.targetRootBottom);
+    }
+
+    void _unregisterGridRepositionCallback(Transform target)
+    {
+        if (null == target)
+        {
+            return;
+        }
+        foreach (var grid in target.GetComponentsInChildren<UIGrid>(true))
+        {
+            grid.onReposition -= this.Execute;
         }
     }
 
