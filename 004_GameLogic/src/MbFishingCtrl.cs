@@ -27,6 +27,7 @@ public class MbFishingCtrl : MonoBehaviour
 
     //鱼竿挂鱼线的位置
     private Transform m_fishingRod;
+    private GameObject m_fishingTool;
     private Transform m_fishingHookObj;
 
     //钓鱼时长(毫秒)
@@ -38,9 +39,10 @@ public class MbFishingCtrl : MonoBehaviour
     /// </summary>
     public GameObject FishingTool
     {
-        get { return m_fishingRod.gameObject; }
+        get { return m_fishingTool; }
         set
         {
+            m_fishingTool = value;
             m_fishingRod = value.transform.FindChild("Head");
             if (m_fishingRod == null)
             {
