@@ -17,6 +17,7 @@ public class MbFishingHook : MonoBehaviour
 	public Color fishingLineColor = Color.white;
 	
 	private LineRenderer fishingLine;
+	private Material fishingLineMat;
 	
 	// Use this for initialization
 	void Start ()
@@ -35,8 +36,10 @@ public class MbFishingHook : MonoBehaviour
 			fishingLine.SetPosition(1, fishingRod.position);
 			fishingLine.SetWidth(fishingLineWidth, fishingLineWidth);
 			fishingLine.SetColors(fishingLineColor, fishingLineColor);
-			fishingLine.material = new Material(Shader.Find("Diffuse"));
-			fishingLine.material.name = "matFishingLine";
+			if (fishingLineMat != null) Destroy(fishingLineMat);
+			fishingLineMat = new Material(Shader.Find("Diffuse"));
+			fishingLine.sharedMaterial = fishingLineMat;
+			fishingLineMat.name = "matFishingLine";
 		}
 	}
 	
@@ -54,8 +57,10 @@ public class MbFishingHook : MonoBehaviour
 			fishingLine.SetPosition(1, fishingRod.position);
 			fishingLine.SetWidth(fishingLineWidth, fishingLineWidth);
 			fishingLine.SetColors(fishingLineColor, fishingLineColor);
-			fishingLine.material = new Material(Shader.Find("Diffuse"));
-			fishingLine.material.name = "matFishingLine";
+			if (fishingLineMat != null) Destroy(fishingLineMat);
+			fishingLineMat = new Material(Shader.Find("Diffuse"));
+			fishingLine.sharedMaterial = fishingLineMat;
+			fishingLineMat.name = "matFishingLine";
 		}
 	}
 
@@ -95,6 +100,7 @@ public class MbFishingHook : MonoBehaviour
 	void OnDestroy()
 	{
 		iTween.Stop(gameObject);
+		if (fishingLineMat != null) Destroy(fishingLineMat);
 	}
 	
 	public void Start(float fTime)

@@ -14,6 +14,11 @@ namespace UnityEngine
 			get { return (Material[])m_Materials.Clone(); }
 			set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_ownMaterials = false; }
 		}
+		public Material sharedMaterial
+		{
+			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+			set { _setFirst(value); m_ownMaterials = false; }
+		}
 		public Material material
 		{
 			get { _own(); return m_Materials.Length > 0 ? m_Materials[0] : null; }
