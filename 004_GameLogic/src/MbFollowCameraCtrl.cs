@@ -61,7 +61,7 @@ public class MbFollowCameraCtrl : MonoBehaviour
 
 	private void LateUpdate()
 	{
-		if (CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CameraThrough))
+		if (m_targetPivot != null && CHandleFlag.Instance.Containd(CHandleFlag.EFlag.ES_CameraThrough))
 		{
 			_sceneObjectFade(m_targetPivot.position, transform.position);
 		}
