@@ -94,6 +94,8 @@ public class CGuideStep
         if (cutsceneTrigger == null)
         {
             CDebugOut.LogError(String.Format("PlayCutScene<{0}> cutscene missing \"MbCutSceneTrigger\" component", cutsceneID));
+            GameObject.Destroy(m_currentCutScene);
+            m_currentCutScene = null;
             return false;
         }
         m_isGuideStepRunning = true;
