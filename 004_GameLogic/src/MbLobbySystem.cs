@@ -203,7 +203,7 @@ public class MbLobbySystem : CMonoBehaviour
 
     IEnumerator _waitForSceneLoad()
     {
-        if (!MbSceneSystem.MInstance.DefaultSceneObjectLoaded)
+        while (!MbSceneSystem.MInstance.DefaultSceneObjectLoaded)
         {
             yield return new WaitForSeconds(0.1f);
         }
