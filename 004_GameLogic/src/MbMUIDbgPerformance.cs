@@ -71,10 +71,10 @@ public class MbMUIDbgPerformance : MonoBehaviour
                 if (r && r.isVisible)
                 {
                     MeshFilter allMeshes = obj.GetComponent<MeshFilter>();
-                    if (allMeshes)
+                    if (allMeshes && allMeshes.sharedMesh)
                     {
-                        tris += allMeshes.mesh.triangles.Length / 3;
-                        verts += allMeshes.mesh.vertexCount;
+                        tris += allMeshes.sharedMesh.triangles.Length / 3;
+                        verts += allMeshes.sharedMesh.vertexCount;
                     }
                 }
 
