@@ -46,7 +46,7 @@ public class MbMUIDbgTouchPosition : MonoBehaviour
                 vec.y = Input.GetTouch(0).position.y - Screen.height / 2;
                 float angle = Vector3.Angle(vec, new Vector3(0, 1, 0));
                 if (vec.x > 0)
-                    angle += 180;
+                    angle = 360 - angle;
 
                 string angleStr = System.String.Format("Angle {0:F2}", angle);
                 m_ObjAngle.text = angleStr;
