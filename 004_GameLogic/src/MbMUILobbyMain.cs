@@ -215,7 +215,7 @@ public class MbMUILobbyMain : MonoBehaviour
             }
             else
             {
-                m_SldStamina.value = 0.0f;
+                m_SldStamina.value = 1.0f;
             }
         }
     }
