@@ -158,7 +158,7 @@ public class MbMUILobbySpring : MonoBehaviour
 
             for (int i = 0; i < m_count; i++)
             {
-                if (m_listObjIcon[i] != null)
+                if (m_listObjIcon[i] != null && m_listObjIcon[i].activeSelf)
                 {
                     m_listObjIcon[i].transform.localPosition = iconPos;
                     m_listObjIcon[i].transform.localScale = Vector3.one * 1.2f;
@@ -198,7 +198,7 @@ public class MbMUILobbySpring : MonoBehaviour
                     content.EndTime = string.IsNullOrEmpty(m_uiContent.ListChoices.Objects[i].EndTimeStr) ?
                        DateTime.MinValue : CTimeUtil.ToDateTime(m_uiContent.ListChoices.Objects[i].EndTimeStr);
                     timeCooldown.SetUIContent(content);
-                    m_count++;
+                    m_count = i + 1;
                 }
                 else
                 {
