@@ -91,6 +91,10 @@ public class MbMUISetting01 : MonoBehaviour {
         if(m_ObjMusicOn != null) {
             UIEventListener.Get(m_ObjMusicOn).onClick = _CbBtnMusicOnClickHandler;
         }
+
+        if(m_ObjSoundOn != null) {
+            UIEventListener.Get(m_ObjSoundOn).onClick = _CbBtnSoundOnClickHandler;
+        }
 	}
 	
 	// Update is called once per frame
@@ -132,6 +136,20 @@ public class MbMUISetting01 : MonoBehaviour {
             m_cbParam = new CCBParam();
             m_cbParam.boolValue = m_opRecord.musicOn;
             m_cbOperateHandler(target, EOperate.EO_MUSIC_CLICK, m_cbParam);
+        }
+    }
+
+    private void _CbBtnSoundOnClickHandler(GameObject target) {
+        m_opRecord.soundOn = !m_opRecord.soundOn;
+        if(m_LblSoundOn != null) {
+            m_LblSoundOn.text = m_opRecord.soundOn ? m_StrTurnOff : m_StrTurnOn;
+        }
+
+        // callback
+        if (m_cbOperateHandler != null) {
+            m_cbParam = new CCBParam();
+            m_cbParam.boolValue = m_opRecord.soundOn;
+            m_cbOperateHandler(target, EOperate.EO_SOUND_CLICK, m_cbParam);
         }
     }
 }
