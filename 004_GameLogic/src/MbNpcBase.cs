@@ -81,10 +81,7 @@ public class MbNpcBase : MonoBehaviour
 
     void OnEnable()
     {
-        if (m_fLastUpdateTime < 0.0f)
-        {
-            m_fLastUpdateTime = Time.realtimeSinceStartup;
-        }
+        m_fLastUpdateTime = Time.realtimeSinceStartup;
     }
 
     void Update()
@@ -115,8 +112,9 @@ public class MbNpcBase : MonoBehaviour
         {
             m_aiNpcBase.StartTalk(dialog);
             m_curTalkFinished = callback;
+            return true;
         }
-        return true;
+        return false;
     }
 
     public void OnTalkFinished(UInt16 dialogID)
