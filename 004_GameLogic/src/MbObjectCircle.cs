@@ -37,6 +37,11 @@ public class MbObjectCircle : MonoBehaviour {
 		}
 	}
 	
+	void OnDestroy () {
+		if(m_circleMesh!=null)	Destroy(m_circleMesh);
+		if(m_circleMaterial!=null)	Destroy(m_circleMaterial);
+	}
+	
 	public bool SetupObjectCircle(float innerSize,float outerSize,ushort innerSegments,ushort outerSegments,Color color,bool isUpdateOnce)
 	{
 		m_fInnerRadius=innerSize;
@@ -45,6 +50,7 @@ public class MbObjectCircle : MonoBehaviour {
 		m_outerSegments=outerSegments;
         m_vertices = (ushort)(m_innerSegments + m_outerSegments + 2);
 		   
+		if(m_circleMesh!=null)	Destroy(m_circleMesh);
 		m_circleMesh=new Mesh();
         m_circleMesh.name = "Circle Mesh";
 			
@@ -109,6 +115,7 @@ public class MbObjectCircle : MonoBehaviour {
 		}
 		m_circleMesh.vertices=linePoints;
 		m_circleMesh.RecalculateBounds();
+		m_isUpdatedAlready=false;
 		
 		return true;
 	}
