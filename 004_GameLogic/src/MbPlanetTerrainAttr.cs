@@ -88,7 +88,7 @@ public class MbPlanetTerrainAttr : MonoBehaviour {
 		for (int subIdx=0; subIdx<m_terrainMeshFilter.sharedMesh.subMeshCount; ++subIdx)
 		{
 			int[] subMeshTriangles = m_terrainMeshFilter.sharedMesh.GetTriangles(subIdx);
-			for(int sf = 0; sf+2 < subMeshTriangles.Length; ++sf)
+			for(int sf = 0; sf+2 < subMeshTriangles.Length; sf += 3)
 			{
 				if (vtxIdx0 == subMeshTriangles[sf] && vtxIdx1 == subMeshTriangles[sf+1] && vtxIdx2 == subMeshTriangles[sf+2])
 				{
