@@ -388,7 +388,7 @@ public class MbPlant : MonoBehaviour
                         string.Empty);
                 }
             }
-            if (PlantTmpl.HarvestCnt == 0)
+            if (PlantTmpl == null || PlantTmpl.HarvestCnt == 0)
             {
                 content.AddChoice(CChoiceTag.CHOPDOWN,
                         MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_CHOPDOWN),
