@@ -58,6 +58,8 @@ public class MbPlayerUIEffect : MonoBehaviour
     void OnEnable()
     {
         if (string.IsNullOrEmpty(m_filePath))
+            m_filePath = effectPath;
+        if (string.IsNullOrEmpty(m_filePath))
             return;
 
         if (triggerType == ETriggerType.E_ON_ENABLE)
@@ -127,7 +129,7 @@ public class MbPlayerUIEffect : MonoBehaviour
                 UISpriteAnimation effect = m_iconEffect.GetComponent<UISpriteAnimation>();
                 if (effect)
                 {
-                    StartCoroutine(_delayDestroy(effect.frames * effect.framesPerSecond));
+                    StartCoroutine(_delayDestroy((float)effect.frames / effect.framesPerSecond));
                     return true;
                 }
 
@@ -141,8 +143,8 @@ public class MbPlayerUIEffect : MonoBehaviour
 
     System.Collections.IEnumerator _delayDestroy(float delayTime)
     {
-        // Waits delayedTime plus half a second before deactivating the effect.
-        yield return new WaitForSeconds(delayedTime + (float)0.5);
+        // Waits delayTime plus half a second before deactivating the effect.
+        yield return new WaitForSeconds(delayTime + (float)0.5);
         _destroyEffect();
     }
 
