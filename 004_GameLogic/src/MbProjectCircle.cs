@@ -23,7 +23,14 @@ public class MbProjectCircle : MonoBehaviour {
 		}
 		if(InnerCircle==null)
 		{
-			InnerCircle=gameObject.GetComponentInChildren<Projector>();
+			foreach(Projector p in gameObject.GetComponentsInChildren<Projector>())
+			{
+				if(p!=OutCircle)
+				{
+					InnerCircle=p;
+					break;
+				}
+			}
 		}
 		
 		if(OutCircle!=null)
