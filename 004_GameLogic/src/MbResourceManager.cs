@@ -108,6 +108,7 @@ public class MbResourceManager : MonoBehaviour
                 if (prefabObject == null)
                 {
                     CDebugOut.LogError(string.Format("<InstantiateModel> Load GameObject <{0}> from AssetBundle failed!", prefabName));
+                    assetBundle.Unload(false);
                     return null;
                 }
 
@@ -144,7 +145,7 @@ public class MbResourceManager : MonoBehaviour
                 {
                     try
                     {
-                        PrefabPool prefabPool = _createDefaultPrefabPool(prefab, 1);
+                        PrefabPool prefabPool = _createDefaultPrefabPool(prefab, preloadAmount);
                         if (prefabPool == null)
                         {
                             CDebugOut.LogError("<InstantiateModelAsync> Create PrefabPool Failed! <" + prefabPath.ToString() + ">");
@@ -180,6 +181,7 @@ public class MbResourceManager : MonoBehaviour
                         if (prefabObject == null)
                         {
                             CDebugOut.LogError(string.Format("<InstantiateModelAsync> Load GameObject <{0}> from AssetBundle failed!", prefabName));
+                            assetBundle.Unload(false);
                             return;
                         }
 
