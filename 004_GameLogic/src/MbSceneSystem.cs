@@ -287,7 +287,7 @@ public partial class MbSceneSystem : CMonoBehaviour
 	{
 		if (SpawnPoint != null)
 		{
-			_loadMainPlayer(SpawnPoint.position, SpawnPoint.rotation);
+			return _loadMainPlayer(SpawnPoint.position, SpawnPoint.rotation);
 		}
 		else
 		{
@@ -754,7 +754,7 @@ public partial class MbSceneSystem : CMonoBehaviour
 
 		//玩家动作
 		GameObject playerObj = CSingleton<CPlayerManager>.Instance.MainPlayer.gameObject;
-		if (playerObj != null )
+		if (playerObj != null && entity != null && entity.gameObject != null)
 		{
 			Quaternion rotation = Quaternion.LookRotation((entity.gameObject.transform.position - playerObj.transform.position).normalized, playerObj.transform.up);
 			playerObj.SendMessage("Msg_RotateCharacter", rotation, SendMessageOptions.DontRequireReceiver);
