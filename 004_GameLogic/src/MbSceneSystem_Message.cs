@@ -16,11 +16,11 @@ public partial class MbSceneSystem
 		m_ptEntityScene.EntityID = entityID;
 		m_ptEntityScene.SceneID = sceneID;
 
-		m_reqHelpIndex = 0;
-		_sendGetEntitySceneToGW(m_reqHelpIndex);
-		InvokeRepeating("_dispatchGetEntitySceneMsg", 0.0f, 0.1f);
-
 		m_onLoadSceneDataFunc += onLoadSceneData;
+
+		m_reqHelpIndex = 0;
+		InvokeRepeating("_dispatchGetEntitySceneMsg", 0.0f, 0.1f);
+		_sendGetEntitySceneToGW(m_reqHelpIndex);
 	}
 	
 	void _dispatchGetEntitySceneMsg()
@@ -43,6 +43,18 @@ public partial class MbSceneSystem
 		}
 	}
 	
+	private void _stopGetEntityScene()
+	{
+		m_resHelpIndex = uint.MaxValue;
+		m_reqHelpIndex = uint.MaxValue;
+		CancelInvoke("_dispatchGetEntitySceneMsg");
+		if (m_onLoadSceneDataFunc != null)
+		{
+			m_onLoadSceneDataFunc();
+		}
+		m_onLoadSceneDataFunc = null;
+	}
+
 	void _sendGetEntitySceneToGW(uint helpIndex)
 	{
 		if (m_ptEntityScene == null)
@@ -57,6 +69,7 @@ public partial class MbSceneSystem
 		if (!SendMessage(msgReq, new CMsgGW2GCResGetEntityScene() ) )
 		{
 			CDebugOut.LogError("!SendMessage(msgReq, new CMsgGW2GCResGetEntityScene())");
+			_stopGetEntityScene();
 			return;
 		}
 
@@ -282,6 +295,7 @@ public partial class MbSceneSystem
 		if (msgRes.Result != 0 )
 		{
 			CDebugOut.LogError("_OnGW2GCResGetEntityScene : " + CSceneSystemErr.Err2Str(msgRes.Result));
+			_stopGetEntityScene();
 			return;
 		}
 		
