@@ -330,6 +330,7 @@ public class MbUIBackPack01 : MonoBehaviour
 
             default:
                 _resetBackpack();
+                m_currentStoreFilter = script.m_StoreFilter;
                 break;
         }
     }
