@@ -117,7 +117,8 @@ public class MbUIHintObject : MonoBehaviour
 	void _constantScaleFrom()
 	{
 		// Reset First
-		transform.localScale = Vector3.one;
+		float scaleValue = 1.0f / transform.parent.localScale.x;
+		transform.localScale = new Vector3(scaleValue, scaleValue, scaleValue);
 
 		// Then Scale From
 		{
