@@ -24,6 +24,8 @@ public class MbUIPanel : MonoBehaviour
     public MbUIPanel RelatedPanel { get { return m_parentPanel; } set { m_parentPanel = value; } }
 
     public string m_PanelLayerName = string.Empty;
+
+    int m_appliedChildDepth = 0; // 子panel当前已加上的depth偏移
     // Use this for initialization
 
     void Awake()
@@ -61,12 +63,13 @@ public class MbUIPanel : MonoBehaviour
                 continue;
             }
 
-            panel.depth = panel.depth + adjustment;
+            panel.depth = panel.depth - m_appliedChildDepth + adjustment;
             if (panel.depth > transformDepth)
             {
                 transformDepth = panel.depth;
             }
         }
+        m_appliedChildDepth = adjustment;
 
         return transformDepth;
     }
