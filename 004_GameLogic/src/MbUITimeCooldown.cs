@@ -61,6 +61,13 @@ public class MbUITimeCooldown : MonoBehaviour {
     void Start() {
     }
 
+    void OnEnable() {
+        if(m_uiContent != null) {
+            CancelInvoke("_invokeCoolDownTimer");
+            SetUIContent(m_uiContent);
+        }
+    }
+
     void OnDisable() {
         CancelInvoke("_invokeCoolDownTimer");
     }
