@@ -304,9 +304,11 @@ namespace PTExt
             // 实体的名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.EntityName);
             if (buf.Length > 16) {
-                // Cuts the name to its first 16 encoded bytes; if each character takes two bytes,
-                // that leaves eight characters.
-                ptBuf.EntityName = System.Text.Encoding.Default.GetString (buf, 0, 16);
+                // Cuts the name to the whole characters that fit in 16 encoded bytes; if each
+                // character takes two bytes, that leaves eight characters.
+                while (System.Text.Encoding.Default.GetByteCount (ptBuf.EntityName) > 16) {
+                    ptBuf.EntityName = ptBuf.EntityName.Substring (0, ptBuf.EntityName.Length - 1);
+                }
             }
             // 实体的等级，必须在[1, 255]之间
             if (ptBuf.EntityLv < 1) {
@@ -431,7 +433,9 @@ namespace PTExt
             // 摊主名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.TraderName);
             if (buf.Length > 16) {
-                ptBuf.TraderName = System.Text.Encoding.Default.GetString (buf, 0, 16);
+                while (System.Text.Encoding.Default.GetByteCount (ptBuf.TraderName) > 16) {
+                    ptBuf.TraderName = ptBuf.TraderName.Substring (0, ptBuf.TraderName.Length - 1);
+                }
             }
 
             return true;
@@ -494,7 +498,9 @@ namespace PTExt
             // 好友的名称，最大长度不超过64
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.FriendName);
             if (buf.Length > 64) {
-                ptBuf.FriendName = System.Text.Encoding.Default.GetString (buf, 0, 64);
+                while (System.Text.Encoding.Default.GetByteCount (ptBuf.FriendName) > 64) {
+                    ptBuf.FriendName = ptBuf.FriendName.Substring (0, ptBuf.FriendName.Length - 1);
+                }
             }
 
             // 好友的等级，必须在[1, 255]之间
@@ -598,7 +604,9 @@ namespace PTExt
             // 实体的名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.EntityName);
             if (buf.Length > 16) {
-                ptBuf.EntityName = System.Text.Encoding.Default.GetString (buf, 0, 16);
+                while (System.Text.Encoding.Default.GetByteCount (ptBuf.EntityName) > 16) {
+                    ptBuf.EntityName = ptBuf.EntityName.Substring (0, ptBuf.EntityName.Length - 1);
+                }
             }
             // 实体的类型，必须在[1, 255]之间
             if (ptBuf.EntityType < 1) {
@@ -715,7 +723,9 @@ namespace PTExt
             // 发件人名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.SenderName);
             if (buf.Length > 16) {
-                ptBuf.SenderName = System.Text.Encoding.Default.GetString (buf, 0, 16);
+                while (System.Text.Encoding.Default.GetByteCount (ptBuf.SenderName) > 16) {
+                    ptBuf.SenderName = ptBuf.SenderName.Substring (0, ptBuf.SenderName.Length - 1);
+                }
             }
 
             // 发件时间，最大长度不超过19，必须符合特定格式，格式为"2014-02-16 12:38:59"
@@ -828,7 +838,9 @@ namespace PTExt
             // 摊主名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.TraderName);
             if (buf.Length > 16) {
-                ptBuf.TraderName = System.Text.Encoding.Default.GetString (buf, 0, 16);
+                while (System.Text.Encoding.Default.GetByteCount (ptBuf.TraderName) > 16) {
+                    ptBuf.TraderName = ptBuf.TraderName.Substring (0, ptBuf.TraderName.Length - 1);
+                }
             }
 
             return true;
