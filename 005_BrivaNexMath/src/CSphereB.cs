@@ -255,7 +255,13 @@ namespace BrivaNex.Math
 
         void _DrawMidpointTriangle()
         {
-            var index = GetTriangleIndex(Input.mousePosition);
+            RaycastHit hit;
+            if (!CVector3.GetRaycastHit(Input.mousePosition, null, out hit))
+            {
+                return;
+            }
+
+            var index = GetTriangleIndex(hit.point);
             if (0 <= index && index < MAX_TRIANGLE_COUNT)
             {
                 _DrawTriangle(m_Triangles[index]);
