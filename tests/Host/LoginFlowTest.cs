@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,8 @@ namespace Tests.Host
 			EngineHost.Reset();
 			CGlobalConfig.Instance.IsNetworking = false;
 			global::Host.Program.RegisterScenes(null);
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");     // a device whose decimal separator is a comma
 			try
 			{
 				Application.LoadLevel(global::Host.Scenes.Start.Name);
@@ -46,10 +49,13 @@ namespace Tests.Host
 				Assert.Contains("UIRoot/MUI_LobbyMain/LabelCoin: 1000", screen);
 				Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
 				Assert.True(Object.FindObjectsOfType<MbPlant>().Length >= 3);
+				foreach (MbPlant plant in Object.FindObjectsOfType<MbPlant>())
+					Assert.InRange(plant.transform.position.magnitude, 9f, 11f);     // on the planet's surface
 				Assert.NotEmpty(Object.FindObjectsOfType<MbStone>());
 			}
 			finally
 			{
+				CultureInfo.CurrentCulture = culture;
 				EngineHost.Quit();
 			}
 		}
