@@ -818,6 +818,10 @@ public class MbLobbySystem : CMonoBehaviour
                     }
                 }
                 break;
+
+            case MbMUISetting01.EOperate.EO_SOUND_CLICK:
+                CSystemSettings.Instance.SoundOn = ((MbMUISetting01.CCBParam)param).boolValue;
+                break;
         }
     }
     #endregion
