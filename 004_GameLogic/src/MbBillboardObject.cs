@@ -80,6 +80,12 @@ public class MbBillboardObject : MonoBehaviour
 		render.material = m_material;
 	}
 
+	void OnDestroy()
+	{
+		Destroy(m_material);
+		Destroy(GetComponent<MeshFilter>().sharedMesh);
+	}
+
 	public void SetMaterialTexture(string path)
 	{
 		if (m_material == null || string.IsNullOrEmpty(path))
