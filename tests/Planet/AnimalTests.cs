@@ -60,5 +60,14 @@ namespace Tests.Planet
 			Assert.False(ctrl.IsMoving());                     // walks 3-4 s, then stops
 			Assert.True(Vector3.Distance(start, chicken.transform.position) > 0.3f);
 		}
+
+		[Fact]
+		public void ChickenReadyForHarvestStandsStill()
+		{
+			PlanetWorld.Build();
+			GameObject chicken = PlanetWorld.Add(301, Near, CServerTime.Now().AddSeconds(-24));   // ready in 1 s
+			MbGravityCharacterCtrl ctrl = chicken.GetComponent<MbGravityCharacterCtrl>();
+			for (int i = 0; i < 110; i++) { EngineHost.Step(0.1f); Assert.False(ctrl.IsMoving()); }
+		}
 	}
 }
