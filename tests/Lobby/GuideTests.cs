@@ -95,6 +95,9 @@ namespace Tests.Lobby
 				CGuideSystem.Instance.OnClear();
 				CGuideSystem.Instance.LoadGuideList("1;2");
 				Assert.True(CGuideSystem.Instance.IsContainGuideID(2) && CGuideSystem.Instance.IsContainGuideID(3));
+				CGuideSystem.Instance.OnClear();
+				CGuideSystem.Instance.LoadGuideList("");        // no guide done on the server yet
+				Assert.True(CGuideSystem.Instance.IsContainGuideID(3));
 				PlayerPrefs.SetString(key, "");
 			}
 			finally { CGlobalConfig.Instance.IsNetworking = false; End(); }
