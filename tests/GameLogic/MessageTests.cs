@@ -112,6 +112,22 @@ namespace Tests.GameLogic
             finally { CGlobalConfig.Instance.IsNetworking = false; End(); }
         }
 
+        // The planet's data request that cannot be sent ends the load instead of waiting for replies.
+        [Fact]
+        public void SceneDataRequestThatFailsToSendEndsTheLoad()
+        {
+            try
+            {
+                Start(1);
+                bool loaded = false;
+                MbSceneSystem.MInstance.SendGetEntitySceneToGW(Player.InstID, CSceneSystem.Instance.CurrentSceneID, () => loaded = true);
+                Run("wait 0.5");
+                Assert.True(loaded);
+                Assert.False(MbSceneSystem.MInstance.IsInvoking("_dispatchGetEntitySceneMsg"));
+            }
+            finally { End(); }
+        }
+
         [Fact]
         public void SendMessageFailsWithoutConnection()
         {
