@@ -456,7 +456,10 @@ public class CGuideStep
                 CDebugOut.LogError("<OpenNpcDialog> npc=" + npcTmplID + ", dialog=" + dialogID);
                 return false;
             }
-            npcTarget.StartTalk(dialogTmpl, _onNpcDialogFinish);
+            if (!npcTarget.StartTalk(dialogTmpl, _onNpcDialogFinish))
+            {
+                return false;
+            }
             m_curDialogID = dialogID;
             m_isGuideStepRunning = true;
         }
