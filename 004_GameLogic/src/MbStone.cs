@@ -109,9 +109,8 @@ public class MbStone : MonoBehaviour
             //显示图标装配信息
             MbMUILobbySpring.CUIContent content = new MbMUILobbySpring.CUIContent();
 
-            // Choice tag 9 is the value _cbOnBtnTreeOperation tests, so the two numbers must
-            // change together.
-            content.AddChoice(9, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_BROKENSTONE), "");
+            // Choice tag E_BROKENSTONE is the value _cbOnBtnTreeOperation tests.
+            content.AddChoice((int)MbMUILobbySpring.EMenuType.E_BROKENSTONE, MbMUILobbySpring.GetMenuSpriteName(MbMUILobbySpring.EMenuType.E_BROKENSTONE), "");
 
             clickOption.SetUIContent(content);
 
@@ -130,7 +129,7 @@ public class MbStone : MonoBehaviour
 
     void _cbOnBtnTreeOperation(GameObject target, MbMUILobbySpring.EOperate eOperate, UnityEngine.Object param)
     {
-        // Callbacks without a CCBParam are ignored, and only icon clicks tagged 9 are handled.
+        // Callbacks without a CCBParam are ignored, and only icon clicks tagged E_BROKENSTONE are handled.
         var tagParam = param as MbMUILobbySpring.CCBParam;
         if (object.ReferenceEquals(tagParam, null))
             return;
@@ -140,7 +139,7 @@ public class MbStone : MonoBehaviour
             case MbMUILobbySpring.EOperate.EO_ICON_CLICK:
                 {
 
-                    if (tagParam.ChoiceTag == 9)
+                    if (tagParam.ChoiceTag == (int)MbMUILobbySpring.EMenuType.E_BROKENSTONE)
                     {
                         if (m_stoneTmpl == null)
                         {
