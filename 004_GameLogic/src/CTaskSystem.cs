@@ -39,7 +39,7 @@ public class MbTaskSystem : BrivaNex.Network.CMonoBehaviour
     CLSScriptInstance scriptInstance = null;
     void Start()
     {
-        this.ECHO = (ushort)23;
+        this.ECHO = (ushort)GameServer.MSGID.MSGTASK_C;
 
         this.MsgExecute.MsgFactory = new CMsgFactory();
         this.Initialize(TalriTia.Utility.CSingleton<BrivaNex.Network.CGatewayServerClt>.Instance.TcpClient);

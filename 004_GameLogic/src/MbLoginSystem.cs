@@ -25,7 +25,7 @@ public class MbLoginSystem : CMonoBehaviour
 
     void Start ()
     {
-        ECHO = 11;
+        ECHO = (ushort)GameServer.MSGID.MSGGATE_C;
         MsgExecute.MsgFactory = new CMsgFactory();
         TalriTia.Utility.CSingleton<CSDKManager>.Instance.InitSDK();
         m_ScriptInst = new CLSScriptInstance("LSScripts.LSLoginSys");

@@ -38,7 +38,7 @@ public class MbProduceSystem : CMonoBehaviour
 
     void Start ()
     {
-        ECHO = 41;
+        ECHO = (ushort)GameServer.MSGID.MSGDEVICE_C;
         MsgExecute.MsgFactory = new CMsgFactory();
         Initialize(TalriTia.Utility.CSingleton<CGatewayServerClt>.Instance.TcpClient);
 
