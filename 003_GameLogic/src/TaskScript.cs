@@ -17,7 +17,7 @@ namespace GameLogic
 
         public CScriptDefine()
         {
-            m_script = (CTaskScript)new T();
+            m_script = new T();
         }
 		public CTaskScript Script()
 		{ 
@@ -26,7 +26,7 @@ namespace GameLogic
 
 		public CTaskScript Create()
 		{
-            return (CTaskScript)new T();
+            return new T();
         }
 	}
 

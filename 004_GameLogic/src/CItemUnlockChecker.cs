@@ -191,7 +191,7 @@ public class CItemUnlockChecker
             if (!m_itemUnlockData.TryGetValue(itemID, out unlockData))
             {
                 unlockData = new SUnlockData();
-                unlockData.unlockLevel = (byte)targetLevel;
+                unlockData.unlockLevel = targetLevel;
                 unlockData.unlockLimit = limitNum;
                 m_itemUnlockData.Add(itemID, unlockData);
             }

@@ -27,11 +27,11 @@ public class MbCFarmer001Collision : MonoBehaviour
 	
 	void OnCollisionEnter(Collision col)
 	{
-		if (CSingleton<CPlayerManager>.Instance.MainPlayer == null || ((CEntity)CSingleton<CPlayerManager>.Instance.MainPlayer).gameObject == gameObject)
+		if (CSingleton<CPlayerManager>.Instance.MainPlayer == null || CSingleton<CPlayerManager>.Instance.MainPlayer.gameObject == gameObject)
 		{
 			return;
 		}
-		GameObject _obj = ((CEntity)CSingleton<CPlayerManager>.Instance.MainPlayer).gameObject;
+		GameObject _obj = CSingleton<CPlayerManager>.Instance.MainPlayer.gameObject;
 		// The object ends up facing back along the player's forward, which points it toward a
 		// player who is looking at it.
 		m_targetRotation = Quaternion.LookRotation(-_obj.transform.forward);

@@ -91,7 +91,7 @@ public class MbCreateObj : MonoBehaviour
             return null;
         }
 
-        GameObject building=(GameObject)Instantiate(prefabResObj) as GameObject;
+        GameObject building=(GameObject)Instantiate(prefabResObj);
         building.transform.position = initPosition;
 
         if (m_sphereField)
@@ -117,7 +117,7 @@ public class MbCreateObj : MonoBehaviour
             return null;
         }
 
-        GameObject trooper = (GameObject)Instantiate(prefabResObj) as GameObject;
+        GameObject trooper = (GameObject)Instantiate(prefabResObj);
         trooper.transform.position = initPosition;
 
         if (m_sphereField)
@@ -145,7 +145,7 @@ public class MbCreateObj : MonoBehaviour
             return null;
         }
 
-        GameObject floor = (GameObject)Instantiate(prefabResObj) as GameObject;
+        GameObject floor = (GameObject)Instantiate(prefabResObj);
         floor.transform.position = initPosition;
 
         if (m_sphereField)

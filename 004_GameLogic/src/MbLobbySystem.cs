@@ -77,7 +77,7 @@ public class MbLobbySystem : CMonoBehaviour
             }
         }
 
-        Camera mainCamera = (Camera)MbCameraManager.MInstance.GetCamera(CGlobalConfig.mainCameraString);
+        Camera mainCamera = MbCameraManager.MInstance.GetCamera(CGlobalConfig.mainCameraString);
         if (mainCamera != null)
         {
             BackgroundMusic = CObjectHelper.FindChildComponentByPath<AudioSource>(mainCamera.gameObject, "Audio Source");
@@ -87,7 +87,7 @@ public class MbLobbySystem : CMonoBehaviour
             }
         }
 
-        Camera followCamera = (Camera)MbCameraManager.MInstance.GetCamera(CGlobalConfig.followCameraString);
+        Camera followCamera = MbCameraManager.MInstance.GetCamera(CGlobalConfig.followCameraString);
         if (followCamera != null)
         {
             FollowBackGroundMusic = CObjectHelper.FindChildComponentByPath<AudioSource>(followCamera.gameObject, "Audio Source");
@@ -409,7 +409,7 @@ public class MbLobbySystem : CMonoBehaviour
                 MbSceneSystem.MInstance.SwitchView(true);
                 CPlayerManager.Instance.MainPlayer.gameObject.SendMessage("Msg_StopMove", SendMessageOptions.DontRequireReceiver);
 
-                Camera mainCamera = (Camera)MbCameraManager.MInstance.GetCamera(CGlobalConfig.mainCameraString);
+                Camera mainCamera = MbCameraManager.MInstance.GetCamera(CGlobalConfig.mainCameraString);
                 if (mainCamera != null && CGuideSystem.Instance.IsContainGuideID(CGuideConst.LastGuideID))
                 {
                     MbPlanetFogCtrl fogCtrl = mainCamera.gameObject.GetComponent<MbPlanetFogCtrl>();
@@ -432,7 +432,7 @@ public class MbLobbySystem : CMonoBehaviour
                 this.EnableJoySticks(true);
                 MbSceneSystem.MInstance.SwitchView(false);
 
-                Camera followCamera = (Camera)MbCameraManager.MInstance.GetCamera(CGlobalConfig.followCameraString);
+                Camera followCamera = MbCameraManager.MInstance.GetCamera(CGlobalConfig.followCameraString);
                 if (followCamera != null && CGuideSystem.Instance.IsContainGuideID(CGuideConst.LastGuideID))
                 {
                     MbPlanetFogCtrl fogCtrl = followCamera.gameObject.GetComponent<MbPlanetFogCtrl>();

@@ -87,15 +87,15 @@ public class MbMainPlayerClick : MonoBehaviour
         {
             case MbMUILobbySpring.EOperate.EO_ICON_CLICK:
                 {
-                    if (choice.ChoiceTag == (int)CChoiceTag.PLANT_TREE)
+                    if (choice.ChoiceTag == CChoiceTag.PLANT_TREE)
                     {
                         MbItemSystem.MInstance.ShowBackPackWindow(true, MbItemSystem.EUIOp.E_PLACEMENT);                       
                     }
-                    else if (choice.ChoiceTag == (int)CChoiceTag.EQUIP_FROM_CONTENT)
+                    else if (choice.ChoiceTag == CChoiceTag.EQUIP_FROM_CONTENT)
                     {
                         MbItemSystem.MInstance.ShowBackPackWindow(true, MbItemSystem.EUIOp.E_EQUIP);
                     }
-                    else if (choice.ChoiceTag == (int)CChoiceTag.MAINPLAYER_PUTDOWN)
+                    else if (choice.ChoiceTag == CChoiceTag.MAINPLAYER_PUTDOWN)
                     {
                         if (mainPlayerCtrl != null)
                         {

@@ -116,9 +116,9 @@ public class MbPlanetFogCtrl : MonoBehaviour
             }
             _enableAtomosphere(true);
 
-            if (((CEntity)CPlayerManager.Instance.MainPlayer).gameObject != null)
+            if (CPlayerManager.Instance.MainPlayer.gameObject != null)
             {
-                MbPlayer player = ((CEntity)CPlayerManager.Instance.MainPlayer).gameObject.GetComponent<MbPlayer>();
+                MbPlayer player = CPlayerManager.Instance.MainPlayer.gameObject.GetComponent<MbPlayer>();
                 if (player != null)
                 {
                     if (m_curTimeZone == ETimeZone.Night)
@@ -151,9 +151,9 @@ public class MbPlanetFogCtrl : MonoBehaviour
 
             _enableSkybox(false);
 
-            if (((CEntity)CPlayerManager.Instance.MainPlayer).gameObject != null)
+            if (CPlayerManager.Instance.MainPlayer.gameObject != null)
             {
-                MbPlayer player = ((CEntity)CPlayerManager.Instance.MainPlayer).gameObject.GetComponent<MbPlayer>();
+                MbPlayer player = CPlayerManager.Instance.MainPlayer.gameObject.GetComponent<MbPlayer>();
                 if (player != null)
                 {
                     if (m_curTimeZone == ETimeZone.Night)
@@ -210,7 +210,7 @@ public class MbPlanetFogCtrl : MonoBehaviour
 
     private void _enableSkybox(bool enable)
     {
-        Camera cam = (Camera)this.gameObject.GetComponent<Camera>();
+        Camera cam = this.gameObject.GetComponent<Camera>();
         if (cam)
         {
             if (enable)
@@ -234,9 +234,9 @@ public class MbPlanetFogCtrl : MonoBehaviour
 
     void Msg_OnPlayerLoad()
     {
-        if (((CEntity)CPlayerManager.Instance.MainPlayer).gameObject != null)
+        if (CPlayerManager.Instance.MainPlayer.gameObject != null)
         {
-            MbPlayer player = ((CEntity)CPlayerManager.Instance.MainPlayer).gameObject.GetComponent<MbPlayer>();
+            MbPlayer player = CPlayerManager.Instance.MainPlayer.gameObject.GetComponent<MbPlayer>();
             if (player != null)
             {
                 if (m_curTimeZone == ETimeZone.Night)

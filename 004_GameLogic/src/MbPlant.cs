@@ -495,11 +495,11 @@ public class MbPlant : MonoBehaviour
         {
             case MbMUILobbySpring.EOperate.EO_ICON_CLICK:
                 {
-                    if (choice.ChoiceTag == (int)CChoiceTag.HARVEST)
+                    if (choice.ChoiceTag == CChoiceTag.HARVEST)
                     {
                         HarvestFruits();
                     }
-                    else if (choice.ChoiceTag == (int)CChoiceTag.CHOPDOWN)
+                    else if (choice.ChoiceTag == CChoiceTag.CHOPDOWN)
                     {
                         if (m_plantTmpl == null)
                         {
@@ -547,7 +547,7 @@ public class MbPlant : MonoBehaviour
                             }
                         }
                     }
-                    else if (choice.ChoiceTag == (int)CChoiceTag.GM_SPEEDUP &&
+                    else if (choice.ChoiceTag == CChoiceTag.GM_SPEEDUP &&
                              !CSingleton<CGlobalConfig>.Instance.IsNetworking &&
                              m_aiTree != null)
                     {

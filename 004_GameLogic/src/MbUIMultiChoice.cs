@@ -185,7 +185,7 @@ public class MbUIMultiChoice : MonoBehaviour
 				int W = 210;
 				int H = 30;
 
-				H = (int)m_uiContent.m_listChoiceText.Count * 30 + 14;
+				H = m_uiContent.m_listChoiceText.Count * 30 + 14;
 				if (H < 30)
 				{
 					H = 30;
