@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.BrivaNex
 {
-    // Part 005 on the planet as the scene holds it: the 12 vertex objects of an icosahedron
+    // BrivaNexMath on the planet as the scene holds it: the 12 vertex objects of an icosahedron
     // around the origin (N01 top, Na01-05 upper ring, Sa01-05 lower ring 36 degrees on, S01 bottom).
     [Collection("Engine")]
     public class MathTests
