@@ -306,9 +306,7 @@ namespace PTExt
             if (buf.Length > 16) {
                 // Cuts the name to the whole characters that fit in 16 encoded bytes; if each
                 // character takes two bytes, that leaves eight characters.
-                while (System.Text.Encoding.Default.GetByteCount (ptBuf.EntityName) > 16) {
-                    ptBuf.EntityName = ptBuf.EntityName.Substring (0, ptBuf.EntityName.Length - 1);
-                }
+                ptBuf.EntityName = CNameCut.ToByteLimit (ptBuf.EntityName, 16);
             }
             // 实体的等级，必须在[1, 255]之间
             if (ptBuf.EntityLv < 1) {
@@ -433,9 +431,7 @@ namespace PTExt
             // 摊主名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.TraderName);
             if (buf.Length > 16) {
-                while (System.Text.Encoding.Default.GetByteCount (ptBuf.TraderName) > 16) {
-                    ptBuf.TraderName = ptBuf.TraderName.Substring (0, ptBuf.TraderName.Length - 1);
-                }
+                ptBuf.TraderName = CNameCut.ToByteLimit (ptBuf.TraderName, 16);
             }
 
             return true;
@@ -498,9 +494,7 @@ namespace PTExt
             // 好友的名称，最大长度不超过64
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.FriendName);
             if (buf.Length > 64) {
-                while (System.Text.Encoding.Default.GetByteCount (ptBuf.FriendName) > 64) {
-                    ptBuf.FriendName = ptBuf.FriendName.Substring (0, ptBuf.FriendName.Length - 1);
-                }
+                ptBuf.FriendName = CNameCut.ToByteLimit (ptBuf.FriendName, 64);
             }
 
             // 好友的等级，必须在[1, 255]之间
@@ -604,9 +598,7 @@ namespace PTExt
             // 实体的名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.EntityName);
             if (buf.Length > 16) {
-                while (System.Text.Encoding.Default.GetByteCount (ptBuf.EntityName) > 16) {
-                    ptBuf.EntityName = ptBuf.EntityName.Substring (0, ptBuf.EntityName.Length - 1);
-                }
+                ptBuf.EntityName = CNameCut.ToByteLimit (ptBuf.EntityName, 16);
             }
             // 实体的类型，必须在[1, 255]之间
             if (ptBuf.EntityType < 1) {
@@ -723,9 +715,7 @@ namespace PTExt
             // 发件人名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.SenderName);
             if (buf.Length > 16) {
-                while (System.Text.Encoding.Default.GetByteCount (ptBuf.SenderName) > 16) {
-                    ptBuf.SenderName = ptBuf.SenderName.Substring (0, ptBuf.SenderName.Length - 1);
-                }
+                ptBuf.SenderName = CNameCut.ToByteLimit (ptBuf.SenderName, 16);
             }
 
             // 发件时间，最大长度不超过19，必须符合特定格式，格式为"2014-02-16 12:38:59"
@@ -838,9 +828,7 @@ namespace PTExt
             // 摊主名称，最大长度不超过16
             buf = System.Text.Encoding.Default.GetBytes (ptBuf.TraderName);
             if (buf.Length > 16) {
-                while (System.Text.Encoding.Default.GetByteCount (ptBuf.TraderName) > 16) {
-                    ptBuf.TraderName = ptBuf.TraderName.Substring (0, ptBuf.TraderName.Length - 1);
-                }
+                ptBuf.TraderName = CNameCut.ToByteLimit (ptBuf.TraderName, 16);
             }
 
             return true;
@@ -1125,4 +1113,18 @@ namespace PTExt
             return true;
         }
     };
+
+    /// <summary>
+    /// Cuts a name to the whole characters that fit in maxBytes bytes of Encoding.Default.
+    /// </summary>
+    static class CNameCut
+    {
+        public static string ToByteLimit (string name, int maxBytes)
+        {
+            while (System.Text.Encoding.Default.GetByteCount (name) > maxBytes) {
+                name = name.Substring (0, name.Length - 1);
+            }
+            return name;
+        }
+    }
 }
