@@ -77,6 +77,17 @@ namespace TalriTia.Network
             m_time = time;
             setConnectBit(connBit);
         }
+
+        protected override Boolean _Serialize(CStream stream)
+        {
+            stream.Write(m_time);
+            return true;
+        }
+
+        protected override Boolean _Deserialize(CStream stream)
+        {
+            return stream.Read(ref m_time);
+        }
     }
 
     class CConnX2XPongRTT
@@ -88,6 +99,17 @@ namespace TalriTia.Network
         {
             m_time = time;
             setConnectBit(connBit);
+        }
+
+        protected override Boolean _Serialize(CStream stream)
+        {
+            stream.Write(m_time);
+            return true;
+        }
+
+        protected override Boolean _Deserialize(CStream stream)
+        {
+            return stream.Read(ref m_time);
         }
     }
 }

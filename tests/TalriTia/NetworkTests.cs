@@ -83,6 +83,17 @@ namespace Tests.TalriTia
             CConnExtHead head = new CConnExtHead(EConnExtType.CONN_EXT_TYPE_NULL);
             Assert.True(head.Deserialize(new CStream(bytes, 0, bytes.Length)));
             Assert.Equal((byte)EConnExtType.CONN_X2X_PONG, head.m_extType);
+
+            // the RTT pair carries its time after the type, and reads it back
+            stream = new CStream();
+            Assert.True(new CConnX2XPingRTT(true, 0x1234).Serialize(stream));
+            bytes = stream.ToArray();
+            Assert.Equal(3, bytes.Length);
+            CConnX2XPongRTT rtt = new CConnX2XPongRTT(false, 0);
+            Assert.True(rtt.Deserialize(new CStream(bytes, 0, bytes.Length)));
+            stream = new CStream();
+            rtt.Serialize(stream);
+            Assert.Equal(bytes, stream.ToArray());
         }
     }
 }
