@@ -26,9 +26,9 @@ public class MbGravityCharacterCtrl : MonoBehaviour {
     {
         get { return m_bMainPlayer; }
         set { 
+            OnDisable();
             m_bMainPlayer = value;
 
-            OnDisable();
             OnEnable();
         }
     }

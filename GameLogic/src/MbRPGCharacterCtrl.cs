@@ -90,8 +90,8 @@ public class MbRPGCharacterCtrl : MonoBehaviour
 	public bool IsMainPlayer { get { return m_bMainPlayer; }
 									set 
 									{ 
-										m_bMainPlayer = value;
 										OnDisable();
+										m_bMainPlayer = value;
 										OnEnable();
 									}
 	}

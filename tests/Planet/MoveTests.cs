@@ -34,6 +34,30 @@ namespace Tests.Planet
 			Assert.InRange(player.position.magnitude, 9.8f, 10.5f);
 		}
 
+		// The left stick drives the main player, and no longer once the player is not the main one.
+		[Fact]
+		public void JoystickMovesOnlyTheMainPlayer()
+		{
+			PlanetWorld.Build();
+			string stick = CGlobalConfig.leftJoystickNameString;
+			new GameObject("Joystick").AddComponent<EasyJoystick>().joystickName = stick;
+			Transform player = PlanetWorld.Player.transform;
+			CSystemSettings.Instance.MoveCtrlType = CSystemSettings.EMoveControlType.E_JOYSTICK;
+			try
+			{
+				for (int pass = 0; pass < 2; pass++)
+				{
+					Vector3 start = player.position;
+					for (int i = 0; i < 20; i++) { Assert.True(EasyJoystick.SimulateMove(stick, new Vector2(0f, 1f))); EngineHost.Step(0.05f); }
+					EasyJoystick.SimulateMoveEnd(stick);
+					Frames.Seconds(1f, 0.05f);
+					Assert.Equal(pass == 0, Vector3.Distance(start, player.position) > 1f);
+					PlanetWorld.Player.GetComponent<MbPlayer>().IsMainPlayer = false;
+				}
+			}
+			finally { CSystemSettings.Instance.MoveCtrlType = CSystemSettings.EMoveControlType.E_SCREENTOUCH; }
+		}
+
 		// The main player's area changes switch on the area roots around it and off the rest.
 		[Fact]
 		public void AreaChangeShowsOnlyTheObjectsAroundThePlayer()
