@@ -77,6 +77,7 @@ public class MbMToggle : MonoBehaviour
         }
         else if (_isActive != state)
         {
+            _isActive = state;
             bool executeToggle = true;
             if (group != 0 && state)
             {
@@ -131,8 +132,6 @@ public class MbMToggle : MonoBehaviour
                     current = null;
                 }
             }
-
-            _isActive = state;
         }
     }
 
